@@ -1,0 +1,15 @@
+using Xamarin.Essentials;
+using System;
+using Garmedor.Acmp.App.Interfaces;
+
+namespace Garmedor.Acmp.App.Services
+{
+    public class LaunchService : ILaunchService
+    {
+        public void OpenAsync(Uri uri)
+        {
+            // The returned task is not awaited, so launch failures are not observed here.
+            Launcher.OpenAsync(uri);
+        }
+    }
+}

@@ -1,0 +1,14 @@
+namespace Garmedor.Acmp.App.Templates
+{
+    using Xamarin.Forms.Xaml;
+
+    [XamlCompilation(XamlCompilationOptions.Compile)]
+    public partial class AssetTypeItemTemplate: Xamarin.Forms.DataTemplate
+    {
+        public AssetTypeItemTemplate()
+        {
+            // Loads the row layout declared in AssetTypeItemTemplate.xaml into this template.
+            this.InitializeComponent();
+        }
+    }
+}

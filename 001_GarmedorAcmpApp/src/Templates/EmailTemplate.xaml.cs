@@ -1,0 +1,15 @@
+namespace Garmedor.Acmp.App.Templates
+{
+	using Xamarin.Forms;
+	using Xamarin.Forms.Xaml;
+
+	[XamlCompilation(XamlCompilationOptions.Compile)]
+	public partial class EmailTemplate : DataTemplate
+	{
+		public EmailTemplate()
+		{
+			// Builds the row from the XAML; without it the template stays empty.
+			InitializeComponent();
+		}
+	}
+}

@@ -1,0 +1,16 @@
+using Xamarin.Forms;
+using Xamarin.Forms.Xaml;
+
+namespace Garmedor.Acmp.App.Views.MasterData.Contacts.Edit
+{
+    [XamlCompilation(XamlCompilationOptions.Compile)]
+    public partial class General : ContentView
+    {
+        public General()
+        {
+            // Builds the controls declared in General.xaml; without this call the tab shows
+            // nothing.
+            InitializeComponent();
+        }
+    }
+}

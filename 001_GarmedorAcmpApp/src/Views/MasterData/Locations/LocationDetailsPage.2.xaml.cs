@@ -1,0 +1,12 @@
+using Xamarin.Forms;
+using Xamarin.Forms.Xaml;
+
+namespace Garmedor.Acmp.App.Views.MasterData.Locations {
+    [XamlCompilation(XamlCompilationOptions.Compile)]
+    public partial class LocationDetailsPage : TabbedPage {
+        public LocationDetailsPage() {
+            // Builds the XAML tab and SubCostCentersListView; access them only after this call.
+            InitializeComponent();
+        }
+    }
+}

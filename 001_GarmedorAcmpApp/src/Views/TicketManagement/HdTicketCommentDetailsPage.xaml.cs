@@ -1,0 +1,30 @@
+using Prism.Navigation;
+using Garmedor.Acmp.App.Localization;
+using Garmedor.Acmp.App.Models.TicketManagement;
+using Garmedor.Acmp.App.Services;
+using Garmedor.Acmp.App.Validation.Rules.Generic;
+using Garmedor.Acmp.Data.Models.TicketManagement;
+using Garmedor.Acmp.PublicApi.Model;
+using Prism.Commands;
+using Prism.Navigation.Xaml;
+using Garmedor.Xamarin.Prism.Services;
+using Xamarin.Forms;
+using Xamarin.Forms.Xaml;
+
+namespace Garmedor.Acmp.App.Views.TicketManagement
+{
+    [XamlCompilation(XamlCompilationOptions.Compile)]
+    public partial class HdTicketCommentDetailsPage : ContentPage
+    {
+        /// <summary>
+        /// Code-behind for the comment details page; its layout lives in the paired XAML file,
+        /// compiled at build time because of the XamlCompilation attribute.
+        /// </summary>
+        public HdTicketCommentDetailsPage()
+        {
+            // Must run before any named XAML element is used, since it builds the visual tree and
+            // assigns those fields.
+            InitializeComponent();
+        }
+    }
+}

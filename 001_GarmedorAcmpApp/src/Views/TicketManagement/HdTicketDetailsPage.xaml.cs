@@ -1,0 +1,19 @@
+using Garmedor.Acmp.App.ViewModels.TicketManagement;
+using Xamarin.Forms;
+using Xamarin.Forms.Xaml;
+
+namespace Garmedor.Acmp.App.Views.TicketManagement
+{
+    [XamlCompilation(XamlCompilationOptions.Compile)]
+    public partial class HdTicketDetailsPage : TabbedPage
+    {
+        /// <summary>
+        /// Code-behind only loads the XAML; both tabs bind to the page's BindingContext and
+        /// LoadCommand for refresh.
+        /// </summary>
+        public HdTicketDetailsPage()
+        {
+            InitializeComponent();
+        }
+    }
+}

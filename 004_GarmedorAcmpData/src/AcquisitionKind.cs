@@ -1,0 +1,10 @@
+namespace Garmedor.Acmp.Data
+{
+    public enum AcquisitionKind
+    {
+        Purchased,
+        Leased,
+        Financed,
+        Rented
+    }
+}

@@ -1,0 +1,9 @@
+namespace Garmedor.Acmp.Data
+{
+    public enum AssetLinkKind
+    {
+        InstalledIn,
+        HasInstalled,
+        BelongsTo
+    }
+}

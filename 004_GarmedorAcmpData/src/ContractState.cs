@@ -1,0 +1,8 @@
+namespace Garmedor.Acmp.Data
+{
+    public enum ContractState
+    {
+        Active,
+        Inactive
+    }
+}

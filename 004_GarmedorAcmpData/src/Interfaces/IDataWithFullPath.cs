@@ -1,0 +1,7 @@
+namespace Garmedor.Acmp.Data.Interfaces
+{
+    public interface IDataWithFullPath
+    {
+        string FullPath { get; set; }
+    }
+}

@@ -1,0 +1,10 @@
+namespace Garmedor.Acmp.Data
+{
+    public enum ResponseTimeKind
+    {
+        Minutes,
+        Hours,
+        Days,
+        Weeks
+    }
+}

@@ -1,0 +1,10 @@
+namespace Garmedor.Acmp.Data
+{
+    public enum TerminationDeadLine
+    {
+        EndOfMonth,
+        FifteenthOfMonth,
+        EndOfContractDuration,
+        WithoutDelay
+    }
+}

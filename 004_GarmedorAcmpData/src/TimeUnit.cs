@@ -1,0 +1,10 @@
+namespace Garmedor.Acmp.Data
+{
+    public enum TimeUnit
+    {
+        Days,
+        Weeks,
+        Months,
+        Years
+    }
+}

@@ -1,0 +1,296 @@
+using Garmedor.Acmp.Data;
+using Garmedor.Sis.Sics;
+using System;
+using System.Collections.Generic;
+using System.Linq;
+
+namespace Garmedor.Acmp.PublicApi.Data
+{
+    /// <summary>
+    /// PublicApi Container für AssetInfo
+    /// </summary>
+    public class TAsset_V3
+    {
+        /* Operatoren */
+        public static implicit operator Asset(TAsset_V3 right)
+        {
+            // Converts to the internal model. SingleFieldValues, AssetLinks and DocumentLinks are
+            // enumerated without null checks, so each list must be set (an empty list is fine) or
+            // this conversion throws. AssetType text is not carried over; only AssetTypeId reaches
+            // the Asset.
+            Asset result = new Asset()
+            {
+                Id = right.Id,
+                Name = right.Name,
+                InventoryNumber = right.InventoryNumber,  
+                AssetTypeId = right.AssetTypeId,
+                Description = right.Description,
+                Model = right.Model,
+                SerialNumber = right.SerialNumber,
+                AutoGenerateInventoryNumber = right.AutoGenerateInventoryNumber ?? false,
+                State = right.AssetStateId?.IsNull == false
+                        ? new AssetState()
+                        {
+                            Id = right.AssetStateId,
+                            Caption_de = right.AssetStateDE,
+                            Caption_en = right.AssetStateEN,
+                        }
+                        : null,
+
+                AssetCollectionId = right.AssetCollectionId,
+                AssetCollection = right.AssetCollection,
+                ContactId = right.Contact?.ID,
+                Contact = right.Contact?.FullName,
+                LocationId = right.LocationId,
+                Location = right.Location,
+                DepartmentId = right.DepartmentId,
+                Department = right.Department,
+                CostCenterId = right.CostCenterId,
+                CostCenter = right.CostCenter,
+                ManufacturerId = right.ManufacturerId,
+                Manufacturer = right.Manufacturer,
+                VendorId = right.VendorId,
+                Vendor = right.Vendor,
+                ServicePartnerId = right.ServicePartnerId,
+                ServicePartner = right.ServicePartner,
+                ContractId = right.ContractId,
+                Contract = right.Contract,
+
+                Finance = right.Finance,
+
+                SingleFieldValues = right.SingleFieldValues.Select(x => (CustomFieldValue)x),
+                AssetLinks = right.AssetLinks.Select(x => (AssetLink)x).ToList(),
+                DocumentLinks = right.DocumentLinks.Select<TDocumentLink_V1, AssetDocumentLinkInfo>(x => (AssetDocumentLink)x).ToList(),
+
+                RentalInfo = right.Rental,
+                IsLent = right.Rental?.IsLent ?? false,
+            };
+
+            // SingleFieldValues is left as a lazy Select over the caller's list, so later changes
+            // to that list show up in the Asset; AssetLinks and DocumentLinks are copied with
+            // ToList here.
+            return result;
+        }
+        /// <summary>
+        /// Converts back for output. AssetStateDE and AssetStateEN are not filled, so only the
+        /// state id is sent. Contact is always a new object, even when ContactId and Contact are
+        /// both null. SingleFieldValues becomes an empty list when the source has none, but
+        /// AssetLinks and DocumentLinks stay null.
+        /// </summary>
+        public static implicit operator TAsset_V3(Asset right) => new TAsset_V3()
+        {
+            Id = right.Id,
+            Name = right.Name,
+            InventoryNumber = right.InventoryNumber,
+            AssetType = right.AssetType?.FullPath,
+            AssetTypeId = right.AssetTypeId,
+            AssetStateId = right.State?.Id,
+            Description = right.Description,
+            Model = right.Model,
+            SerialNumber = right.SerialNumber,        
+            
+            AssetCollectionId = right.AssetCollectionId,
+            AssetCollection = right.AssetCollection,
+            AutoGenerateInventoryNumber = right.AutoGenerateInventoryNumber,
+            Contact = new TContactInfo_V1()
+            {
+                ID = right.ContactId,
+                FullName = right.Contact
+            },
+            LocationId = right.LocationId,
+            Location = right.Location,
+            DepartmentId = right.DepartmentId,
+            Department = right.Department,
+            CostCenterId = right.CostCenterId,
+            CostCenter = right.CostCenter,
+            ManufacturerId = right.ManufacturerId,
+            Manufacturer = right.Manufacturer,
+            VendorId = right.VendorId,
+            Vendor = right.Vendor,
+            ServicePartnerId = right.ServicePartnerId,
+            ServicePartner = right.ServicePartner,
+            ContractId = right.ContractId,
+            Contract = right.Contract,
+
+            Finance = right.Finance,
+
+            SingleFieldValues = right?.SingleFieldValues?.Select(x => (TCustomFieldValue_V1)x).ToList() ?? new List<TCustomFieldValue_V1>(),
+            AssetLinks = right?.AssetLinks?.Select(x => (TAssetLink_V1)x).ToList(),
+            DocumentLinks = right?.DocumentLinks?.Select(x => (TDocumentLink_V1)(AssetDocumentLink)x).ToList(),
+
+            Rental = right.RentalInfo,
+        };
+
+        /* Attribute */
+        /// <summary>
+        /// Id des Assets
+        /// </summary>
+        public AcmpGuid Id { get; set; }
+
+        /// <summary>
+        /// Name des Assets
+        /// </summary>
+        public string Name { get; set; }
+
+        /// <summary>
+        /// Inventarnummer des Assets
+        /// </summary>
+        public string InventoryNumber { get; set; }
+
+        /// <summary>
+        /// Typ des Assets
+        /// </summary>
+        public AcmpGuid AssetTypeId { get; set; }
+
+        /// <summary>
+        /// AssetSammlung des Assets
+        /// </summary>
+        public AcmpGuid AssetCollectionId { get; set; }
+
+        /// <summary>
+        /// AssetSammlung des Assets
+        /// </summary>
+        public string AssetCollection { get; set; }
+
+        /// <summary>
+        /// Full path of the asset type, set only when converting from Asset; it is ignored when
+        /// converting back, so setting it on input has no effect.
+        /// </summary>
+        public string AssetType { get; set; }
+
+        /// <summary>
+        /// Beschreibung des Assets
+        /// </summary>
+        public string Description { get; set; }
+
+        /// <summary>
+        /// Modell des Assets
+        /// </summary>
+        public string Model { get; set; }
+
+        /// <summary>
+        /// Seriennummer des Assets
+        /// </summary>
+        public string SerialNumber { get; set; }
+
+        /// <summary>
+        /// Inventarnummer automatisch generieren
+        /// </summary>
+        public bool? AutoGenerateInventoryNumber { get; set; } = true;
+
+        /// <summary>
+        /// Zuständige Person des Assets
+        /// </summary>
+        public TContactInfo_V1 Contact { get; set; }
+
+        /// <summary>
+        /// Standort des Assets
+        /// </summary>
+        public AcmpGuid LocationId { get; set; }
+
+        /// <summary>
+        /// Standort des Assets
+        /// </summary>
+        public string Location { get; set; }
+
+        /// <summary>
+        /// Abteilung des Assets
+        /// </summary>
+        public AcmpGuid DepartmentId { get; set; }
+
+        /// <summary>
+        /// Abteilung des Assets
+        /// </summary>
+        public string Department { get; set; }
+
+        /// <summary>
+        /// Kostenstelle des Assets
+        /// </summary>
+        public AcmpGuid CostCenterId { get; set; }
+
+        /// <summary>
+        /// Kostenstelle des Assets
+        /// </summary>
+        public string CostCenter { get; set; }
+
+        /// <summary>
+        /// Hersteller des Assets
+        /// </summary>
+        public AcmpGuid ManufacturerId { get; set; }
+
+        /// <summary>
+        /// Hersteller des Assets
+        /// </summary>
+        public string Manufacturer { get; set; }
+
+        /// <summary>
+        /// Lieferant des Assets
+        /// </summary>
+        public AcmpGuid VendorId { get; set; }
+
+        /// <summary>
+        /// Lieferant des Assets
+        /// </summary>
+        public string Vendor { get; set; }
+
+        /// <summary>
+        /// Wartungspartner des Assets
+        /// </summary>
+        public AcmpGuid ServicePartnerId { get; set; }
+
+        /// <summary>
+        /// Wartungspartner des Assets
+        /// </summary>
+        public string ServicePartner { get; set; }
+
+        /// <summary>
+        /// Vertrag des Assets
+        /// </summary>
+        public AcmpGuid ContractId { get; set; }
+
+        /// <summary>
+        /// Vertrag des Assets
+        /// </summary>
+        public string Contract { get; set; }
+
+        /// <summary>
+        /// Status des Assets in Englisch
+        /// </summary>
+        public string AssetStateEN { get; set; }
+
+        /// <summary>
+        /// Status des Assets in Deutsch
+        /// </summary>
+        public string AssetStateDE { get; set; }
+
+        /// <summary>
+        /// Status des Assets
+        /// </summary>
+        public AcmpGuid AssetStateId { get; set; }
+
+        /// <summary>
+        /// Finanzen des Assets
+        /// </summary>
+        public TFinance_V1 Finance { get; set; }
+
+        /// <summary>
+        /// Benutzerdefinierte Werte des Assets
+        /// </summary>
+        public List<TCustomFieldValue_V1> SingleFieldValues { get; set; }
+
+        /// <summary>
+        /// Verknüpfungen zu anderen Assets
+        /// </summary>
+        public List<TAssetLink_V1> AssetLinks { get; set; }
+
+        /// <summary>
+        /// Verknüpfungen zu Dokumenten
+        /// </summary>
+        public List<TDocumentLink_V1> DocumentLinks { get; set; }
+
+        /// <summary>
+        /// Mietdaten des Assets
+        /// </summary>
+        public TRentalInfo_V1 Rental { get; set; }
+    }
+}

@@ -1,0 +1,24 @@
+using System;
+using System.Collections.Generic;
+using Garmedor.Acmp.PublicApi.Data;
+using Garmedor.Sis.Sics.Icql;
+using Garmedor.Logging;
+using System.Collections.Concurrent;
+
+namespace Garmedor.Acmp.PublicApi.Messages
+{
+	/// <summary>
+	/// This request saves Linux software entries for one client.
+	/// </summary>
+	[IcqlMessageAttribute("ACMP", "SaveLinuxSoftware")]
+    [Serializable]
+	public class TSaveLinuxSoftwareRequest_V1 : PublicApiRequest
+	{
+        public override int Version => 1;
+        public AcmpGuid ClientId { get; set; }
+        /// <summary>
+        /// This list is null until a caller assigns it.
+        /// </summary>
+        public List<TLinuxSoftware_V1> Software { get; set; }
+	}
+}

@@ -1,0 +1,16 @@
+using System;
+using Garmedor.Acmp.PublicApi.Data;
+using Garmedor.Sis.Sics.Icql;
+using Garmedor.Logging;
+
+namespace Garmedor.Acmp.PublicApi.Messages
+{
+    /// <summary>
+    /// This response adds no fields beyond PublicApiResponse.
+    /// </summary>
+    [IcqlMessageAttribute("ACMP", "SaveMainboardResponse")]
+    [Serializable]
+    public class TSaveMainboardResponse_V1 : PublicApiResponse
+    {
+    }
+}
