@@ -4,6 +4,7 @@ using System.Reflection;
 using System.Threading.Tasks;
 using Garmedor.Acmp.App.Interfaces;
 using Garmedor.Acmp.App.Libs.Helper;
+using Garmedor.Acmp.App.Libs.Implementations.Settings;
 using Garmedor.Acmp.App.Libs.Interfaces;
 using Garmedor.Acmp.App.Libs.Interfaces.Settings;
 using Garmedor.Acmp.App.Libs.Logger;
@@ -16,6 +17,7 @@ using Garmedor.Xamarin.DeviceServices;
 using Garmedor.Xamarin.Essentials.DeviceServices;
 using Garmedor.Xamarin.Prism;
 using Microsoft.Extensions.Logging;
+using Prism;
 using Prism.Ioc;
 using Prism.Navigation;
 using Xamarin.Essentials;
@@ -76,13 +78,13 @@ namespace Garmedor.Acmp.App
                 {
                     case "de-DE":
                     case "de":
-                        settings.InterfaceSettings.AppLanguage = Libs.Models.Languages.DE;
+                        settings.InterfaceSettings.AppLanguage = Libs.Models.Languages.Deutsch;
                         break;
                     case "en":
-                        settings.InterfaceSettings.AppLanguage = Libs.Models.Languages.EN;
+                        settings.InterfaceSettings.AppLanguage = Libs.Models.Languages.English;
                         break;
                     default:
-                        settings.InterfaceSettings.AppLanguage = Libs.Models.Languages.EN;
+                        settings.InterfaceSettings.AppLanguage = Libs.Models.Languages.English;
                         break;
                 }
 
@@ -157,11 +159,11 @@ namespace Garmedor.Acmp.App
             var themeService = Container.Resolve<IThemeService>();
             if (settings.InterfaceSettings.IsDarkModeEnabled)
             {
-                themeService.SwitchTheme(Themes.Dark);
+                themeService.SwitchTheme(Services.Themes.Dark);
             }
             else
             {
-                themeService.SwitchTheme(Themes.Light);
+                themeService.SwitchTheme(Services.Themes.Light);
             }
 
             logger?.LogMessage("Manufacturer: " + DeviceInfo.Manufacturer + ", Model: " + DeviceInfo.Model, Garmedor.Logging.LogEntryLevel.Verbose);
@@ -176,7 +178,7 @@ namespace Garmedor.Acmp.App
             {
                 // AutoLogin is passed only as a key with a null value, so what the login page
                 // reads from it is the presence of the key.
-                result = await NavigationService.NavigateAsync("/Nav/Login", new NavigationParameters { { nameof(LoginParameters.AutoLogin), null } });
+                result = await NavigationService.NavigateAsync("/Nav/Login", new NavigationParameters { { NavigationConsts.Parameters.AutoLogin, null } });
             }
             else if (settings.AcceptedPrivacy)
             {

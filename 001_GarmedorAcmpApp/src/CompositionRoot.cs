@@ -3,16 +3,13 @@ using System.Security.Cryptography.X509Certificates;
 using System.Threading.Tasks;
 using Acr.UserDialogs;
 using Garmedor.Acmp.App.Libs.Interfaces;
-using Garmedor.Acmp.App.Libs.Interfaces.MasterData;
 using Garmedor.Acmp.App.Libs.Interfaces.Settings;
-using Garmedor.Acmp.App.Libs.Interfaces.TicketManagement;
 using Garmedor.Acmp.App.Libs.Models.Search;
 using Garmedor.Acmp.App.Libs.Services;
 using Garmedor.Acmp.App.Libs.Services.Assets;
 using Garmedor.Acmp.App.Libs.Services.Email;
 using Garmedor.Acmp.App.Libs.Services.MasterData;
 using Garmedor.Acmp.App.Libs.Services.Queries;
-using Garmedor.Acmp.App.Libs.Services.Tasks;
 using Garmedor.Acmp.App.Libs.Services.TicketManagement;
 using Garmedor.Acmp.App.Resources;
 using Garmedor.Acmp.App.Services;
@@ -21,7 +18,6 @@ using Garmedor.Acmp.App.SortManager;
 using Garmedor.Acmp.App.ViewModels;
 using Garmedor.Acmp.App.ViewModels.Assets;
 using Garmedor.Acmp.App.ViewModels.Assets.DetailsMore;
-using Garmedor.Acmp.App.ViewModels.Assets.Edit;
 using Garmedor.Acmp.App.ViewModels.Dialogs;
 using Garmedor.Acmp.App.ViewModels.Email;
 using Garmedor.Acmp.App.ViewModels.FirstSteps;
@@ -191,7 +187,7 @@ namespace Garmedor.Acmp.App
             registry.RegisterClearableCache<LoginCachingService>(provider);
             
             registry.RegisterSingleton<IThemeService, ThemeService>();
-            registry.RegisterSingleton<IDevice, Services.Device>();
+            registry.RegisterSingleton<IDevice, Libs.Services.Device>();
          
             #region Useable Schema Services
             registry.RegisterSingleton<IAcmpSchemaService, Libs.Services.PublicApiSchema.AcmpSchemaService>();

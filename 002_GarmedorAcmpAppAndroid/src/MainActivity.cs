@@ -348,7 +348,7 @@ namespace Garmedor.Acmp.App.Android
                             switch (queuedEntry.Type)
                             {
                                 case Type.Message:
-                                    this.logger.LogMessage(queuedEntry.Message, LogEntryLevel.Info);
+                                    this.logger.LogMessage(queuedEntry.Message, LogEntryLevel.Message);
                                     break;
                                 case Type.Exception:
                                     this.logger.LogError(queuedEntry.Message);
@@ -374,7 +374,7 @@ namespace Garmedor.Acmp.App.Android
                     return;
                 }
 
-                currentLogger.LogMessage(message, LogEntryLevel.Info);
+                currentLogger.LogMessage(message, LogEntryLevel.Message);
             }
 
             public void Error(string errorMessage)

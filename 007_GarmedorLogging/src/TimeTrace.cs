@@ -83,14 +83,8 @@ namespace Garmedor.Logging
 
 		private static string GetClassNameFromFilePath(string filePath)
 		{
-			// Everything up to and including "Projects\" is cut off; for example,
-			// "C:\Projects\App\Foo.cs" becomes "App\Foo.cs". Paths without it stay whole.
-			int index = filePath.IndexOf(@"Projects\");
-			if (index != -1)
-			{
-				return filePath.Substring(index + @"Projects\".Length);
-			}
-			return filePath;
+			// Everything up to and including "Projects\" is cut off; see LoggerBase.GetRelevantPathInfo.
+			return LoggerBase.GetRelevantPathInfo(filePath);
 		}
 
 		protected TimeTrace(ILogger logger, string methodName)

@@ -6,19 +6,19 @@ namespace Garmedor.Logging.Microsoft
     {
         internal static LogEntryLevel ToLogEntryLevel(this LogLevel level)
         {
-            // None and any value outside the known levels map to Canary, the same level as Trace,
+            // None and any value outside the known levels map to Debug, the same level as Trace,
             // so entries never fail translation.
             switch(level)
             {
-                // Trace has no direct counterpart and maps to Canary; Debug maps to Verbose.
-                case LogLevel.Trace: return LogEntryLevel.Canary;
+                // Trace maps to Debug, the most detailed level; Debug maps to Verbose.
+                case LogLevel.Trace: return LogEntryLevel.Debug;
                 case LogLevel.Debug: return LogEntryLevel.Verbose;
-                case LogLevel.Information: return LogEntryLevel.Info;
+                case LogLevel.Information: return LogEntryLevel.Message;
                 case LogLevel.Warning: return LogEntryLevel.Warning;
                 case LogLevel.Error: return LogEntryLevel.Error;
-                case LogLevel.Critical: return LogEntryLevel.Critical;
+                case LogLevel.Critical: return LogEntryLevel.Fatal;
                 case LogLevel.None:
-                default: return LogEntryLevel.Canary;
+                default: return LogEntryLevel.Debug;
             }
         }
     }

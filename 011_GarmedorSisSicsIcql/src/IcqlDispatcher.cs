@@ -134,7 +134,7 @@ namespace Garmedor.Sis.Sics.Icql
 			MethodInfo handlerMethod,
 			object obj)
 		{
-			return IcqlDispatcher.CreateHandlerByParameters(
+			return IcqlDispatcher.CreateHandlerByParameters<Action<object, ISicsMessage>>(
 				parameters,
 				() =>
 				{
@@ -154,7 +154,7 @@ namespace Garmedor.Sis.Sics.Icql
 			MethodInfo handlerMethod,
 			object obj)
 		{
-			return IcqlDispatcher.CreateHandlerByParameters(
+			return IcqlDispatcher.CreateHandlerByParameters<Func<object, ISicsMessage, object>>(
 				parameters,
 				() =>
 				{
@@ -216,7 +216,7 @@ namespace Garmedor.Sis.Sics.Icql
 				// otherwise it is refused before the target callback is consulted.
 				if (message.Session != Guid.Empty || message.UpgradeCode == Guid.Empty)
 				{
-					throw new NotAuthorizedException($"{prefix} failed to authorize. Message sent by '{message.Callback_Routing_Key}'", message.Id, AuthorizationResult.TargetNotAllowed);
+					throw new NotAuthorizedException($"{prefix} failed to authorize. Message sent by '{message.Callback_Routing_Key}'", message.Id, AuthorizationResult.NotSentByTarget);
 				}
 
 				var authorizationResult = isAuthorizedTarget(message);
@@ -436,7 +436,7 @@ namespace Garmedor.Sis.Sics.Icql
 				catch (NotAuthorizedException ex)
 				{
 					var errorMessage = $"[MID={ex.MessageId}] Not authorized in Handler '{handlerName}'. Result: '{ex.Result}' for Username '{sicsMessage.Username}'";
-					if (ex.Result == AuthorizationResult.MissingRights)
+					if (ex.Result == AuthorizationResult.InsufficientRights)
 					{
 						errorMessage += $" Missing rights: {string.Join(", ", ex.MissingRights)}";
 					}
@@ -638,7 +638,7 @@ namespace Garmedor.Sis.Sics.Icql
 		private AuthorizationResult DefaultIsAuthorizedCallback(string[] rightPaths, ISicsMessage message, out IEnumerable<string> missingRights)
 		{
 			missingRights = null;
-			return AuthorizationResult.Authorized;
+			return AuthorizationResult.Success;
 		}
 
 		/// <summary>
@@ -672,7 +672,7 @@ namespace Garmedor.Sis.Sics.Icql
 
 		private AuthorizationResult DefaultIsAuthorizedTargetCallback(ISicsMessage message)
 		{
-			return AuthorizationResult.Authorized;
+			return AuthorizationResult.Success;
 		}
 
 		private bool AutoRegisterHandler(object obj, MethodInfo handlerMethod, IcqlHandlerAttribute attribute, IcqlHandlerClassAttribute classAttribute, IsAuthorizedCallback isAuthorized, IsAuthorizedTargetCallback isAuthorizedTarget, SendAnswerCallback sendAnswer, ExceptionOccuredCallback exceptionOccured)

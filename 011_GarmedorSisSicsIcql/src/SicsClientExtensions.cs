@@ -203,8 +203,8 @@ namespace Garmedor.Sis.Sics.Icql
                 logger.LogError(
                     $"{prefix} Received insufficient rights response.");
                 var message2 = $"Insufficient rights received as response to message '{messageId}'.";
-                // Missing rights appear in the error text only when the result is Forbidden.
-                if (notAuthorizedMessage.Result == AuthorizationResult.Forbidden)
+                // Missing rights appear in the error text only when the result is InsufficientRights.
+                if (notAuthorizedMessage.Result == AuthorizationResult.InsufficientRights)
                 {
                     message2 += " Missing rights: " + string.Join(", ", notAuthorizedMessage.MissingRights);
                 }

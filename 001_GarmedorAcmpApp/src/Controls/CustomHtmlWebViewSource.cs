@@ -5,8 +5,6 @@ using Garmedor.Acmp.App.Interfaces;
 using Garmedor.Acmp.App.Libs.Extensions;
 using Garmedor.Acmp.App.Libs.Services.TicketManagement;
 using Garmedor.Logging;
-using ImageConverter = Garmedor.Acmp.App.Libs.Resources.ImageConverter;
-using TextConverter = Garmedor.Acmp.App.Libs.Resources.TextConverter;
 
 namespace Garmedor.Acmp.App.Controls
 {
@@ -14,7 +12,7 @@ namespace Garmedor.Acmp.App.Controls
     /// HTML source that loads ticket image attachments and tracks how many are still loading, so
     /// the view can show progress.
     /// </summary>
-    public class CustomHtmlWebViewSource : Xamarin.Forms.HtmlWebViewSource
+    public class CustomHtmlWebViewSource : global::Xamarin.Forms.HtmlWebViewSource
     {
         public int LoadingAttachmentCount
         {

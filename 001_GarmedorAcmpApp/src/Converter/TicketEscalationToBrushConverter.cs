@@ -17,15 +17,15 @@ namespace Garmedor.Acmp.App.Converter
             {
                 switch ((TicketEscalationStatus)value)
                 {
-                    case TicketEscalationStatus.OnTime:
+                    case TicketEscalationStatus.LevelOne:
                         return new SolidColorBrush(Color.FromHex("#a0c4a0"));
-                    case TicketEscalationStatus.ActionDateApproaching:
+                    case TicketEscalationStatus.LevelTwo:
                         return new SolidColorBrush(Color.FromHex("#5a8ac7"));
-                    case TicketEscalationStatus.OverdueWithin24:
+                    case TicketEscalationStatus.LevelThree:
                         return new SolidColorBrush(Color.FromHex("#fbee5e"));
-                    case TicketEscalationStatus.OverdueWithin72:
+                    case TicketEscalationStatus.LevelFour:
                         return new SolidColorBrush(Color.FromHex("#eda04d"));
-                    case TicketEscalationStatus.OverdueExceeds72:
+                    case TicketEscalationStatus.LevelFive:
                         return new SolidColorBrush(Color.FromHex("#dc404f"));
                     // Unknown statuses return a Color, not a brush, so the result type is not
                     // always the same.

@@ -16,15 +16,15 @@ namespace Garmedor.Acmp.App.Converter
             {
                 switch ((TicketEscalationStatus)value)
                 {
-                    case TicketEscalationStatus.OnTime:
+                    case TicketEscalationStatus.LevelOne:
                         return Color.FromHex("#a0c4a0");
-                    case TicketEscalationStatus.ActionDateApproaching:
+                    case TicketEscalationStatus.LevelTwo:
                         return Color.FromHex("#5a8ac7");
-                    case TicketEscalationStatus.OverdueWithin24:
+                    case TicketEscalationStatus.LevelThree:
                         return Color.FromHex("#fbee5e");
-                    case TicketEscalationStatus.OverdueWithin72:
+                    case TicketEscalationStatus.LevelFour:
                         return Color.FromHex("#eda04d");
-                    case TicketEscalationStatus.OverdueExceeds72:
+                    case TicketEscalationStatus.LevelFive:
                         return Color.FromHex("#dc404f");
                     default:
                         return Color.Transparent;

@@ -221,7 +221,7 @@ namespace Garmedor.Acmp.App.Extensions
 
                 // The dialog only shows progress; the outcome comes from ExecuteAsync below, and
                 // dialog exceptions are only logged.
-                dialogService.ShowDialog(nameof(MultiProgressDialog), new DialogParameters { { "Options", opts } }, (dialogResult) =>
+                dialogService.ShowDialog(NavigationConsts.Dialogs.MultiProgressDialog, new DialogParameters { { "Options", opts } }, (dialogResult) =>
                 {
                     if (dialogResult.Exception != null)
                         logger.LogException(dialogResult.Exception, "Dialog result Exception");

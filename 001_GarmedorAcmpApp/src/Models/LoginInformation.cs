@@ -170,7 +170,7 @@ namespace Garmedor.Acmp.App.Models
             AcmpServer = loginData.Acmp;
             // An empty or missing domain means an AcmpUser login; any domain means an AdUser
             // login.
-            CredentialType = string.IsNullOrEmpty(loginData.Domain) ? CredentialType.AcmpUser : CredentialType.AdUser;
+            CredentialType = string.IsNullOrEmpty(loginData.Domain) ? CredentialType.AcmpCredentials : CredentialType.DomainCredentials;
             DomainName = loginData.Domain;
             User = loginData.Username;
             AcmpServerId = loginData.AcmpServerId;

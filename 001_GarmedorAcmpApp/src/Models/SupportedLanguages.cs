@@ -16,7 +16,7 @@ namespace Garmedor.Acmp.App.Models
         private static readonly Dictionary<Languages, CultureInfo> Cultures = new Dictionary<Languages, CultureInfo>
         {
             { Languages.English, new CultureInfo("EN") },
-            { Languages.German, new CultureInfo("DE") },
+            { Languages.Deutsch, new CultureInfo("DE") },
         };
 
         /// <summary>

@@ -13,7 +13,7 @@ using Garmedor.Acmp.Data;
 using Garmedor.Logging;
 using Garmedor.Xamarin.DeviceServices;
 using Acr.UserDialogs;
-using static Garmedor.Acmp.Data.Constants;
+using Garmedor.Acmp.Data.Constants;
 
 namespace Garmedor.Acmp.App.Services {
   public class AppPrerequisites : IPrerequisites {
@@ -107,7 +107,7 @@ namespace Garmedor.Acmp.App.Services {
           var commandsWithWrongVersion = commandVersionService.MissingCommands();
 
           extendedInformation.Content += TextResources.MissingCommands_MoreInfoText + Environment.NewLine + Environment.NewLine +
-                                          string.Join(Environment.NewLine, commandsWithWrongVersion.Select(x => $"{x.command.CommandName} V{x.minimalVersion}")) + Environment.NewLine + Environment.NewLine;
+                                          string.Join(Environment.NewLine, commandsWithWrongVersion.Select(x => $"{x.Command.CommandName} V{x.Version}")) + Environment.NewLine + Environment.NewLine;
         }
 
         // The file transfer support is asked again here instead of trusting only the error code,

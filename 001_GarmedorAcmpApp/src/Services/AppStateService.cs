@@ -13,9 +13,9 @@ namespace Garmedor.Acmp.App.Services {
         /// key; any other AppState value would throw.
         /// </summary>
         private Dictionary<AppState, ConcurrentDictionary<Guid, Func<Task>>> handlers = new Dictionary<AppState, ConcurrentDictionary<Guid, Func<Task>>> {
-      { AppState.Resumed, new ConcurrentDictionary<Guid, Func<Task>>() },
-      { AppState.Sleeping, new ConcurrentDictionary<Guid, Func<Task>>() },
-      { AppState.Started, new ConcurrentDictionary<Guid, Func<Task>>() }
+      { AppState.OnResume, new ConcurrentDictionary<Guid, Func<Task>>() },
+      { AppState.OnSleep, new ConcurrentDictionary<Guid, Func<Task>>() },
+      { AppState.OnStart, new ConcurrentDictionary<Guid, Func<Task>>() }
     };
 
         public AppStateService(ILogger logger) {
@@ -43,7 +43,7 @@ namespace Garmedor.Acmp.App.Services {
             // Each handler runs on the thread pool without being awaited, so the handlers finish
             // in no set order, may still run after this method returns, and their exceptions never
             // reach the caller.
-            foreach(var handler in handlers[AppState.Started]) {
+            foreach(var handler in handlers[AppState.OnStart]) {
                 logger.LogDebug($"Executing OnStart Handler - {handler.Key.ToString()}");
 
                 // Fire & Forget
@@ -54,7 +54,7 @@ namespace Garmedor.Acmp.App.Services {
         public void OnSleep() {
             logger.LogInformation("Executing OnSleep Handlers");
 
-            foreach(var handler in handlers[AppState.Sleeping]) {
+            foreach(var handler in handlers[AppState.OnSleep]) {
                 logger.LogDebug($"Executing OnSleep Handler - {handler.Key.ToString()}");
 
                 // Fire & Forget
@@ -65,7 +65,7 @@ namespace Garmedor.Acmp.App.Services {
         public void OnResume() {
             logger.LogInformation("Executing OnResume Handlers");
 
-            foreach(var handler in handlers[AppState.Resumed]) {
+            foreach(var handler in handlers[AppState.OnResume]) {
                 logger.LogDebug($"Executing OnResume Handler - {handler.Key.ToString()}");
 
                 // Fire & Forget

@@ -71,7 +71,7 @@ namespace Garmedor.Acmp.App.Services
             {
                 CustomFields = customFields;
                 await Task.CompletedTask.ConfigureAwait(false);
-            }, customFields => CustomFields = customFields, LoginType.Frontend, acmpItemKindsService.GetIdentifier("CustomField"), uint.MaxValue);
+            }, customFields => CustomFields = customFields, LoginType.Password | LoginType.Token, acmpItemKindsService.GetIdentifier("CustomField"), uint.MaxValue);
 
             this.hyperlinkService = hyperlinkService;
             this.interfaceSettings = interfaceSettings;
@@ -90,7 +90,7 @@ namespace Garmedor.Acmp.App.Services
         {
             logger.LogInformation($"Getting CustomFields from server");
 
-            var appPublicApiResponse = await acmpService.PublishAsync(new TGetCustomFieldListRequest_V1(), cancellationToken).ConfigureAwait(false);
+            var appPublicApiResponse = await acmpService.PublishAsync<TGetCustomFieldListResponse_V1>(new TGetCustomFieldListRequest_V1(), cancellationToken).ConfigureAwait(false);
 
             // An invalid response carries an app-side error code, while a valid one carries the
             // server's code, cast to ErrorCode.
@@ -122,15 +122,15 @@ namespace Garmedor.Acmp.App.Services
 
             switch (customField.InputMethod)
             {
-                case InputMethod.SingleLineText:
+                case InputMethod.Text:
                     node = new StringNodeViewModel(customField.MaxLength, propertyValidatorFactory.Create(), optionalInput,
                         scanCommand);
                     break;
-                case InputMethod.MultiLineText:
+                case InputMethod.Memo:
                     node = new MemoNodeViewModel(userDialogs, customField.MaxLength, propertyValidatorFactory.Create(),
                         optionalInput, scanCommand);
                     break;
-                case InputMethod.PresetInputList:
+                case InputMethod.ComboBoxEditable:
                 {
                     // With no selectable values the list still gets one empty entry, so the picker
                     // is never empty.
@@ -147,25 +147,25 @@ namespace Garmedor.Acmp.App.Services
                     }
                 }
                     break;
-                case InputMethod.YesOrNo:
+                case InputMethod.CheckBox:
                     node = new BoolNodeViewModel(propertyValidatorFactory.Create(), optionalInput);
                     break;
-                case InputMethod.CurrencyAmount:
+                case InputMethod.Currency:
                     // Without a range the currency node accepts the whole decimal range.
                     node = customField.HasRange
                         ? new CurrencyNodeViewModel(acmpSettingsProvider.CurrencyCode, propertyValidatorFactory.Create(),
-                            optionalInput, customField.RangeMin, customField.RangeMax)
+                            optionalInput, (decimal)customField.RangeMin, (decimal)customField.RangeMax)
                         : new CurrencyNodeViewModel(acmpSettingsProvider.CurrencyCode, propertyValidatorFactory.Create(),
                             optionalInput, decimal.MinValue, decimal.MaxValue);
                     break;
-                case InputMethod.IpV4Address:
+                case InputMethod.IpV4:
                     node = new IpAddressV4NodeViewModel(propertyValidatorFactory.Create(), optionalInput, scanCommand);
                     break;
-                case InputMethod.Number:
+                case InputMethod.Integer:
                     // Without a range the node accepts the whole long range.
                     node = customField.HasRange
-                        ? new IntegerNodeViewModel(propertyValidatorFactory.Create(), optionalInput, customField.RangeMin,
-                            customField.RangeMax)
+                        ? new IntegerNodeViewModel(propertyValidatorFactory.Create(), optionalInput, (long)customField.RangeMin,
+                            (long)customField.RangeMax)
                         : new IntegerNodeViewModel(propertyValidatorFactory.Create(), optionalInput, long.MinValue,
                             long.MaxValue);
                     break;
@@ -178,7 +178,7 @@ namespace Garmedor.Acmp.App.Services
                     node = new DateNodeViewModel(propertyValidatorFactory.Create(), optionalInput);
                 }
                     break;
-                case InputMethod.PresetInputBox:
+                case InputMethod.ComboBoxFixed:
                 {
                     if (string.IsNullOrEmpty(customField.SelectableValues))
                     {
@@ -196,7 +196,7 @@ namespace Garmedor.Acmp.App.Services
                 case InputMethod.Time:
                    node = new TimeNodeViewModel(propertyValidatorFactory.Create(), optionalInput);
                     break;
-                case InputMethod.FloatingPointNumber:
+                case InputMethod.Float:
                     // Without a range the node accepts the whole double range; DecimalPlaces is
                     // passed in either case.
                     node = customField.HasRange
@@ -209,10 +209,10 @@ namespace Garmedor.Acmp.App.Services
                     node = new DateTimeNodeViewModel(propertyValidatorFactory.Create(), optionalInput);
 
                     break;
-                case InputMethod.IpV6Address:
+                case InputMethod.IpV6:
                     node = new IpAddressV6NodeViewModel(propertyValidatorFactory.Create(), optionalInput, scanCommand);
                     break;
-                case InputMethod.Hyperlink:
+                case InputMethod.HyperLink:
                     node = new HyperlinkNodeViewModel(propertyValidatorFactory.Create(), hyperlinkService, optionalInput,
                         scanCommand);
                     break;
@@ -271,7 +271,7 @@ namespace Garmedor.Acmp.App.Services
                         case Languages.English:
                             node.Name = fieldValue.Field.Caption_en;
                             break;
-                        case Languages.German:
+                        case Languages.Deutsch:
                             node.Name = fieldValue.Field.Caption_de;
                             break;
                     }

@@ -1,7 +1,6 @@
 using Garmedor.Acmp.App.Libs.Interfaces;
 using Garmedor.Acmp.App.Libs.Services.MasterData;
 using Garmedor.Acmp.App.Libs.Services.TicketManagement;
-using Garmedor.Acmp.App.Services.Calendar;
 using Garmedor.Logging;
 using Unity;
 

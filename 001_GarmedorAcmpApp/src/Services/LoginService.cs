@@ -103,7 +103,7 @@ namespace Garmedor.Acmp.App.Services
             {
                 logger.LogException(e);
 
-                if (e.ConnectionFailedInfo.ConnectionErrorCode == ConnectionErrorCode.InvalidCertificate)
+                if (e.ConnectionFailedInfo.ConnectionErrorCode == ConnectionErrorCode.CertificateValidationFailed)
                 {
                     loginResult.ErrorMessage = TextResources.Msg_InvalidCertificate;
 

@@ -64,7 +64,7 @@ namespace Garmedor.Acmp.App.Services
                     var cancelText = TextResources.Cancel;
                     var templateText = TextResources.FromTemplate;
 
-                    var action = await Xamarin.Forms.Application.Current.MainPage.DisplayActionSheet(
+                    var action = await global::Xamarin.Forms.Application.Current.MainPage.DisplayActionSheet(
                         TextResources.NewTicket,
                         cancelText,
                         null,

@@ -1,15 +1,11 @@
 using Garmedor.Acmp.App.Libs.Interfaces;
-using Garmedor.Acmp.App.Libs.Interfaces.Helper;
 using Garmedor.Acmp.App.Libs.Interfaces.Settings;
-using Garmedor.Acmp.App.Libs.Interfaces.Sort;
 using Garmedor.Acmp.App.Libs.Models;
 using Garmedor.Acmp.Data;
-using Garmedor.Acmp.PublicApi.Helpdesk.PublicApi.v2_1_1;
 using Garmedor.Logging;
 using Garmedor.Utility;
 using Garmedor.Xamarin;
 using Garmedor.Xamarin.DeviceServices;
-using Garmedor.Xamarin.Services;
 using System.Collections.Generic;
 using System.Linq;
 using Unity;

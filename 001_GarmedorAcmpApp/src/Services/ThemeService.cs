@@ -1,4 +1,3 @@
-using Garmedor.Acmp.App.Libs.Constants;
 using Garmedor.Xamarin.DeviceServices;
 using Prism;
 using System.Linq;

@@ -1,6 +1,5 @@
 using Garmedor.Acmp.App.Interfaces;
 using Garmedor.Acmp.App.Libs.Interfaces;
-using Garmedor.Acmp.App.Libs.Interfaces.Helper;
 using Garmedor.Acmp.App.Libs.Interfaces.Settings;
 using Garmedor.Acmp.App.Models;
 using Garmedor.Acmp.App.Services.Dialogs;

@@ -1,9 +1,9 @@
 namespace Garmedor.Acmp.App.Templates
 {
-    using Xamarin.Forms.Xaml;
+    using global::Xamarin.Forms.Xaml;
 
     [XamlCompilation(XamlCompilationOptions.Compile)]
-    public partial class AssetTypeItemTemplate: Xamarin.Forms.DataTemplate
+    public partial class AssetTypeItemTemplate: global::Xamarin.Forms.DataTemplate
     {
         public AssetTypeItemTemplate()
         {

@@ -1,9 +1,9 @@
 namespace Garmedor.Acmp.App.Templates
 {
-	using Xamarin.Forms;
-	using Xamarin.Forms.Xaml;
+	using global::Xamarin.Forms;
+	using global::Xamarin.Forms.Xaml;
 
-	[Xamarin.Forms.Xaml.XamlCompilation(Xamarin.Forms.Xaml.XamlCompilationOptions.Compile)]
+	[global::Xamarin.Forms.Xaml.XamlCompilation(global::Xamarin.Forms.Xaml.XamlCompilationOptions.Compile)]
 	public partial class CostCenterItemTemplate: global::Xamarin.Forms.DataTemplate
 	{
 		/// <summary>

@@ -1,7 +1,7 @@
 namespace Garmedor.Acmp.App.Templates
 {
-	using Xamarin.Forms;
-	using Xamarin.Forms.Xaml;
+	using global::Xamarin.Forms;
+	using global::Xamarin.Forms.Xaml;
 
 	[XamlCompilation(XamlCompilationOptions.Compile)]
 	public partial class EmailTemplate : DataTemplate

@@ -2,7 +2,6 @@ using Garmedor.Acmp.App.Converter;
 using Garmedor.Acmp.App.Converter.ImageConverter;
 using Garmedor.Acmp.App.Models;
 using Garmedor.Acmp.App.ViewModels.Interfaces;
-using Garmedor.Acmp.Data.Sql;
 using Garmedor.Xamarin.Converters;
 using Xamarin.Forms;
 using Xamarin.Forms.Xaml;

@@ -1,13 +1,9 @@
 using Xamarin.Forms;
 using Xamarin.Forms.Xaml;
 
-using XF.Material.Forms.UI.Dialogs;
-using XF.Material.Forms.UI.Dialogs.Configurations;
 
-using Garmedor.Acmp.App.Services.Interfaces;
 using Garmedor.Logging;
 using Garmedor.Xamarin;
-using Garmedor.Xamarin.Extension;
 using Garmedor.Utility;
 
 using Prism.Navigation;

@@ -1,4 +1,3 @@
-using Garmedor.Acmp.App.Data.AppStorage;
 using Garmedor.Acmp.App.Extensions;
 using Garmedor.Acmp.App.Libs.Extensions;
 using Garmedor.Acmp.App.Libs.Interfaces;
@@ -352,7 +351,7 @@ namespace Garmedor.Acmp.App.ViewModels
 
 						if (error == null)
 						{
-							Logger.Log("Search resulted in an unspecified error with given criteria", LogEntryLevel.Warning, LogEntryType.Runtime, criteria);
+							Logger.Log("Search resulted in an unspecified error with given criteria", LogEntryLevel.Warning, LogEntryType.Message, criteria);
 						}
 
 						HandleSearchErrorCode(error);
@@ -404,7 +403,7 @@ namespace Garmedor.Acmp.App.ViewModels
 
 		public virtual void HandleSearchErrorCode(ErrorCode errorCode)
 		{
-			_ = ShowDialog(errorCode.ToLocalizedString(), TextResources.Error, TextResources.OK);
+			ShowDialog(errorCode.ToLocalizedString(), TextResources.Error, TextResources.OK);
 		}
 
 		public virtual async Task ItemsChanged()

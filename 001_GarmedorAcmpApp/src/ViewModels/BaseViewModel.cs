@@ -75,7 +75,7 @@ namespace Garmedor.Acmp.App.ViewModels
         public virtual async Task InitializeAsync(INavigationParameters parameters)
         {
             if(NavigationService is IPageAware)
-                Logger.LogMessage("Initialized " + NavigationService.GetNavigationUriPath(), Garmedor.Logging.LogEntryLevel.Information);
+                Logger.LogMessage("Initialized " + NavigationService.GetNavigationUriPath(), Garmedor.Logging.LogEntryLevel.Message);
 
             await Task.CompletedTask;
         }
@@ -87,7 +87,7 @@ namespace Garmedor.Acmp.App.ViewModels
         public virtual async void OnNavigatedFrom(INavigationParameters parameters)
         {
             if (NavigationService is IPageAware)
-                Logger.LogMessage("Navigated from " + NavigationService.GetNavigationUriPath(), Garmedor.Logging.LogEntryLevel.Information);
+                Logger.LogMessage("Navigated from " + NavigationService.GetNavigationUriPath(), Garmedor.Logging.LogEntryLevel.Message);
 
             await Task.CompletedTask;
         }
@@ -95,7 +95,7 @@ namespace Garmedor.Acmp.App.ViewModels
         public virtual async void OnNavigatedTo(INavigationParameters parameters)
         {
             if (NavigationService is IPageAware)
-                Logger.LogMessage("Navigated to " + NavigationService.GetNavigationUriPath(), Garmedor.Logging.LogEntryLevel.Information);
+                Logger.LogMessage("Navigated to " + NavigationService.GetNavigationUriPath(), Garmedor.Logging.LogEntryLevel.Message);
 
             // Only a value stored under "ShowMultipleErrorPage" that is an ExtendedInformation
             // triggers the jump to the error page. Subclasses can suppress the jump through

@@ -100,7 +100,7 @@ namespace Garmedor.Acmp.App.ViewModels
         /// </summary>
         private void OnDashboardItemsChanged()
         {
-            using(Logger.TrackMethod(nameof(OnDashboardItemsChanged), Garmedor.Logging.LogEntryLevel.Information))
+            using(Logger.TrackMethod(nameof(OnDashboardItemsChanged), Garmedor.Logging.LogEntryLevel.Message))
             {
                 ClearItems();
 
@@ -110,7 +110,7 @@ namespace Garmedor.Acmp.App.ViewModels
                     foreach(var item in dashboardService.LastUsedItems)
                     {
                         Items.Add(item);
-                        Logger.LogObject(item, $"Added {item.Name} - {item.Id}", Garmedor.Logging.LogEntryLevel.Trace);
+                        Logger.LogObject(item, $"Added {item.Name} - {item.Id}", Garmedor.Logging.LogEntryLevel.Debug);
                     }
                 }
             }
@@ -165,7 +165,7 @@ namespace Garmedor.Acmp.App.ViewModels
         /// </summary>
         protected async Task Refresh()
         {
-            using(Logger.TrackMethod(nameof(Refresh), Garmedor.Logging.LogEntryLevel.Information))
+            using(Logger.TrackMethod(nameof(Refresh), Garmedor.Logging.LogEntryLevel.Message))
             using (ActivityState.BusyBlock())
             {
                 try
@@ -193,7 +193,7 @@ namespace Garmedor.Acmp.App.ViewModels
             var response = await acmpService.PublishAsync<TGetAssetCountResponse_V1>(new TGetAssetCountRequest_V1());
             // The server error code is used when the response is valid, and the app-side code
             // otherwise. Either way an error shows "-" as the count.
-            var errorCode = response.IsValidResponse ? response.Response.AcmpErrorCode : response.AppErrorCode;
+            var errorCode = response.IsValidResponse ? (ErrorCode)response.Response.AcmpErrorCode : response.AppErrorCode;
             if (errorCode.IsError)
             {
                 Logger.LogError($"Received ErrorCode '{errorCode.Value}', ResultCode '{response.Response?.ResultCode}' - '{response.Response?.ResultMessage}' while refreshing asset count in Dashboard");
@@ -226,7 +226,7 @@ namespace Garmedor.Acmp.App.ViewModels
         {
             itemTapped = true;
 
-            using(Logger.TrackMethod(nameof(ExecuteItemTappedCommand), Garmedor.Logging.LogEntryLevel.Information))
+            using(Logger.TrackMethod(nameof(ExecuteItemTappedCommand), Garmedor.Logging.LogEntryLevel.Message))
             {
                 if(item != null)
                 {
@@ -240,7 +240,7 @@ namespace Garmedor.Acmp.App.ViewModels
 
         private async Task OnItemTapped(AcmpData item)
         {
-            using(Logger.TrackMethod(nameof(OnItemTapped), Garmedor.Logging.LogEntryLevel.Information))
+            using(Logger.TrackMethod(nameof(OnItemTapped), Garmedor.Logging.LogEntryLevel.Message))
             {
                 Logger.LogObject(item, "Tapped Item");
                 await NavigateAsync(AcmpDataToDetailsPage(item), ("Id", item.Id));

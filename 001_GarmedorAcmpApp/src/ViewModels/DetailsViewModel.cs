@@ -3,7 +3,6 @@ using System.Threading.Tasks;
 using System.Linq.Expressions;
 using System.Windows.Input;
 
-using Garmedor.Acmp.App.Behaviors;
 using Garmedor.Acmp.App.Interfaces;
 using Garmedor.Acmp.App.Libs;
 using Garmedor.Acmp.App.Libs.Extensions;
@@ -122,7 +121,7 @@ namespace Garmedor.Acmp.App.ViewModels
                         AfterDelete();
                         // The Deleted flag tells the previous page to refresh, through the check
                         // in OnNavigatedTo.
-                        await NavigationService.GoBackAsync((nameof(Deleted), ErrorCode.Ok));
+                        await NavigationService.GoBackAsync((NavigationConsts.Parameters.DeletedItem, ErrorCode.Ok));
                     }
                     else
                     {
@@ -204,7 +203,7 @@ namespace Garmedor.Acmp.App.ViewModels
                             {
                                 this.dashboardService.RemoveItem(Id.Value, typeof(TInfo));
                                 ShowDialog(resultCode.ToLocalizedString(), TextResources.Error, TextResources.OK);
-                                await NavigationService.GoBackAsync((nameof(GoBack), true));
+                                await NavigationService.GoBackAsync((NavigationConsts.Parameters.GoBack, true));
                             }
                             else
                             {
@@ -254,12 +253,12 @@ namespace Garmedor.Acmp.App.ViewModels
                 else
                 {
                     // We may know the item already
-                    if (parameters.TryGetValue<AcmpData>(nameof(Details), out var tmp))
+                    if (parameters.TryGetValue<AcmpData>(NavigationConsts.Parameters.Details, out var tmp))
                     {
                         Id = tmp.Id;
                         LoadDetailsCommand.Execute(null);
                     }
-                    else if (Id.HasValue && ShouldRefreshOnNavigatingBack && !parameters.ContainsKey(nameof(PreserveState)))
+                    else if (Id.HasValue && ShouldRefreshOnNavigatingBack && !parameters.ContainsKey(NavigationConsts.Parameters.PreserveState))
                     {
                         // A plain return to a page with nothing new passed reloads only if the
                         // subclass asks for it and PreserveState is absent.
@@ -269,18 +268,18 @@ namespace Garmedor.Acmp.App.ViewModels
 
 
                 // After deleting, we have to refresh
-                if (parameters.ContainsKey(nameof(Deleted)))
+                if (parameters.ContainsKey(NavigationConsts.Parameters.DeletedItem))
                 {
                     RefreshDetailsCommand.Execute(null);
                 }
 
                 // Explicit refresh is also possible
-                if (parameters.ContainsKey(nameof(Refresh)))
+                if (parameters.ContainsKey(NavigationConsts.Parameters.Refresh))
                 {
                     RefreshDetailsCommand.Execute(null);
                 }
 
-                if (parameters.ContainsKey(nameof(GoBack)))
+                if (parameters.ContainsKey(NavigationConsts.Parameters.GoBack))
                 {
                     NavigationService.GoBackAsync();
                 }

@@ -7,7 +7,6 @@ using System.Windows.Input;
 using Acr.UserDialogs;
 using Garmedor.Acmp.App.Interfaces;
 using Garmedor.Acmp.App.Libs.Extensions;
-using Garmedor.Acmp.App.Libs.Helpers;
 using Garmedor.Acmp.App.Libs.Interfaces;
 using Garmedor.Acmp.App.Libs.Interfaces.Settings;
 using Garmedor.Acmp.App.Models;
@@ -194,7 +193,7 @@ namespace Garmedor.Acmp.App.ViewModels
             clearCacheService.Clear();
             // The stored password and the biometric and save-password flags are reset so the next
             // login cannot fill in credentials automatically.
-            secureStorageService.Remove(nameof(ConnectionSettings.Password));
+            secureStorageService.Remove(nameof(LoginInformation.Password));
             appSettings.UseBiometricsForLogin = false;
             appSettings.SavePassword = false;
             // The leading slash makes this an absolute navigation, replacing the whole stack so

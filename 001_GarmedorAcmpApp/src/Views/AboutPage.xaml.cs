@@ -3,7 +3,6 @@ using Xamarin.Forms.Xaml;
 
 namespace Garmedor.Acmp.App.Views;
 
-[XamlFilePath("Views\\AboutPage.xaml")]
 [XamlCompilation(XamlCompilationOptions.Compile)]
 public partial class AboutPage : ContentPage
 {

@@ -3,7 +3,7 @@ using Xamarin.Forms;
 using Xamarin.Forms.PlatformConfiguration.iOSSpecific;
 
 namespace Garmedor.Acmp.App.Views {
-	public partial class HamburgerNavigationPage : FlyoutPage {
+	public partial class HamburgerNavigationPage : global::Xamarin.Forms.FlyoutPage {
 		public HamburgerNavigationPage() {
 			InitializeComponent();
 		}

@@ -40,5 +40,13 @@ namespace Garmedor.Acmp.App.Libs.Extensions
         {
             return new MethodTracker(logger, method, level, file);
         }
+
+        /// <summary>
+        /// The same with the level first, for callers that pass only a level.
+        /// </summary>
+        public static IDisposable TrackMethod(this ILogger logger, LogEntryLevel level, [CallerMemberName]string method = "[CallerMemberName]", [CallerFilePath]string file = "[CallerFilePath]")
+        {
+            return new MethodTracker(logger, method, level, file);
+        }
     }
 }

@@ -31,7 +31,7 @@ namespace Garmedor.Acmp.App.Libs.Extensions
 
 				// A transport or app-level failure takes priority; the server's code is read only
 				// from a valid response.
-				var errorCode = !response.IsValidResponse ? response.AppErrorCode : response.Response.AcmpErrorCode;
+				ErrorCode errorCode = !response.IsValidResponse ? response.AppErrorCode : response.Response.AcmpErrorCode;
 
 				if ( errorCode.IsError )
 				{
@@ -55,7 +55,7 @@ namespace Garmedor.Acmp.App.Libs.Extensions
 			{
 				AppPublicApiResponse<TItemResponse> response = await acmpService.PublishAsync<TItemResponse>(request).ConfigureAwait(false);
 
-				var errorCode = !response.IsValidResponse ? response.AppErrorCode : response.Response.AcmpErrorCode;
+				ErrorCode errorCode = !response.IsValidResponse ? response.AppErrorCode : response.Response.AcmpErrorCode;
 
 				if (errorCode.IsError)
 				{
@@ -79,7 +79,7 @@ namespace Garmedor.Acmp.App.Libs.Extensions
 
 				AppPublicApiResponse<TItemResponse> response = await acmpService.PublishAsync<TItemResponse>(request).ConfigureAwait(false);
 
-				var errorCode = !response.IsValidResponse ? response.AppErrorCode : response.Response.AcmpErrorCode;
+				ErrorCode errorCode = !response.IsValidResponse ? response.AppErrorCode : response.Response.AcmpErrorCode;
 
 				if (errorCode.IsError)
 				{
@@ -109,7 +109,7 @@ namespace Garmedor.Acmp.App.Libs.Extensions
 
 				AppPublicApiResponse<TItemResponse> response = await acmpService.PublishAsync<TItemResponse>(request).ConfigureAwait(false);
 
-				var errorCode = !response.IsValidResponse ? response.AppErrorCode : response.Response.AcmpErrorCode;
+				ErrorCode errorCode = !response.IsValidResponse ? response.AppErrorCode : response.Response.AcmpErrorCode;
 
 				if (errorCode.IsError)
 				{
@@ -141,7 +141,7 @@ namespace Garmedor.Acmp.App.Libs.Extensions
 			{
 				AppPublicApiResponse<TItemResponse> response = await acmpService.PublishAsync<TItemResponse>(request).ConfigureAwait(false);
 
-				var errorCode = !response.IsValidResponse ? response.AppErrorCode : response.Response.AcmpErrorCode;
+				ErrorCode errorCode = !response.IsValidResponse ? response.AppErrorCode : response.Response.AcmpErrorCode;
 
 				if (errorCode.IsError)
 				{

@@ -1,9 +1,7 @@
 using System;
 using System.Threading.Tasks;
-using Garmedor.Acmp.App.Libs.Services.DataStoreCache;
 using Garmedor.Acmp.Data;
 using Garmedor.Acmp.PublicApi.Messages;
-using Garmedor.Acmp.PublicApi.Messages.Common;
 
 namespace Garmedor.Acmp.App.Libs.Interfaces
 {

@@ -2,7 +2,6 @@ using System.Collections.Concurrent;
 using System.Threading;
 using System.Threading.Tasks;
 using Garmedor.Acmp.App.Libs.Services.PublicApiSchema.Schemas;
-using Garmedor.Acmp.App.Libs.Services.PublicApiSchema.Templates;
 using Garmedor.Acmp.Data;
 using Garmedor.Acmp.PublicApi.Messages;
 

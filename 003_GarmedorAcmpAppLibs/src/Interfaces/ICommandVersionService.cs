@@ -1,7 +1,6 @@
 using System;
 using System.Collections.Generic;
 using Garmedor.Acmp.Data;
-using Garmedor.Acmp.PublicApi.Messages.AcmpCommands;
 
 namespace Garmedor.Acmp.App.Libs.Interfaces
 {
@@ -10,7 +9,7 @@ namespace Garmedor.Acmp.App.Libs.Interfaces
 		/// <summary>
 		/// Each entry pairs a command with a version number.
 		/// </summary>
-		IEnumerable<(CommandVersion Command, int Version)> Commands { get; }
+		IEnumerable<(CommandVersion command, int version)> Commands { get; }
 
 		bool ContainsMandatoryCommands();
 		bool ContainsCommands();
@@ -18,13 +17,13 @@ namespace Garmedor.Acmp.App.Libs.Interfaces
 		/// Returns those requested pairs that the server does not support; the result is empty when
 		/// all are supported.
 		/// </summary>
-		IEnumerable<(CommandVersion Command, int Version)> MissingCommands(params (CommandVersion Command, int Version)[] commandVersions);
-		bool ContainsCommands(params (CommandVersion Command, int Version)[] commandVersions);
+		IEnumerable<(CommandVersion command, int version)> MissingCommands(params (CommandVersion command, int version)[] commandVersions);
+		bool ContainsCommands(params (CommandVersion command, int version)[] commandVersions);
 		(CommandVersion Command, int Version) GetLowestUsedCommandVersion(CommandVersion command);
 
 		/// <summary>
 		/// Without arguments, the check runs against the commands the app requires.
 		/// </summary>
-		IEnumerable<(CommandVersion Command, int Version)> MissingCommands();
+		IEnumerable<(CommandVersion command, int version)> MissingCommands();
 	}
 }

@@ -1,8 +1,5 @@
 using System.Runtime.CompilerServices;
-using Garmedor.Acmp.App.Libs.Services.Actions;
-using Garmedor.Acmp.App.Libs.Services.DS;
 using Garmedor.Acmp.Data;
-using Garmedor.Acmp.Utils.Factories;
 
 namespace Garmedor.Acmp.App.Libs.Interfaces
 {

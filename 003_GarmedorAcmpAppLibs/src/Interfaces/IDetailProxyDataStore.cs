@@ -1,6 +1,5 @@
 using System;
 using System.Threading.Tasks;
-using Garmedor.Acmp.App.Libs.Services.DS;
 using Garmedor.Acmp.Data;
 
 namespace Garmedor.Acmp.App.Libs.Interfaces

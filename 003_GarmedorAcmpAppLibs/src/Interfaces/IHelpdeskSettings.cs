@@ -2,7 +2,6 @@ using System;
 using System.Collections.Generic;
 using System.Threading.Tasks;
 using Garmedor.Acmp.Data;
-using Garmedor.Acmp.Data.ACMPData;
 
 namespace Garmedor.Acmp.App.Libs.Interfaces
 {

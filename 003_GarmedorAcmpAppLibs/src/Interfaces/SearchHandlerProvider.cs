@@ -5,7 +5,6 @@ using System.Runtime.CompilerServices;
 using System.Threading.Tasks;
 using Garmedor.Acmp.App.Libs.Interfaces;
 using Garmedor.Acmp.App.Libs.Models.Search;
-using Garmedor.Acmp.App.Libs.Services.Actions;
 using Garmedor.Acmp.Data;
 
 namespace Garmedor.Acmp.App.Libs.Interfaces
@@ -24,6 +23,13 @@ namespace Garmedor.Acmp.App.Libs.Interfaces
 		ISearchHandler<TInfo, TSearchCriteria> GetSearchHandler<TInfo, TSearchCriteria>(int version, [CallerMemberName] string method = "[CallerMemberName]", [CallerFilePath] string file = "[CallerFilePath]")
 			where TInfo : AcmpData
 			where TSearchCriteria : SearchCriteria;
+	}
+
+	/// <summary>
+	/// Untyped base, so handlers of any item and criteria type can be stored together.
+	/// </summary>
+	public interface ISearchHandler
+	{
 	}
 
 	public interface ISearchHandler<TInfo, TSearchCriteria> : ISearchHandler

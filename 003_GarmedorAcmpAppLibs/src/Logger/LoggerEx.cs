@@ -110,7 +110,7 @@ namespace Garmedor.Acmp.App.Libs.Logger
             logger.LogMessage(message, level);
         }
 
-        public void LogObject(object obj, string message = default, LogEntryLevel level = LogEntryLevel.PlainText, int maxDepth = 3)
+        public void LogObject(object obj, string message = default, LogEntryLevel level = LogEntryLevel.Verbose, int maxDepth = 3)
         {
             logger.LogObject(obj, message, level, maxDepth);
         }

@@ -1,7 +1,5 @@
 using Garmedor.Acmp.App.Libs.Extensions;
 using Garmedor.Acmp.Data;
-using SICS2_Icql = Garmedor.Sis.Sics.Icql.SICS2;
-using SICS2_Messages = Garmedor.Sis.Sics.Interfaces.Messages.SICS.SICS2;
 using Garmedor.Sis.Sics.Clients.Credentials;
 
 namespace Garmedor.Acmp.App.Libs.Models
@@ -14,7 +12,7 @@ namespace Garmedor.Acmp.App.Libs.Models
 
         public AcmpTokenLoginContext(string sicsServer, int sicsPort, string username,
                 string acmpServerName, string token)
-            : base(new AcmpTokenCredentials(username, token, acmpServerName, ConnectionType, deviceUID: null), sicsServer, sicsPort)
+            : base(new AcmpTokenCredentials(username, token, acmpServerName, ConnectionType), sicsServer, sicsPort)
         {
         }
     }

@@ -1,7 +1,5 @@
 using Garmedor.Acmp.App.Libs.Extensions;
 using Garmedor.Acmp.Data;
-using SICS2_Icql = Garmedor.Sis.Sics.Icql.SICS2;
-using SICS2_Messages = Garmedor.Sis.Sics.Interfaces.Messages.SICS.SICS2;
 using Garmedor.Sis.Sics.Clients.Credentials;
 
 namespace Garmedor.Acmp.App.Libs.Models

@@ -1,8 +1,6 @@
 using Garmedor.Acmp.Data;
 using Garmedor.Sis.Sics.Clients;
 using Garmedor.Sis.Sics.Clients.Credentials;
-using SICS2_Icql = Garmedor.Sis.Sics.Icql.SICS2;
-using SICS2_Messages = Garmedor.Sis.Sics.Interfaces.Messages.SICS.SICS2;
 
 namespace Garmedor.Acmp.App.Libs.Models
 {

@@ -3,6 +3,7 @@ using Garmedor.Acmp.App.Libs.Extensions;
 using Garmedor.Acmp.App.Libs.Interfaces;
 using Garmedor.Acmp.App.Libs.Interfaces.Settings;
 using Garmedor.Acmp.App.Libs.Models;
+using LoginCache = Garmedor.Acmp.App.Libs.Models.LoginCache;
 using Garmedor.Acmp.Data;
 using Garmedor.Acmp.PublicApi;
 using Garmedor.Acmp.PublicApi.Data;
@@ -188,7 +189,7 @@ namespace Garmedor.Acmp.App.Libs.Services
                     {
                         Guid attempt = Guid.NewGuid();
                         logger.LogInformation($"[Attempt={attempt}] Start connection attempt");
-                        ExchangeClients.OpenClientResult openClientResult = null;
+                        Sis.Sics.Clients.ExchangeClients.OpenClientResult openClientResult = null;
                         try
                         {
                             openClientResult = client.Open(login.Credentials, cancellationToken);
@@ -282,7 +283,7 @@ namespace Garmedor.Acmp.App.Libs.Services
             {
                 return new T
                 {
-                    ErrorCode = result
+                    AppErrorCode = result
                 };
             }
 
@@ -491,11 +492,11 @@ namespace Garmedor.Acmp.App.Libs.Services
             }
             if (request.ResolutionId != null)
             {
-                stringBuilder.Append("<ResolutionId>").Append(AcmpGuid.ToString((Guid)request.ResolutionId)).Append("</ResolutionId>");
+                stringBuilder.Append("<ResolutionId>").Append(request.ResolutionId).Append("</ResolutionId>");
             }
             if (request.PriorityId != null)
             {
-                stringBuilder.Append("<PriorityId>").Append(AcmpGuid.ToString((Guid)request.PriorityId)).Append("</PriorityId>");
+                stringBuilder.Append("<PriorityId>").Append(request.PriorityId).Append("</PriorityId>");
             }
             if (!request.CategoryId.IsNull)
             {
@@ -525,7 +526,7 @@ namespace Garmedor.Acmp.App.Libs.Services
             MsgCommand_Publish msg = CreatePublishMessage(stringBuilder.ToString(), "VCMN", SpecificAcmpRoutingKey, messageId, null, 10000, request.Version, Array.Empty<string>());
             if (loggingSettings.EnableMessageLogging)
             {
-                Logger.Log("ICQL Request", LogEntryLevel.InternalError, LogEntryType.ImportantMessage, stringBuilder.ToString());
+                Logger.Log("ICQL Request", LogEntryLevel.Error, LogEntryType.Message, stringBuilder.ToString());
             }
 
             // A reply without a body is treated as an error and never returns null.

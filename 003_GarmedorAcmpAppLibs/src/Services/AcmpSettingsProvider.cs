@@ -36,7 +36,7 @@ namespace Garmedor.Acmp.App.Libs.Services
 
 				// A failed transport yields the app error code; otherwise the server's own result
 				// code decides, so both paths report through one value.
-				var errorCode = ( !response.IsValidResponse ) ? response.AppErrorCode : response.Response.AcmpErrorCode;
+				ErrorCode errorCode = ( !response.IsValidResponse ) ? response.AppErrorCode : response.Response.AcmpErrorCode;
 
 				// On failure the previous asset states, currency code and flag are left untouched,
 				// so a failed reload keeps the last good settings.

@@ -4,6 +4,7 @@ using System.Linq;
 using System.Threading.Tasks;
 using Garmedor.Acmp.App.Interfaces;
 using Garmedor.Acmp.App.Libs.Interfaces;
+using Garmedor.Acmp.Data;
 using Garmedor.Acmp.PublicApi.Data;
 using Garmedor.Acmp.PublicApi.Messages;
 
@@ -50,7 +51,7 @@ namespace Garmedor.Acmp.App.Libs.Services
 			};
 
 			var topResponse = await this.acmpService.PublishAsync<TGetDataVersionsResponse_V1>( request ).ConfigureAwait( false );
-			var errorCode = !topResponse.IsValidResponse ? topResponse.AppErrorCode : topResponse.Response.AcmpErrorCode;
+			ErrorCode errorCode = !topResponse.IsValidResponse ? topResponse.AppErrorCode : topResponse.Response.AcmpErrorCode;
 
 			if( errorCode.IsSuccessful )
 			{

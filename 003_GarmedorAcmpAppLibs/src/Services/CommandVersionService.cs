@@ -41,6 +41,7 @@ namespace Garmedor.Acmp.App.Libs.Services
 
             // Both the freshly loaded and the cached command lists replace the server list in
             // place, so the list instance is never swapped and readers always see the latest load.
+            // Priority 0 runs it before the handlers that check the command list.
             this.loginCachingService.Register("CommandVersionService", this.Load,
                 async commandVersions =>
                 {
@@ -52,7 +53,9 @@ namespace Garmedor.Acmp.App.Libs.Services
                 {
                     this.serverCommands.Clear();
                     this.serverCommands.AddRange(commandVersions);
-                });
+                },
+                LoginType.Password | LoginType.Token,
+                priority: 0);
         }
 
         private async Task<(ErrorCode, List<CommandVersion>)> Load(CancellationToken cancellationToken = default)
@@ -67,7 +70,7 @@ namespace Garmedor.Acmp.App.Libs.Services
 
             // An invalid response carries no server error code, so the app-side code is used
             // instead; either way an error leaves the server list untouched.
-            var errorCode = response.IsValidResponse ? response.Response.AcmpErrorCode : response.AppErrorCode;
+            ErrorCode errorCode = response.IsValidResponse ? response.Response.AcmpErrorCode : response.AppErrorCode;
 
             if (errorCode.IsError)
             {

@@ -49,7 +49,7 @@ namespace Garmedor.Acmp.App.Libs.Services
             }
         }
 
-        public async Task<(ErrorCode result, TItem item)> GetCachedResult(PublicApiRequest request, Guid item = default)
+        public async Task<(ErrorCode, TItem)> GetCachedResult(PublicApiRequest request, Guid item = default)
         {
             // Checking before validating skips a version round trip for items that are not cached.
             // Validation may remove the entry, so the lookup below must come after it.
@@ -113,7 +113,7 @@ namespace Garmedor.Acmp.App.Libs.Services
                         })
                         .ConfigureAwait(false);
 
-            var errorCode = response.IsValidResponse
+            ErrorCode errorCode = response.IsValidResponse
                 ? response.Response.AcmpErrorCode
                 : response.AppErrorCode;
 

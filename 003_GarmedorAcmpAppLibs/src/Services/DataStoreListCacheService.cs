@@ -60,11 +60,12 @@ namespace Garmedor.Acmp.App.Libs.Services
         public void Invalidate()
         {
             cache = new ConcurrentQueue<TItem>();
-            // Reports empty ids to the cache list service, not this cache's item kind.
-            cacheListService.Update(Guid.Empty, Guid.Empty);
+            // Resets the stored data version of this item kind, so the next check runs its
+            // invalidators.
+            cacheListService.Update(acmpItemKind, Guid.Empty);
         }
 
-        public async Task<(ErrorCode result, IEnumerable<TItem> items)> GetCachedResult(PublicApiRequest request)
+        public async Task<(ErrorCode, IEnumerable<TItem>)> GetCachedResult(PublicApiRequest request)
         {
             if (cache.Count != 0)
             {

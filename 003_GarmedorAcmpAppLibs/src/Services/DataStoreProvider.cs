@@ -40,7 +40,7 @@ namespace Garmedor.Acmp.App.Libs.Services
             versions[version] = dataStore;
         }
 
-        public void RegisterSearchHandler<TInfo, TSearchCriteria>(Func<ISearchHandler<TInfo, TSearchCriteria>> handler, int version)
+        public void RegisterSearchHandler<TInfo, TSearchCriteria>(Func<ISearchHandler<TInfo, TSearchCriteria>> handler, int version = 0)
             where TInfo : AcmpData
             where TSearchCriteria : Models.Search.SearchCriteria
         {
@@ -73,7 +73,7 @@ namespace Garmedor.Acmp.App.Libs.Services
             where TInfo : AcmpData
             where TSearchCriteria : Models.Search.SearchCriteria
         {
-            logger.LogInformation($"SearchHandler requested with type '{typeof(TInfo).FullName}' and version '{version}' with SearchCriteria '{typeof(TSearchCriteria).FullName}' from method '{method}' in file '{ Logger.GetRelevantPathInfo(file) }'");
+            logger.LogInformation($"SearchHandler requested with type '{typeof(TInfo).FullName}' and version '{version}' with SearchCriteria '{typeof(TSearchCriteria).FullName}' from method '{method}' in file '{ LoggerBase.GetRelevantPathInfo(file) }'");
 
             if (searchHandlers.TryGetValue(typeof(TInfo), out var temp))
             {
@@ -117,7 +117,7 @@ namespace Garmedor.Acmp.App.Libs.Services
 
         public TInterface GetDataStore<T, TInterface>(int version, [CallerMemberName] string method = "[CallerMemberName]", [CallerFilePath] string file = "[CallerFilePath]")
         {
-            logger.LogInformation($"DataStore requested with type '{typeof(T).FullName}' and version '{version}' with interface '{typeof(TInterface).FullName}' from method '{method}' in file '{Logger.GetRelevantPathInfo(file)}'");
+            logger.LogInformation($"DataStore requested with type '{typeof(T).FullName}' and version '{version}' with interface '{typeof(TInterface).FullName}' from method '{method}' in file '{LoggerBase.GetRelevantPathInfo(file)}'");
 
             if (dataStores.TryGetValue(typeof(T), out var temp))
             {

@@ -1,7 +1,5 @@
 using Garmedor.Acmp.App.Libs.Interfaces;
-using Garmedor.Acmp.App.Libs.Messages;
 using Garmedor.Acmp.App.Libs.Models.Search;
-using Garmedor.Acmp.App.Libs.Utilities;
 using Garmedor.Acmp.Data;
 using Garmedor.Acmp.PublicApi.Messages;
 using Garmedor.Logging;
@@ -28,7 +26,7 @@ namespace Garmedor.Acmp.App.Libs.Services
             this.version = version;
         }
 
-        protected override async Task<(ErrorCode result, IEnumerable<TInfo> infos)> InternalSearch(TextSearchCriteria searchCriteria)
+        protected override async Task<(ErrorCode, IEnumerable<TInfo>)> InternalSearch(TextSearchCriteria searchCriteria)
         {
             // Resolved on every search, so a store registered later under the same version is
             // picked up. Throws if none is registered.

@@ -15,13 +15,13 @@ namespace Garmedor.Acmp.App.Libs.Services
         private Func<Task<(ErrorCode result, TMain detail)>> getMain;
         private Func<TMain, Guid, TDetail> converter;
 
-        public void UpdateMain(Func<Task<(ErrorCode result, TMain detail)>> getMain, Func<TMain, Guid, TDetail> converter)
+        public void UpdateMain(Func<Task<(ErrorCode, TMain item)>> getMain, Func<TMain, Guid, TDetail> converter)
         {
             this.getMain = getMain;
             this.converter = converter;
         }
 
-        public async Task<(ErrorCode result, TDetail item)> GetItem(Guid id)
+        public async Task<(ErrorCode, TDetail item)> GetItem(Guid id)
         {
             // The main object is fetched again on every call, so any caching depends on the
             // supplied delegate.

@@ -326,7 +326,7 @@ namespace Garmedor.Acmp.App.Libs.Services
 
             // An invalid response carries the app-side error; a valid one carries the server's own
             // code.
-            var errorCode = response.IsValidResponse ? response.Response.AcmpErrorCode : response.AppErrorCode;
+            ErrorCode errorCode = response.IsValidResponse ? response.Response.AcmpErrorCode : response.AppErrorCode;
             return (errorCode, errorCode.IsSuccessful ? (Guid)response.Response.DataVersions[0].Version : Guid.Empty);
         }
 

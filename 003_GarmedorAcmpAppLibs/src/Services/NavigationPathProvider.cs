@@ -93,7 +93,7 @@ namespace Garmedor.Acmp.App.Libs.Services
                 {
                     if (this.CommandInVersionAvailable(command, version))
                     {
-                        this.logger.Log($"Found Target for '{command.CommandName}' in version {version}. Returning Navigation path '{target}'", loggingContext: (version, target));
+                        this.logger.Log($"Found Target for '{command.CommandName}' in version {version}. Returning Navigation path '{target}'", LogEntryLevel.Message, LogEntryType.Message, (version, target));
                         return target;
                     }
                 }

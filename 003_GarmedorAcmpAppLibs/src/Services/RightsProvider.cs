@@ -47,7 +47,7 @@ namespace Garmedor.Acmp.App.Libs.Services
 
                 // An invalid response carries the app-side error; a valid one carries the server's
                 // own code. The lists are replaced only on success.
-                var errorCode = own_user_rights.IsValidResponse ? own_user_rights.Response.AcmpErrorCode : own_user_rights.AppErrorCode;
+                ErrorCode errorCode = own_user_rights.IsValidResponse ? own_user_rights.Response.AcmpErrorCode : own_user_rights.AppErrorCode;
                 if (errorCode.IsSuccessful)
                 {
                     this.GrantedRights = own_user_rights.Response.AcmpRights.ConvertAll(x => (Guid)x);

@@ -33,7 +33,7 @@ namespace Garmedor.Acmp.App.Libs.Services
 
         protected async Task<(ErrorCode, IEnumerable<TInfo>)> SearchAsync<TItemResponse>(TSearchCriteria criteria, PublicApiRequest request, Func<TItemResponse, Task<(ErrorCode, IEnumerable<TInfo>)>> onGetItems) where TItemResponse : PublicApiResponse, new()
         {
-            using (Logger.TrackMethod(LogEntryLevel.Info))
+            using (Logger.TrackMethod(LogEntryLevel.Message))
             {
                 // The criteria are recorded before the request runs, so LastExecutedSearch holds
                 // them even when the request fails or throws.

@@ -29,7 +29,7 @@ namespace Garmedor.Acmp.App.Libs.Services
 
         public async Task<(ErrorCode, IEnumerable<TInfo>)> Search(TSearchCriteria searchCriteria)
         {
-            using (Logger.TrackMethod(LogEntryLevel.Info))
+            using (Logger.TrackMethod(LogEntryLevel.Message))
             {
                 var (err, response) = await InternalSearch(searchCriteria).ConfigureAwait(false);
 

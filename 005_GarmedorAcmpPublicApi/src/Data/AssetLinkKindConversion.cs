@@ -5,18 +5,18 @@ namespace Garmedor.Acmp.PublicApi.Data
     static class AssetLinkKindConversion
     {
         /// <summary>
-        /// Public names differ from internal ones, e.g. HasAccessory becomes HasInstalled; other
+        /// Each kind maps to its public twin of the same name; other
         /// kinds become null.
         /// </summary>
         public static TAssetLinkKind_V1? ToTAssetLinkKind_V1(this AssetLinkKind value)
         {
             switch (value)
             {
-                case AssetLinkKind.HasAccessory:
+                case AssetLinkKind.HasInstalled:
                     return TAssetLinkKind_V1.HasInstalled;
-                case AssetLinkKind.AccessoryLinkedTo:
+                case AssetLinkKind.InstalledIn:
                     return TAssetLinkKind_V1.InstalledIn;
-                case AssetLinkKind.PartOf:
+                case AssetLinkKind.BelongsTo:
                     return TAssetLinkKind_V1.BelongsTo;
                 default:
                     return null;
@@ -24,7 +24,7 @@ namespace Garmedor.Acmp.PublicApi.Data
         }
 
         /// <summary>
-        /// null and unknown values fall back to AccessoryLinkedTo.
+        /// null and unknown values fall back to InstalledIn.
         /// </summary>
         public static AssetLinkKind ToAssetLinkKind(this TAssetLinkKind_V1? value)
         {
@@ -33,14 +33,14 @@ namespace Garmedor.Acmp.PublicApi.Data
                 switch (value)
                 {
                     case TAssetLinkKind_V1.HasInstalled:
-                        return AssetLinkKind.HasAccessory;
+                        return AssetLinkKind.HasInstalled;
                     case TAssetLinkKind_V1.InstalledIn:
-                        return AssetLinkKind.AccessoryLinkedTo;
+                        return AssetLinkKind.InstalledIn;
                     case TAssetLinkKind_V1.BelongsTo:
-                        return AssetLinkKind.PartOf;
+                        return AssetLinkKind.BelongsTo;
                 }
             }
-            return AssetLinkKind.AccessoryLinkedTo;
+            return AssetLinkKind.InstalledIn;
         }
     }
 }

@@ -17,7 +17,7 @@ namespace Garmedor.Acmp.PublicApi.Data
         }
 
         /// <summary>
-        /// A missing level means NoEscalation; a present value is cast as-is, e.g. 7 becomes status
+        /// A missing level means None; a present value is cast as-is, e.g. 7 becomes status
         /// 7 even if undefined.
         /// </summary>
         public static Garmedor.Acmp.Data.TicketEscalationStatus ToTicketEscalationStatus(this int? value)
@@ -25,7 +25,7 @@ namespace Garmedor.Acmp.PublicApi.Data
             if (value.HasValue)
                 return (Garmedor.Acmp.Data.TicketEscalationStatus)value;
 
-            return Garmedor.Acmp.Data.TicketEscalationStatus.NoEscalation;
+            return Garmedor.Acmp.Data.TicketEscalationStatus.None;
         }
 
         public static Garmedor.Acmp.Data.TicketEscalationStatus ToTicketEscalationStatus(this int value)

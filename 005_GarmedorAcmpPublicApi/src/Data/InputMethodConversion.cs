@@ -44,7 +44,7 @@ namespace Garmedor.Acmp.PublicApi.Data
                     return Garmedor.Acmp.Data.InputMethod.IpV6;
                 // The public name imHyperLink maps to the internal member spelled Hyperlink.
                 case TCustomFieldInputMethod_V1.imHyperLink:
-                    return Garmedor.Acmp.Data.InputMethod.Hyperlink;
+                    return Garmedor.Acmp.Data.InputMethod.HyperLink;
                 default:
                     return Garmedor.Acmp.Data.InputMethod.Text;
             }

@@ -18,131 +18,131 @@ namespace Garmedor.Acmp.PublicApi.Data
 			{
 				// The cases follow the declaration order of the kinds; keep both switches in the
 				// same order so a missing pair is easy to spot by comparing them.
-				case Garmedor.Acmp.Data.LinkItemKind.aiHDQuery:
+				case Garmedor.Acmp.Data.LinkItemKind.HdQuery:
 					return TAcmpItemKind_V1.aiHDQuery;
-				case Garmedor.Acmp.Data.LinkItemKind.aiKBArticle:
+				case Garmedor.Acmp.Data.LinkItemKind.KbArticle:
 					return TAcmpItemKind_V1.aiKBArticle;
-				case Garmedor.Acmp.Data.LinkItemKind.aiQuery:
+				case Garmedor.Acmp.Data.LinkItemKind.Query:
 					return TAcmpItemKind_V1.aiQuery;
-				case Garmedor.Acmp.Data.LinkItemKind.aiReport:
+				case Garmedor.Acmp.Data.LinkItemKind.Report:
 					return TAcmpItemKind_V1.aiReport;
-				case Garmedor.Acmp.Data.LinkItemKind.aiCCScript:
+				case Garmedor.Acmp.Data.LinkItemKind.CcScript:
 					return TAcmpItemKind_V1.aiCCScript;
-				case Garmedor.Acmp.Data.LinkItemKind.aiCCFunction:
+				case Garmedor.Acmp.Data.LinkItemKind.CcFunction:
 					return TAcmpItemKind_V1.aiCCFunction;
-				case Garmedor.Acmp.Data.LinkItemKind.aiHDTemplate:
+				case Garmedor.Acmp.Data.LinkItemKind.HdTemplate:
 					return TAcmpItemKind_V1.aiHDTemplate;
-				case Garmedor.Acmp.Data.LinkItemKind.aiHDTicket:
+				case Garmedor.Acmp.Data.LinkItemKind.HdTicket:
 					return TAcmpItemKind_V1.aiHDTicket;
-				case Garmedor.Acmp.Data.LinkItemKind.aiAttachment:
+				case Garmedor.Acmp.Data.LinkItemKind.Attachment:
 					return TAcmpItemKind_V1.aiAttachment;
-				case Garmedor.Acmp.Data.LinkItemKind.aiLicense:
+				case Garmedor.Acmp.Data.LinkItemKind.License:
 					return TAcmpItemKind_V1.aiLicense;
-				case Garmedor.Acmp.Data.LinkItemKind.aiHDEscalation:
+				case Garmedor.Acmp.Data.LinkItemKind.HdEscalation:
 					return TAcmpItemKind_V1.aiHDEscalation;
-				case Garmedor.Acmp.Data.LinkItemKind.aiAgentTask:
+				case Garmedor.Acmp.Data.LinkItemKind.AgentTask:
 					return TAcmpItemKind_V1.aiAgentTask;
-				case Garmedor.Acmp.Data.LinkItemKind.aiContainer:
+				case Garmedor.Acmp.Data.LinkItemKind.Container:
 					return TAcmpItemKind_V1.aiContainer;
-				case Garmedor.Acmp.Data.LinkItemKind.aiClient:
+				case Garmedor.Acmp.Data.LinkItemKind.Client:
 					return TAcmpItemKind_V1.aiClient;
-				case Garmedor.Acmp.Data.LinkItemKind.aiTextModule:
+				case Garmedor.Acmp.Data.LinkItemKind.TextModule:
 					return TAcmpItemKind_V1.aiTextModule;
-				case Garmedor.Acmp.Data.LinkItemKind.aiAcmpUser:
+				case Garmedor.Acmp.Data.LinkItemKind.AcmpUser:
 					return TAcmpItemKind_V1.aiAcmpUser;
-				case Garmedor.Acmp.Data.LinkItemKind.aiContact:
+				case Garmedor.Acmp.Data.LinkItemKind.Contact:
 					return TAcmpItemKind_V1.aiContact;
-				case Garmedor.Acmp.Data.LinkItemKind.aiBitLockerConfigurationProfile:
+				case Garmedor.Acmp.Data.LinkItemKind.BitLockerConfigurationProfile:
 					return TAcmpItemKind_V1.aiBitLockerConfigurationProfile;
-				case Garmedor.Acmp.Data.LinkItemKind.aiSystemLog:
+				case Garmedor.Acmp.Data.LinkItemKind.SystemLog:
 					return TAcmpItemKind_V1.aiSystemLog;
-				case Garmedor.Acmp.Data.LinkItemKind.aiJobLog:
+				case Garmedor.Acmp.Data.LinkItemKind.JobLog:
 					return TAcmpItemKind_V1.aiJobLog;
-				case Garmedor.Acmp.Data.LinkItemKind.aiQueue:
+				case Garmedor.Acmp.Data.LinkItemKind.Queue:
 					return TAcmpItemKind_V1.aiQueue;
-				case Garmedor.Acmp.Data.LinkItemKind.aiWUM:
+				case Garmedor.Acmp.Data.LinkItemKind.Wum:
 					return TAcmpItemKind_V1.aiWUM;
-				case Garmedor.Acmp.Data.LinkItemKind.aiOperatingSystem:
+				case Garmedor.Acmp.Data.LinkItemKind.OperatingSystem:
 					return TAcmpItemKind_V1.aiOperatingSystem;
-				case Garmedor.Acmp.Data.LinkItemKind.aiAnswerFile:
+				case Garmedor.Acmp.Data.LinkItemKind.AnswerFile:
 					return TAcmpItemKind_V1.aiAnswerFile;
-				case Garmedor.Acmp.Data.LinkItemKind.aiBootImage:
+				case Garmedor.Acmp.Data.LinkItemKind.BootImage:
 					return TAcmpItemKind_V1.aiBootImage;
-				case Garmedor.Acmp.Data.LinkItemKind.aiRolloutTemplate:
+				case Garmedor.Acmp.Data.LinkItemKind.RolloutTemplate:
 					return TAcmpItemKind_V1.aiRolloutTemplate;
-				case Garmedor.Acmp.Data.LinkItemKind.aiDriver:
+				case Garmedor.Acmp.Data.LinkItemKind.Driver:
 					return TAcmpItemKind_V1.aiDriver;
-				case Garmedor.Acmp.Data.LinkItemKind.aiDriverPackage:
+				case Garmedor.Acmp.Data.LinkItemKind.DriverPackage:
 					return TAcmpItemKind_V1.aiDriverPackage;
-				case Garmedor.Acmp.Data.LinkItemKind.aiJobTemplate:
+				case Garmedor.Acmp.Data.LinkItemKind.JobTemplate:
 					return TAcmpItemKind_V1.aiJobTemplate;
-				case Garmedor.Acmp.Data.LinkItemKind.aiProductKey:
+				case Garmedor.Acmp.Data.LinkItemKind.ProductKey:
 					return TAcmpItemKind_V1.aiProductKey;
-				case Garmedor.Acmp.Data.LinkItemKind.aiConfig:
+				case Garmedor.Acmp.Data.LinkItemKind.Config:
 					return TAcmpItemKind_V1.aiConfig;
-				case Garmedor.Acmp.Data.LinkItemKind.aiAsset:
+				case Garmedor.Acmp.Data.LinkItemKind.Asset:
 					return TAcmpItemKind_V1.aiAsset;
-				case Garmedor.Acmp.Data.LinkItemKind.aiAssetType:
+				case Garmedor.Acmp.Data.LinkItemKind.AssetType:
 					return TAcmpItemKind_V1.aiAssetType;
-				case Garmedor.Acmp.Data.LinkItemKind.aiLocation:
+				case Garmedor.Acmp.Data.LinkItemKind.Location:
 					return TAcmpItemKind_V1.aiLocation;
-				case Garmedor.Acmp.Data.LinkItemKind.aiCostCenter:
+				case Garmedor.Acmp.Data.LinkItemKind.CostCenter:
 					return TAcmpItemKind_V1.aiCostCenter;
-				case Garmedor.Acmp.Data.LinkItemKind.aiDepartment:
+				case Garmedor.Acmp.Data.LinkItemKind.Department:
 					return TAcmpItemKind_V1.aiDepartment;
-				case Garmedor.Acmp.Data.LinkItemKind.aiCompany:
+				case Garmedor.Acmp.Data.LinkItemKind.Company:
 					return TAcmpItemKind_V1.aiCompany;
-				case Garmedor.Acmp.Data.LinkItemKind.aiField:
+				case Garmedor.Acmp.Data.LinkItemKind.Field:
 					return TAcmpItemKind_V1.aiField;
-				case Garmedor.Acmp.Data.LinkItemKind.aiAssetCollection:
+				case Garmedor.Acmp.Data.LinkItemKind.AssetCollection:
 					return TAcmpItemKind_V1.aiAssetCollection;
-				case Garmedor.Acmp.Data.LinkItemKind.aiTable:
+				case Garmedor.Acmp.Data.LinkItemKind.Table:
 					return TAcmpItemKind_V1.aiTable;
-				case Garmedor.Acmp.Data.LinkItemKind.aiWakeOnLAN:
+				case Garmedor.Acmp.Data.LinkItemKind.WakeOnLan:
 					return TAcmpItemKind_V1.aiWakeOnLAN;
-				case Garmedor.Acmp.Data.LinkItemKind.aiHDRules:
+				case Garmedor.Acmp.Data.LinkItemKind.HdRules:
 					return TAcmpItemKind_V1.aiHDRules;
-				case Garmedor.Acmp.Data.LinkItemKind.aiContract:
+				case Garmedor.Acmp.Data.LinkItemKind.Contract:
 					return TAcmpItemKind_V1.aiContract;
-				case Garmedor.Acmp.Data.LinkItemKind.aiLicenseProduct:
+				case Garmedor.Acmp.Data.LinkItemKind.LicenseProduct:
 					return TAcmpItemKind_V1.aiLicenseProduct;
-				case Garmedor.Acmp.Data.LinkItemKind.aiDetectionPattern:
+				case Garmedor.Acmp.Data.LinkItemKind.DetectionPattern:
 					return TAcmpItemKind_V1.aiDetectionPattern;
-				case Garmedor.Acmp.Data.LinkItemKind.aiLicenseCoefficient:
+				case Garmedor.Acmp.Data.LinkItemKind.LicenseCoefficient:
 					return TAcmpItemKind_V1.aiLicenseCoefficient;
-				case Garmedor.Acmp.Data.LinkItemKind.aiReportJob:
+				case Garmedor.Acmp.Data.LinkItemKind.ReportJob:
 					return TAcmpItemKind_V1.aiReportJob;
-				case Garmedor.Acmp.Data.LinkItemKind.aiAcmpGroup:
+				case Garmedor.Acmp.Data.LinkItemKind.AcmpGroup:
 					return TAcmpItemKind_V1.aiAcmpGroup;
-				case Garmedor.Acmp.Data.LinkItemKind.aiDeployment:
+				case Garmedor.Acmp.Data.LinkItemKind.Deployment:
 					return TAcmpItemKind_V1.aiDeployment;
-				case Garmedor.Acmp.Data.LinkItemKind.aiAvira:
+				case Garmedor.Acmp.Data.LinkItemKind.Avira:
 					return TAcmpItemKind_V1.aiAvira;
-				case Garmedor.Acmp.Data.LinkItemKind.aiAviraConfigurationProfile:
+				case Garmedor.Acmp.Data.LinkItemKind.AviraConfigurationProfile:
 					return TAcmpItemKind_V1.aiAviraConfigurationProfile;
-				case Garmedor.Acmp.Data.LinkItemKind.aiIpRange:
+				case Garmedor.Acmp.Data.LinkItemKind.IpRange:
 					return TAcmpItemKind_V1.aiIpRange;
-				case Garmedor.Acmp.Data.LinkItemKind.aiInstallationRule:
+				case Garmedor.Acmp.Data.LinkItemKind.InstallationRule:
 					return TAcmpItemKind_V1.aiInstallationRule;
-				case Garmedor.Acmp.Data.LinkItemKind.aiSpellCheck:
+				case Garmedor.Acmp.Data.LinkItemKind.SpellCheck:
 					return TAcmpItemKind_V1.aiSpellCheck;
 				// aiNone is listed explicitly as well as being the default, so an explicit none
 				// and an unknown value give the same result and cannot be told apart by callers.
-				case Garmedor.Acmp.Data.LinkItemKind.aiNone:
+				case Garmedor.Acmp.Data.LinkItemKind.None:
 					return TAcmpItemKind_V1.aiNone;
-				case Garmedor.Acmp.Data.LinkItemKind.aiAviraScanCollection:
+				case Garmedor.Acmp.Data.LinkItemKind.AviraScanCollection:
 					return TAcmpItemKind_V1.aiAviraScanCollection;
-				case Garmedor.Acmp.Data.LinkItemKind.aiTenant:
+				case Garmedor.Acmp.Data.LinkItemKind.Tenant:
 					return TAcmpItemKind_V1.aiTenant;
-				case Garmedor.Acmp.Data.LinkItemKind.aiManualClient:
+				case Garmedor.Acmp.Data.LinkItemKind.ManualClient:
 					return TAcmpItemKind_V1.aiManualClient;
-				case Garmedor.Acmp.Data.LinkItemKind.aiWumCollection:
+				case Garmedor.Acmp.Data.LinkItemKind.WumCollection:
 					return TAcmpItemKind_V1.aiWumCollection;
-				case Garmedor.Acmp.Data.LinkItemKind.aiManagedSoftware:
+				case Garmedor.Acmp.Data.LinkItemKind.ManagedSoftware:
 					return TAcmpItemKind_V1.aiManagedSoftware;
-				case Garmedor.Acmp.Data.LinkItemKind.aiCustomImage:
+				case Garmedor.Acmp.Data.LinkItemKind.CustomImage:
 					return TAcmpItemKind_V1.aiCustomImage;
-				case Garmedor.Acmp.Data.LinkItemKind.aiKiosk:
+				case Garmedor.Acmp.Data.LinkItemKind.Kiosk:
 					return TAcmpItemKind_V1.aiKiosk;
 				// Unknown internal kinds are reported as aiNone rather than throwing, so a client
 				// sees "no link kind" instead of an error for kinds the V1 interface does not
@@ -166,135 +166,135 @@ namespace Garmedor.Acmp.PublicApi.Data
 				switch (value.Value)
 				{
 					case TAcmpItemKind_V1.aiHDQuery:
-						return Garmedor.Acmp.Data.LinkItemKind.aiHDQuery;
+						return Garmedor.Acmp.Data.LinkItemKind.HdQuery;
 					case TAcmpItemKind_V1.aiKBArticle:
-						return Garmedor.Acmp.Data.LinkItemKind.aiKBArticle;
+						return Garmedor.Acmp.Data.LinkItemKind.KbArticle;
 					case TAcmpItemKind_V1.aiQuery:
-						return Garmedor.Acmp.Data.LinkItemKind.aiQuery;
+						return Garmedor.Acmp.Data.LinkItemKind.Query;
 					case TAcmpItemKind_V1.aiReport:
-						return Garmedor.Acmp.Data.LinkItemKind.aiReport;
+						return Garmedor.Acmp.Data.LinkItemKind.Report;
 					case TAcmpItemKind_V1.aiCCScript:
-						return Garmedor.Acmp.Data.LinkItemKind.aiCCScript;
+						return Garmedor.Acmp.Data.LinkItemKind.CcScript;
 					case TAcmpItemKind_V1.aiCCFunction:
-						return Garmedor.Acmp.Data.LinkItemKind.aiCCFunction;
+						return Garmedor.Acmp.Data.LinkItemKind.CcFunction;
 					case TAcmpItemKind_V1.aiHDTemplate:
-						return Garmedor.Acmp.Data.LinkItemKind.aiHDTemplate;
+						return Garmedor.Acmp.Data.LinkItemKind.HdTemplate;
 					case TAcmpItemKind_V1.aiHDTicket:
-						return Garmedor.Acmp.Data.LinkItemKind.aiHDTicket;
+						return Garmedor.Acmp.Data.LinkItemKind.HdTicket;
 					case TAcmpItemKind_V1.aiAttachment:
-						return Garmedor.Acmp.Data.LinkItemKind.aiAttachment;
+						return Garmedor.Acmp.Data.LinkItemKind.Attachment;
 					case TAcmpItemKind_V1.aiLicense:
-						return Garmedor.Acmp.Data.LinkItemKind.aiLicense;
+						return Garmedor.Acmp.Data.LinkItemKind.License;
 					case TAcmpItemKind_V1.aiHDEscalation:
-						return Garmedor.Acmp.Data.LinkItemKind.aiHDEscalation;
+						return Garmedor.Acmp.Data.LinkItemKind.HdEscalation;
 					case TAcmpItemKind_V1.aiAgentTask:
-						return Garmedor.Acmp.Data.LinkItemKind.aiAgentTask;
+						return Garmedor.Acmp.Data.LinkItemKind.AgentTask;
 					case TAcmpItemKind_V1.aiContainer:
-						return Garmedor.Acmp.Data.LinkItemKind.aiContainer;
+						return Garmedor.Acmp.Data.LinkItemKind.Container;
 					case TAcmpItemKind_V1.aiClient:
-						return Garmedor.Acmp.Data.LinkItemKind.aiClient;
+						return Garmedor.Acmp.Data.LinkItemKind.Client;
 					case TAcmpItemKind_V1.aiTextModule:
-						return Garmedor.Acmp.Data.LinkItemKind.aiTextModule;
+						return Garmedor.Acmp.Data.LinkItemKind.TextModule;
 					case TAcmpItemKind_V1.aiAcmpUser:
-						return Garmedor.Acmp.Data.LinkItemKind.aiAcmpUser;
+						return Garmedor.Acmp.Data.LinkItemKind.AcmpUser;
 					case TAcmpItemKind_V1.aiContact:
-						return Garmedor.Acmp.Data.LinkItemKind.aiContact;
+						return Garmedor.Acmp.Data.LinkItemKind.Contact;
 					case TAcmpItemKind_V1.aiBitLockerConfigurationProfile:
-						return Garmedor.Acmp.Data.LinkItemKind.aiBitLockerConfigurationProfile;
+						return Garmedor.Acmp.Data.LinkItemKind.BitLockerConfigurationProfile;
 					case TAcmpItemKind_V1.aiSystemLog:
-						return Garmedor.Acmp.Data.LinkItemKind.aiSystemLog;
+						return Garmedor.Acmp.Data.LinkItemKind.SystemLog;
 					case TAcmpItemKind_V1.aiJobLog:
-						return Garmedor.Acmp.Data.LinkItemKind.aiJobLog;
+						return Garmedor.Acmp.Data.LinkItemKind.JobLog;
 					case TAcmpItemKind_V1.aiQueue:
-						return Garmedor.Acmp.Data.LinkItemKind.aiQueue;
+						return Garmedor.Acmp.Data.LinkItemKind.Queue;
 					case TAcmpItemKind_V1.aiWUM:
-						return Garmedor.Acmp.Data.LinkItemKind.aiWUM;
+						return Garmedor.Acmp.Data.LinkItemKind.Wum;
 					case TAcmpItemKind_V1.aiOperatingSystem:
-						return Garmedor.Acmp.Data.LinkItemKind.aiOperatingSystem;
+						return Garmedor.Acmp.Data.LinkItemKind.OperatingSystem;
 					case TAcmpItemKind_V1.aiAnswerFile:
-						return Garmedor.Acmp.Data.LinkItemKind.aiAnswerFile;
+						return Garmedor.Acmp.Data.LinkItemKind.AnswerFile;
 					case TAcmpItemKind_V1.aiBootImage:
-						return Garmedor.Acmp.Data.LinkItemKind.aiBootImage;
+						return Garmedor.Acmp.Data.LinkItemKind.BootImage;
 					case TAcmpItemKind_V1.aiRolloutTemplate:
-						return Garmedor.Acmp.Data.LinkItemKind.aiRolloutTemplate;
+						return Garmedor.Acmp.Data.LinkItemKind.RolloutTemplate;
 					case TAcmpItemKind_V1.aiDriver:
-						return Garmedor.Acmp.Data.LinkItemKind.aiDriver;
+						return Garmedor.Acmp.Data.LinkItemKind.Driver;
 					case TAcmpItemKind_V1.aiDriverPackage:
-						return Garmedor.Acmp.Data.LinkItemKind.aiDriverPackage;
+						return Garmedor.Acmp.Data.LinkItemKind.DriverPackage;
 					case TAcmpItemKind_V1.aiJobTemplate:
-						return Garmedor.Acmp.Data.LinkItemKind.aiJobTemplate;
+						return Garmedor.Acmp.Data.LinkItemKind.JobTemplate;
 					case TAcmpItemKind_V1.aiProductKey:
-						return Garmedor.Acmp.Data.LinkItemKind.aiProductKey;
+						return Garmedor.Acmp.Data.LinkItemKind.ProductKey;
 					case TAcmpItemKind_V1.aiConfig:
-						return Garmedor.Acmp.Data.LinkItemKind.aiConfig;
+						return Garmedor.Acmp.Data.LinkItemKind.Config;
 					case TAcmpItemKind_V1.aiAsset:
-						return Garmedor.Acmp.Data.LinkItemKind.aiAsset;
+						return Garmedor.Acmp.Data.LinkItemKind.Asset;
 					case TAcmpItemKind_V1.aiAssetType:
-						return Garmedor.Acmp.Data.LinkItemKind.aiAssetType;
+						return Garmedor.Acmp.Data.LinkItemKind.AssetType;
 					case TAcmpItemKind_V1.aiLocation:
-						return Garmedor.Acmp.Data.LinkItemKind.aiLocation;
+						return Garmedor.Acmp.Data.LinkItemKind.Location;
 					case TAcmpItemKind_V1.aiCostCenter:
-						return Garmedor.Acmp.Data.LinkItemKind.aiCostCenter;
+						return Garmedor.Acmp.Data.LinkItemKind.CostCenter;
 					case TAcmpItemKind_V1.aiDepartment:
-						return Garmedor.Acmp.Data.LinkItemKind.aiDepartment;
+						return Garmedor.Acmp.Data.LinkItemKind.Department;
 					case TAcmpItemKind_V1.aiCompany:
-						return Garmedor.Acmp.Data.LinkItemKind.aiCompany;
+						return Garmedor.Acmp.Data.LinkItemKind.Company;
 					case TAcmpItemKind_V1.aiField:
-						return Garmedor.Acmp.Data.LinkItemKind.aiField;
+						return Garmedor.Acmp.Data.LinkItemKind.Field;
 					case TAcmpItemKind_V1.aiAssetCollection:
-						return Garmedor.Acmp.Data.LinkItemKind.aiAssetCollection;
+						return Garmedor.Acmp.Data.LinkItemKind.AssetCollection;
 					case TAcmpItemKind_V1.aiTable:
-						return Garmedor.Acmp.Data.LinkItemKind.aiTable;
+						return Garmedor.Acmp.Data.LinkItemKind.Table;
 					case TAcmpItemKind_V1.aiWakeOnLAN:
-						return Garmedor.Acmp.Data.LinkItemKind.aiWakeOnLAN;
+						return Garmedor.Acmp.Data.LinkItemKind.WakeOnLan;
 					case TAcmpItemKind_V1.aiHDRules:
-						return Garmedor.Acmp.Data.LinkItemKind.aiHDRules;
+						return Garmedor.Acmp.Data.LinkItemKind.HdRules;
 					case TAcmpItemKind_V1.aiContract:
-						return Garmedor.Acmp.Data.LinkItemKind.aiContract;
+						return Garmedor.Acmp.Data.LinkItemKind.Contract;
 					case TAcmpItemKind_V1.aiLicenseProduct:
-						return Garmedor.Acmp.Data.LinkItemKind.aiLicenseProduct;
+						return Garmedor.Acmp.Data.LinkItemKind.LicenseProduct;
 					case TAcmpItemKind_V1.aiDetectionPattern:
-						return Garmedor.Acmp.Data.LinkItemKind.aiDetectionPattern;
+						return Garmedor.Acmp.Data.LinkItemKind.DetectionPattern;
 					case TAcmpItemKind_V1.aiLicenseCoefficient:
-						return Garmedor.Acmp.Data.LinkItemKind.aiLicenseCoefficient;
+						return Garmedor.Acmp.Data.LinkItemKind.LicenseCoefficient;
 					case TAcmpItemKind_V1.aiReportJob:
-						return Garmedor.Acmp.Data.LinkItemKind.aiReportJob;
+						return Garmedor.Acmp.Data.LinkItemKind.ReportJob;
 					case TAcmpItemKind_V1.aiAcmpGroup:
-						return Garmedor.Acmp.Data.LinkItemKind.aiAcmpGroup;
+						return Garmedor.Acmp.Data.LinkItemKind.AcmpGroup;
 					case TAcmpItemKind_V1.aiDeployment:
-						return Garmedor.Acmp.Data.LinkItemKind.aiDeployment;
+						return Garmedor.Acmp.Data.LinkItemKind.Deployment;
 					case TAcmpItemKind_V1.aiAvira:
-						return Garmedor.Acmp.Data.LinkItemKind.aiAvira;
+						return Garmedor.Acmp.Data.LinkItemKind.Avira;
 					case TAcmpItemKind_V1.aiAviraConfigurationProfile:
-						return Garmedor.Acmp.Data.LinkItemKind.aiAviraConfigurationProfile;
+						return Garmedor.Acmp.Data.LinkItemKind.AviraConfigurationProfile;
 					case TAcmpItemKind_V1.aiIpRange:
-						return Garmedor.Acmp.Data.LinkItemKind.aiIpRange;
+						return Garmedor.Acmp.Data.LinkItemKind.IpRange;
 					case TAcmpItemKind_V1.aiInstallationRule:
-						return Garmedor.Acmp.Data.LinkItemKind.aiInstallationRule;
+						return Garmedor.Acmp.Data.LinkItemKind.InstallationRule;
 					case TAcmpItemKind_V1.aiSpellCheck:
-						return Garmedor.Acmp.Data.LinkItemKind.aiSpellCheck;
+						return Garmedor.Acmp.Data.LinkItemKind.SpellCheck;
 					case TAcmpItemKind_V1.aiNone:
-						return Garmedor.Acmp.Data.LinkItemKind.aiNone;
+						return Garmedor.Acmp.Data.LinkItemKind.None;
 					case TAcmpItemKind_V1.aiAviraScanCollection:
-						return Garmedor.Acmp.Data.LinkItemKind.aiAviraScanCollection;
+						return Garmedor.Acmp.Data.LinkItemKind.AviraScanCollection;
 					case TAcmpItemKind_V1.aiTenant:
-						return Garmedor.Acmp.Data.LinkItemKind.aiTenant;
+						return Garmedor.Acmp.Data.LinkItemKind.Tenant;
 					case TAcmpItemKind_V1.aiManualClient:
-						return Garmedor.Acmp.Data.LinkItemKind.aiManualClient;
+						return Garmedor.Acmp.Data.LinkItemKind.ManualClient;
 					case TAcmpItemKind_V1.aiWumCollection:
-						return Garmedor.Acmp.Data.LinkItemKind.aiWumCollection;
+						return Garmedor.Acmp.Data.LinkItemKind.WumCollection;
 					case TAcmpItemKind_V1.aiManagedSoftware:
-						return Garmedor.Acmp.Data.LinkItemKind.aiManagedSoftware;
+						return Garmedor.Acmp.Data.LinkItemKind.ManagedSoftware;
 					case TAcmpItemKind_V1.aiCustomImage:
-						return Garmedor.Acmp.Data.LinkItemKind.aiCustomImage;
+						return Garmedor.Acmp.Data.LinkItemKind.CustomImage;
 					case TAcmpItemKind_V1.aiKiosk:
-						return Garmedor.Acmp.Data.LinkItemKind.aiKiosk;
+						return Garmedor.Acmp.Data.LinkItemKind.Kiosk;
 				}
 			}
 
 			// Shared fallback for null and unmapped values; changing it changes the result for
 			// both.
-			return Garmedor.Acmp.Data.LinkItemKind.aiNone;
+			return Garmedor.Acmp.Data.LinkItemKind.None;
 		}
 	}
 }

@@ -3,14 +3,14 @@ namespace Garmedor.Acmp.PublicApi.Data
 	public static class LocationKindConversion
 	{
 		/// <summary>
-		/// Null or unknown V1 values become lkLocation, the same default the reverse conversion
+		/// Null or unknown V1 values become Location, the same default the reverse conversion
 		/// uses.
 		/// </summary>
 		public static Garmedor.Acmp.Data.LocationKind ToLocationKind(this TLocationKind_V1? value)
 		{
 			if (value == null)
 			{
-				return Garmedor.Acmp.Data.LocationKind.lkLocation;
+				return Garmedor.Acmp.Data.LocationKind.Location;
 			}
 
 			// Always true after the null check above; the switch only runs for a present value.
@@ -19,15 +19,15 @@ namespace Garmedor.Acmp.PublicApi.Data
 				switch (value.Value)
 				{
 					case TLocationKind_V1.lkBuilding:
-						return Garmedor.Acmp.Data.LocationKind.lkBuilding;
+						return Garmedor.Acmp.Data.LocationKind.Building;
 					case TLocationKind_V1.lkLocation:
-						return Garmedor.Acmp.Data.LocationKind.lkLocation;
+						return Garmedor.Acmp.Data.LocationKind.Location;
 					case TLocationKind_V1.lkRoom:
-						return Garmedor.Acmp.Data.LocationKind.lkRoom;
+						return Garmedor.Acmp.Data.LocationKind.Room;
 				}
 			}
 
-			return Garmedor.Acmp.Data.LocationKind.lkLocation;
+			return Garmedor.Acmp.Data.LocationKind.Location;
 		}
 
 		/// <summary>
@@ -38,11 +38,11 @@ namespace Garmedor.Acmp.PublicApi.Data
 		{
 			switch (value)
 			{
-				case Garmedor.Acmp.Data.LocationKind.lkBuilding:
+				case Garmedor.Acmp.Data.LocationKind.Building:
 					return TLocationKind_V1.lkBuilding;
-				case Garmedor.Acmp.Data.LocationKind.lkLocation:
+				case Garmedor.Acmp.Data.LocationKind.Location:
 					return TLocationKind_V1.lkLocation;
-				case Garmedor.Acmp.Data.LocationKind.lkRoom:
+				case Garmedor.Acmp.Data.LocationKind.Room:
 					return TLocationKind_V1.lkRoom;
 				default:
 					return TLocationKind_V1.lkLocation;

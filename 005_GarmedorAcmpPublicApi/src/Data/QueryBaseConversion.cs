@@ -13,7 +13,7 @@ namespace Garmedor.Acmp.PublicApi.Data
 				case TQueryBase_V1.Clients:
 					return Garmedor.Acmp.Data.QueryBase.Clients;
 				case TQueryBase_V1.HDContacts:
-					return Garmedor.Acmp.Data.QueryBase.HDContacts;
+					return Garmedor.Acmp.Data.QueryBase.HdContacts;
 				case TQueryBase_V1.AssetManagement:
 					return Garmedor.Acmp.Data.QueryBase.AssetManagement;
 				case TQueryBase_V1.LicenseProducts:

@@ -12,7 +12,7 @@ namespace Garmedor.Acmp.PublicApi.Data
 			{
 				// Same value as the final fallback; keep the two returns in step if the default
 				// changes.
-				return Garmedor.Acmp.Data.QueryFieldType.qfSoftwareVersion;
+				return Garmedor.Acmp.Data.QueryFieldType.SoftwareVersion;
 			}
 
 			if (value != null)
@@ -20,33 +20,33 @@ namespace Garmedor.Acmp.PublicApi.Data
 				switch (value.Value)
 				{
 					case TQueryFieldType_V1.qfNumber:
-						return Garmedor.Acmp.Data.QueryFieldType.qfNumber;
+						return Garmedor.Acmp.Data.QueryFieldType.Number;
 					case TQueryFieldType_V1.qfString:
-						return Garmedor.Acmp.Data.QueryFieldType.qfString;
+						return Garmedor.Acmp.Data.QueryFieldType.String;
 					case TQueryFieldType_V1.qfDateTime:
-						return Garmedor.Acmp.Data.QueryFieldType.qfDateTime;
+						return Garmedor.Acmp.Data.QueryFieldType.DateTime;
 					case TQueryFieldType_V1.qfIP:
-						return Garmedor.Acmp.Data.QueryFieldType.qfIP;
+						return Garmedor.Acmp.Data.QueryFieldType.Ip;
 					case TQueryFieldType_V1.qfMemory:
-						return Garmedor.Acmp.Data.QueryFieldType.qfMemory;
+						return Garmedor.Acmp.Data.QueryFieldType.Memory;
 					case TQueryFieldType_V1.qfMemo:
-						return Garmedor.Acmp.Data.QueryFieldType.qfMemo;
+						return Garmedor.Acmp.Data.QueryFieldType.Memo;
 					case TQueryFieldType_V1.qfDate:
-						return Garmedor.Acmp.Data.QueryFieldType.qfDate;
+						return Garmedor.Acmp.Data.QueryFieldType.Date;
 					case TQueryFieldType_V1.qfTime:
-						return Garmedor.Acmp.Data.QueryFieldType.qfTime;
+						return Garmedor.Acmp.Data.QueryFieldType.Time;
 					case TQueryFieldType_V1.qfBoolean:
-						return Garmedor.Acmp.Data.QueryFieldType.qfBoolean;
+						return Garmedor.Acmp.Data.QueryFieldType.Boolean;
 					case TQueryFieldType_V1.qfCurrency:
-						return Garmedor.Acmp.Data.QueryFieldType.qfCurrency;
+						return Garmedor.Acmp.Data.QueryFieldType.Currency;
 					case TQueryFieldType_V1.qfPercent:
-						return Garmedor.Acmp.Data.QueryFieldType.qfPercent;
+						return Garmedor.Acmp.Data.QueryFieldType.Percent;
 					case TQueryFieldType_V1.qfMacAddress:
-						return Garmedor.Acmp.Data.QueryFieldType.qfMacAddress;
+						return Garmedor.Acmp.Data.QueryFieldType.MacAddress;
 				}
 			}
 
-			return Garmedor.Acmp.Data.QueryFieldType.qfSoftwareVersion;
+			return Garmedor.Acmp.Data.QueryFieldType.SoftwareVersion;
 		}
 
 		/// <summary>
@@ -57,33 +57,33 @@ namespace Garmedor.Acmp.PublicApi.Data
 		{
 			switch (value)
 			{
-				case Garmedor.Acmp.Data.QueryFieldType.qfNumber:
+				case Garmedor.Acmp.Data.QueryFieldType.Number:
 					return TQueryFieldType_V1.qfNumber;
-				case Garmedor.Acmp.Data.QueryFieldType.qfString:
+				case Garmedor.Acmp.Data.QueryFieldType.String:
 					return TQueryFieldType_V1.qfString;
-				case Garmedor.Acmp.Data.QueryFieldType.qfDateTime:
+				case Garmedor.Acmp.Data.QueryFieldType.DateTime:
 					return TQueryFieldType_V1.qfDateTime;
-				case Garmedor.Acmp.Data.QueryFieldType.qfIP:
+				case Garmedor.Acmp.Data.QueryFieldType.Ip:
 					return TQueryFieldType_V1.qfIP;
-				case Garmedor.Acmp.Data.QueryFieldType.qfMemory:
+				case Garmedor.Acmp.Data.QueryFieldType.Memory:
 					return TQueryFieldType_V1.qfMemory;
-				case Garmedor.Acmp.Data.QueryFieldType.qfMemo:
+				case Garmedor.Acmp.Data.QueryFieldType.Memo:
 					return TQueryFieldType_V1.qfMemo;
-				case Garmedor.Acmp.Data.QueryFieldType.qfDate:
+				case Garmedor.Acmp.Data.QueryFieldType.Date:
 					return TQueryFieldType_V1.qfDate;
-				case Garmedor.Acmp.Data.QueryFieldType.qfTime:
+				case Garmedor.Acmp.Data.QueryFieldType.Time:
 					return TQueryFieldType_V1.qfTime;
-				case Garmedor.Acmp.Data.QueryFieldType.qfBoolean:
+				case Garmedor.Acmp.Data.QueryFieldType.Boolean:
 					return TQueryFieldType_V1.qfBoolean;
-				case Garmedor.Acmp.Data.QueryFieldType.qfCurrency:
+				case Garmedor.Acmp.Data.QueryFieldType.Currency:
 					return TQueryFieldType_V1.qfCurrency;
-				case Garmedor.Acmp.Data.QueryFieldType.qfPercent:
+				case Garmedor.Acmp.Data.QueryFieldType.Percent:
 					return TQueryFieldType_V1.qfPercent;
-				case Garmedor.Acmp.Data.QueryFieldType.qfMacAddress:
+				case Garmedor.Acmp.Data.QueryFieldType.MacAddress:
 					return TQueryFieldType_V1.qfMacAddress;
 				// Breaks out on purpose so qfSoftwareVersion uses the shared fallback return below
 				// rather than a return of its own.
-				case Garmedor.Acmp.Data.QueryFieldType.qfSoftwareVersion:
+				case Garmedor.Acmp.Data.QueryFieldType.SoftwareVersion:
 					break;
 			}
 

@@ -10,7 +10,7 @@ namespace Garmedor.Acmp.PublicApi.Data
 		{
 			if (value == null)
 			{
-				return Garmedor.Acmp.Data.QueryKind.qkQuery;
+				return Garmedor.Acmp.Data.QueryKind.Query;
 			}
 
 			if (value != null)
@@ -18,15 +18,15 @@ namespace Garmedor.Acmp.PublicApi.Data
 				switch (value.Value)
 				{
 					case TQueryKind_V1.qkHDQuery:
-						return Garmedor.Acmp.Data.QueryKind.qkHDQuery;
+						return Garmedor.Acmp.Data.QueryKind.HDQuery;
 					case TQueryKind_V1.qkQuery:
-						return Garmedor.Acmp.Data.QueryKind.qkQuery;
+						return Garmedor.Acmp.Data.QueryKind.Query;
 					case TQueryKind_V1.qkReport:
-						return Garmedor.Acmp.Data.QueryKind.qkReport;
+						return Garmedor.Acmp.Data.QueryKind.Report;
 				}
 			}
 
-			return Garmedor.Acmp.Data.QueryKind.qkQuery;
+			return Garmedor.Acmp.Data.QueryKind.Query;
 		}
 
 		/// <summary>
@@ -36,11 +36,11 @@ namespace Garmedor.Acmp.PublicApi.Data
 		{
 			switch (value)
 			{
-				case Garmedor.Acmp.Data.QueryKind.qkHDQuery:
+				case Garmedor.Acmp.Data.QueryKind.HDQuery:
 					return TQueryKind_V1.qkHDQuery;
-				case Garmedor.Acmp.Data.QueryKind.qkQuery:
+				case Garmedor.Acmp.Data.QueryKind.Query:
 					return TQueryKind_V1.qkQuery;
-				case Garmedor.Acmp.Data.QueryKind.qkReport:
+				case Garmedor.Acmp.Data.QueryKind.Report:
 					return TQueryKind_V1.qkReport;
 				default:
 					return TQueryKind_V1.qkQuery;

@@ -11,7 +11,7 @@ public static class TerminationDeadLineConversion
         value switch
         {
             TContractTerminationDeadLineKind_V1.tdEndOfMonth => TerminationDeadLine.EndOfMonth,
-            TContractTerminationDeadLineKind_V1.td15thOfMonth => TerminationDeadLine.Day15OfMonth,
+            TContractTerminationDeadLineKind_V1.td15thOfMonth => TerminationDeadLine.FifteenthOfMonth,
             TContractTerminationDeadLineKind_V1.tdEndOfContractDuration => TerminationDeadLine.EndOfContractDuration,
             TContractTerminationDeadLineKind_V1.tdWithoutDelay => TerminationDeadLine.WithoutDelay,
             _ => TerminationDeadLine.EndOfContractDuration

@@ -9,10 +9,10 @@ public static class TimeUnitConversion
     /// </summary>
     public static TimeUnit ToTimeUnit(this TContractTimeUnit_V1? value) =>
         value switch {
-            TContractTimeUnit_V1.tuDays => TimeUnit.Day,
-            TContractTimeUnit_V1.tuWeeks => TimeUnit.Week,
-            TContractTimeUnit_V1.tuMonths => TimeUnit.Month,
-            TContractTimeUnit_V1.tuYears => TimeUnit.Year,
-            _ => TimeUnit.Month
+            TContractTimeUnit_V1.tuDays => TimeUnit.Days,
+            TContractTimeUnit_V1.tuWeeks => TimeUnit.Weeks,
+            TContractTimeUnit_V1.tuMonths => TimeUnit.Months,
+            TContractTimeUnit_V1.tuYears => TimeUnit.Years,
+            _ => TimeUnit.Months
         };
 }

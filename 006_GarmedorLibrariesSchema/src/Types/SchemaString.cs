@@ -1,7 +1,6 @@
 using System.Collections.Generic;
 using Garmedor.Libraries.Schema.Types.Interfaces;
 using Garmedor.Libraries.Schema.Types.Models;
-using Garmedor.Libraries.Schema.Types.Models.Enumerables;
 
 namespace Garmedor.Libraries.Schema.Types
 {

@@ -1,7 +1,6 @@
 using System;
 using Garmedor.Logging;
 using Garmedor.Sis.Sics.Interfaces.Interfaces;
-using Garmedor.Sis.Sics.Interfaces.OperationTypes;
 using Garmedor.Sis.Sics.Interfaces.TcpService;
 using Garmedor.Sis.Sics.Interfaces.Messages;
 using Garmedor.Sis.Sics.Interfaces.Serialization;
@@ -114,8 +113,8 @@ namespace Garmedor.Sis.Sics.Clients.ExchangeClients
                 {
                     var badDomainRequest = new MsgCommand_Ack()
                     {
-                        ErrorCode = ErrorCode.BadDomainRequest,
-                        Result = new[] { ErrorCode.BadDomainRequest.GetDescription() }
+                        ErrorCode = ErrorCode.BadRequest,
+                        Result = new[] { ErrorCode.BadRequest.GetDescription() }
                     };
                     return TransformOutput(badDomainRequest);
                 }
@@ -130,8 +129,8 @@ namespace Garmedor.Sis.Sics.Clients.ExchangeClients
                     {
                         var badCredentials = new MsgCommand_Ack()
                         {
-                            ErrorCode = ErrorCode.BadCallbackCredentials,
-                            Result = new[] { ErrorCode.BadCallbackCredentials.GetDescription() }
+                            ErrorCode = ErrorCode.SicsInvalidCallbackAuthorisationKey,
+                            Result = new[] { ErrorCode.SicsInvalidCallbackAuthorisationKey.GetDescription() }
                         };
                         return TransformOutput(badCredentials);
                     }
@@ -148,7 +147,7 @@ namespace Garmedor.Sis.Sics.Clients.ExchangeClients
                     // an Ack replies with a bare Ok.
                     MsgCommand_Ack ackDomainMessage = new MsgCommand_Ack(parsedDomainMessage)
                     {
-                        ErrorCode = ErrorCode.Ok,
+                        ErrorCode = ErrorCode.Success,
                     };
                     return TransformOutput(ackDomainMessage);
                 }
@@ -158,15 +157,15 @@ namespace Garmedor.Sis.Sics.Clients.ExchangeClients
                     RaiseOnMessage(parsedDomainMessage);
                     return TransformOutput(new MsgCommand_Ack()
                     {
-                        ErrorCode = ErrorCode.Ok,
+                        ErrorCode = ErrorCode.Success,
                     });
                 }
                 else
                 {
                     var unknownNessage = new MsgCommand_Ack()
                     {
-                        ErrorCode = ErrorCode.UnknownMessageType,
-                        Result = new[] { ErrorCode.UnknownMessageType.GetDescription() }
+                        ErrorCode = ErrorCode.CommandNotFound,
+                        Result = new[] { ErrorCode.CommandNotFound.GetDescription() }
                     };
                     return TransformOutput(unknownNessage);
                 }

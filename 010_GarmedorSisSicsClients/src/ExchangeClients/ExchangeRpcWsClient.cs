@@ -71,6 +71,8 @@ namespace Garmedor.Sis.Sics.Clients.ExchangeClients
             }
         }
 
+        internal EventBasedClientWebSocket WebSocketClient => webSocketClient;
+
         #region Operation
 
         public override ISicsMessage GetEncryptedSession(ISicsMessage msg)
@@ -240,34 +242,34 @@ namespace Garmedor.Sis.Sics.Clients.ExchangeClients
             switch (credentials)
             {
                 case Credentials.SicsCredentials _:
-                    return new ClientProtocolVersion1(new AuthenticationProtocols.Sics());
+                    return new ClientProtocolVersion1(new Ws.AuthenticationProtocols.Sics());
 
                 case Credentials.SicsRefCredentials _:
-                    return new ClientProtocolVersion1(new AuthenticationProtocols.SicsRef());
+                    return new ClientProtocolVersion1(new Ws.AuthenticationProtocols.SicsRef());
 
                 case Credentials.SicsCredentials2 _:
-                    return new ClientProtocolVersion1(new AuthenticationProtocols.Sics2());
+                    return new ClientProtocolVersion1(new Ws.AuthenticationProtocols.Sics2());
 
                 case Credentials.SicsTokenCredentials _:
-                    return new ClientProtocolVersion1(new AuthenticationProtocols.SicsToken());
+                    return new ClientProtocolVersion1(new Ws.AuthenticationProtocols.SicsToken());
 
                 case Credentials.SessionCredentials _:
-                    return new ClientProtocolVersion1(new AuthenticationProtocols.Session());
+                    return new ClientProtocolVersion1(new Ws.AuthenticationProtocols.Session());
 
                 case Credentials.AcmpCredentials _:
-                    return new ClientProtocolVersion1(new AuthenticationProtocols.Acmp.Acmp1());
+                    return new ClientProtocolVersion1(new Ws.AuthenticationProtocols.Acmp.Acmp1());
 
                 case Credentials.AcmpCredentials2 _:
-                    return new ClientProtocolVersion1(new AuthenticationProtocols.Acmp.Acmp2());
+                    return new ClientProtocolVersion1(new Ws.AuthenticationProtocols.Acmp.Acmp2());
 
                 case Credentials.AcmpTokenCredentials _:
-                    return new ClientProtocolVersion1(new AuthenticationProtocols.Acmp.AcmpToken());
+                    return new ClientProtocolVersion1(new Ws.AuthenticationProtocols.Acmp.AcmpToken());
 
                 case Credentials.AcmpDomainCredentials _:
-                    return new ClientProtocolVersion1(new AuthenticationProtocols.Acmp.AcmpDomain());
+                    return new ClientProtocolVersion1(new Ws.AuthenticationProtocols.Acmp.AcmpDomain());
 
                 case Credentials.AcmpDomainTokenCredentials _:
-                    return new ClientProtocolVersion1(new AuthenticationProtocols.Acmp.AcmpDomainToken());
+                    return new ClientProtocolVersion1(new Ws.AuthenticationProtocols.Acmp.AcmpDomainToken());
 
                 default:
                     throw new ArgumentException("credentials");
@@ -357,7 +359,7 @@ namespace Garmedor.Sis.Sics.Clients.ExchangeClients
             // recorded.
             if (state != State.ConnectionFailed)
             {
-                logger.LogException(e, e.Message, LogEntryLevel.Critical);
+                logger.LogException(e, e.Message, LogEntryLevel.Fatal);
 
                 // Classification goes from most specific to generic: TLS authentication, then
                 // socket, then web errors, else Error.
@@ -426,7 +428,7 @@ namespace Garmedor.Sis.Sics.Clients.ExchangeClients
                 }
                 catch (Exception ex)
                 {
-                    logger.LogException(ex, "Unhandled exception in handshake", LogEntryLevel.Critical);
+                    logger.LogException(ex, "Unhandled exception in handshake", LogEntryLevel.Fatal);
                     SetConnectionError();
                 }
             });
@@ -508,7 +510,7 @@ namespace Garmedor.Sis.Sics.Clients.ExchangeClients
             catch (Exception)
             {
                 // Logs both raw bytes and their UTF-8 text for diagnosis, then rethrows.
-                logger.Log("Message could not be deserialized", LogEntryLevel.Critical, data: new { bytes = data, str = Encoding.UTF8.GetString(data) });
+                logger.Log("Message could not be deserialized", LogEntryLevel.Fatal, LogEntryType.Object, data: new { bytes = data, str = Encoding.UTF8.GetString(data) });
                 throw;
             }
 

@@ -236,7 +236,7 @@ namespace Garmedor.Sis.Sics.Clients.Sifs
 
                 logger.LogDebug($"{opData.Prefix}{nameof(response.ErrorCode)}: {response.ErrorCode}.");
 
-                if (response.ErrorCode == SifsErrorCode.Ok)
+                if (response.ErrorCode == SifsErrorCode.Success)
                 {
                     opData.FileLength = response.FileLength;
                     // A zero-length file needs no ack or payload and finishes straight away.
@@ -246,7 +246,7 @@ namespace Garmedor.Sis.Sics.Clients.Sifs
                         opData.Checksum = response.Checksum;
                         logger.LogDebug($"{opData.Prefix}Checksum: {response.Checksum}");
 
-                        var errorCode = SifsErrorCode.Ok;
+                        var errorCode = SifsErrorCode.Success;
 
                         // DriveInfo accepts a file path and reports the drive holding it.
                         var available = new DriveInfo(opData.FilePath);
@@ -256,7 +256,7 @@ namespace Garmedor.Sis.Sics.Clients.Sifs
 
                             opData.State = DownloadState.NotEnoughDiskSpace;
 
-                            errorCode = SifsErrorCode.NoDiskSpace;
+                            errorCode = SifsErrorCode.NotEnoughDiskSpace;
                         }
 
                         var ack = new DownloadAck(opData.OpId, errorCode);
@@ -267,7 +267,7 @@ namespace Garmedor.Sis.Sics.Clients.Sifs
                         // space and does not send payload.
                         protocol.Send(ack.Serialize());
 
-                        if (errorCode == SifsErrorCode.Ok)
+                        if (errorCode == SifsErrorCode.Success)
                         {
                             // The file is sized up front, so payloads can be written at their
                             // offsets.
@@ -412,7 +412,7 @@ namespace Garmedor.Sis.Sics.Clients.Sifs
 
                     logger.LogDebug($"{opData.Prefix}{nameof(response.ErrorCode)}: {response.ErrorCode}.");
 
-                    if (response.ErrorCode == SifsErrorCode.Ok)
+                    if (response.ErrorCode == SifsErrorCode.Success)
                     {
                         // The state is set to AwaitingAck before payloads start, so the server's
                         // ack can be handled even while later chunks are still being sent.

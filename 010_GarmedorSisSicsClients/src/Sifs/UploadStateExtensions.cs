@@ -79,9 +79,9 @@ namespace Garmedor.Sis.Sics.Clients.Sifs
                     return UploadState.NoAuthorization;
                 case SifsErrorCode.FileIdDoesNotExist:
                     return UploadState.FileIdDoesNotExist;
-                case SifsErrorCode.NoDiskSpace:
+                case SifsErrorCode.NotEnoughDiskSpace:
                     return UploadState.NotEnoughDiskSpace;
-                case SifsErrorCode.InternalServerError:
+                case SifsErrorCode.InternalError:
                     return UploadState.InternalServerError;
                 case SifsErrorCode.ChecksumMismatch:
                     return UploadState.ChecksumMismatch;

@@ -1,12 +1,10 @@
 using Garmedor.Logging;
-using Garmedor.Logging.Interfaces;
 using Garmedor.Serialization;
 using Garmedor.Sis.Sics.Interfaces.Configuration;
 using Garmedor.Sis.Sics.Interfaces.Dispatcher;
 using Garmedor.Sis.Sics.Interfaces.Interfaces;
 using Garmedor.Sis.Sics.Interfaces.Messages;
 using Garmedor.Utility;
-using Garmedor.Utility.Interfaces;
 using System;
 using System.Collections.Generic;
 using System.Linq;

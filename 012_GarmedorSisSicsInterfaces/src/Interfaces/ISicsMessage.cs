@@ -15,9 +15,19 @@ namespace Garmedor.Sis.Sics.Interfaces.Interfaces
         DIRECT = 0,
 
         /// <summary>
+        /// Topic exchange: delivered to the bindings that match the routing key (with wildcards)
+        /// </summary>
+        TOPIC = 1,
+
+        /// <summary>
         /// Routing exchange
         /// </summary>
-        ROUTING = 4
+        ROUTING = 4,
+
+        /// <summary>
+        /// No exchange type given
+        /// </summary>
+        Undefined = -1
     }
 
     /// <summary>

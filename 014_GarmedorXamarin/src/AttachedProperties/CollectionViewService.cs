@@ -12,7 +12,7 @@ namespace Garmedor.Xamarin.AttachedProperties
         /// Attached property for a collectionview's long tap command
         /// </summary>
         public static readonly BindableProperty LongTapCommandProperty =
-            BindableProperty.CreateAttached("LongTapCommand", typeof(ICommand), typeof(CollectionView));
+            BindableProperty.CreateAttached("LongTapCommand", typeof(ICommand), typeof(CollectionView), null);
 
         /// <summary>
         /// Returns the collectionview's long tap command

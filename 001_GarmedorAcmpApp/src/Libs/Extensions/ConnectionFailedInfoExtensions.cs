@@ -23,10 +23,10 @@ namespace Garmedor.Acmp.App.Libs.Extensions
                 case ConnectionErrorCode.ConnectionRefused:
                     return GetConnectionRefusedMessage(connectionFailedInfo);
 
-                case ConnectionErrorCode.RequestTimeout:
+                case ConnectionErrorCode.Timeout:
                     return TextResources.ConnectionFailed_Timeout;
 
-                case ConnectionErrorCode.EndpointNotFound:
+                case ConnectionErrorCode.EndpointNotAvailable:
                     return TextResources.ConnectionFailed_EndpointNotAvailable;
 
                 default:
@@ -50,7 +50,7 @@ namespace Garmedor.Acmp.App.Libs.Extensions
                 case ConnectionRefusedErrorCode.NotAuthorized:
                     return GetNotAuthorizedMessage(connectionFailedInfo.RefusedInfo);
 
-                case ConnectionRefusedErrorCode.IpAddressBlocked:
+                case ConnectionRefusedErrorCode.IpBlocked:
                     return TextResources.ConnectionFailed_IpBlocked;
 
                 default:
@@ -79,10 +79,10 @@ namespace Garmedor.Acmp.App.Libs.Extensions
                     case AuthenticationResult.DomainDoesNotExist:
                         return TextResources.ConnectionFailed_DomainDoesNotExist;
 
-                    case AuthenticationResult.AdUserNotInAccessGroup:
+                    case AuthenticationResult.ADUserNotInAccessGroup:
                         return TextResources.ConnectionFailed_ADUserNotInAccessGroup;
 
-                    case AuthenticationResult.RemoteConnectionFailed:
+                    case AuthenticationResult.RemoteAuthenticationError:
                         return TextResources.ConnectionFailed_RemoteAuthenticationError;
 
                     case AuthenticationResult.DomainDuplicated:
@@ -104,10 +104,10 @@ namespace Garmedor.Acmp.App.Libs.Extensions
                 case ConnectionErrorCode.ConnectionRefused:
                     return GetConnectionRefusedAppError(connectionFailedInfo);
 
-                case ConnectionErrorCode.RequestTimeout:
+                case ConnectionErrorCode.Timeout:
                     return AppErrorCode.ConnectionTimedOut;
 
-                case ConnectionErrorCode.EndpointNotFound:
+                case ConnectionErrorCode.EndpointNotAvailable:
                     return AppErrorCode.EndpointNotAvailable;
 
                 default:
@@ -127,7 +127,7 @@ namespace Garmedor.Acmp.App.Libs.Extensions
                     // still be shown when the code is localized.
                     return new NotAuthorizedAppError(connectionFailedInfo.RefusedInfo);
 
-                case ConnectionRefusedErrorCode.IpAddressBlocked:
+                case ConnectionRefusedErrorCode.IpBlocked:
                     return AppErrorCode.IpBlocked;
 
                 default:
@@ -154,10 +154,10 @@ namespace Garmedor.Acmp.App.Libs.Extensions
                     case AuthenticationResult.DomainDoesNotExist:
                         return AppErrorCode.DomainDoesNotExist;
 
-                    case AuthenticationResult.AdUserNotInAccessGroup:
+                    case AuthenticationResult.ADUserNotInAccessGroup:
                         return AppErrorCode.AdUserNotInAccessGroup;
 
-                    case AuthenticationResult.RemoteConnectionFailed:
+                    case AuthenticationResult.RemoteAuthenticationError:
                         return AppErrorCode.RemoteAuthenticationError;
 
                     case AuthenticationResult.DomainDuplicated:

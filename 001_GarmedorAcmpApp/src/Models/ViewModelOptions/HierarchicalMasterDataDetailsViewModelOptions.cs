@@ -5,7 +5,6 @@ using Garmedor.Acmp.App.Interfaces;
 using Garmedor.Acmp.App.Libs.Interfaces;
 using Garmedor.Acmp.Data;
 using Garmedor.Logging;
-using Garmedor.Logging.Crashes;
 using Garmedor.Acmp.App.Services;
 using Prism.Navigation;
 using Garmedor.Acmp.App.ViewModels;

@@ -1,6 +1,5 @@
 using Garmedor.Acmp.App.Libs.Extensions;
 using Garmedor.Acmp.App.Models;
-using Garmedor.Acmp.App.Services.Caching;
 using Garmedor.Acmp.App.ViewModels.MasterData;
 using Garmedor.Acmp.Data;
 using Garmedor.Logging;

@@ -80,7 +80,7 @@ namespace Garmedor.Acmp.App.ViewModels.Assets
             assetChangedEventToken = this.eventAggregator.GetEvent<AssetChangedEvent>().Subscribe(id =>
             {
                 if (Id != null && (Id == id))
-                    LoadDetailsCommand.Execute();
+                    LoadDetailsCommand.Execute(null);
             });
 
             // The asset was deleted elsewhere, so Item and Id are cleared. Commands and bindings

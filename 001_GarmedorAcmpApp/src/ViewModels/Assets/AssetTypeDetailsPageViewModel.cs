@@ -92,7 +92,7 @@ namespace Garmedor.Acmp.App.ViewModels.Assets
 		/// </summary>
 		private async void HandleAddAssetCommand()
 		{
-			if (!RightGuard.Check(Constants.RightIds.AddRights[typeof(Asset)]))
+			if (!RightGuard.Check(Data.Constants.RightIds.AddRights[typeof(Asset)]))
 			{
 				ShowDialog(TextResources.NoRight);
 				return;
@@ -174,7 +174,7 @@ namespace Garmedor.Acmp.App.ViewModels.Assets
 
 		private AssetTypeOrdinatedFieldInfo ParseCustomField(CustomField field, AssetFieldSetting settings, string caption)
 		{
-			if (field.InputMethod == InputMethod.EditIPAddress)
+			if (field.InputMethod == InputMethod.IpV4)
 			{
 				var value = string.Empty;
 				// The IP default is expected as 12 digits, three per octet, e.g. "192168001010"
@@ -197,13 +197,13 @@ namespace Garmedor.Acmp.App.ViewModels.Assets
 
 			// Memory sizes are stored as a byte count and shown with a unit suffix and two
 			// decimals.
-			if (field.InputMethod == InputMethod.EditMemory &&
+			if (field.InputMethod == InputMethod.Memory &&
 				long.TryParse(settings.DefaultValue, out var longValue))
 				return new AssetTypeOrdinatedFieldInfo { Caption = caption, IsMandatory = settings.IsMandatory, DefaultValue = ByteHelper.GetSizeWithSuffix(longValue, 2, CultureInfo.CurrentUICulture) };
 
 			// Currency is parsed with English separators and then shown in the UI culture's number
 			// format with a euro sign appended.
-			if (field.InputMethod == InputMethod.EditCurrency &&
+			if (field.InputMethod == InputMethod.Currency &&
 				decimal.TryParse(settings.DefaultValue, NumberStyles.Currency, new CultureInfo("EN"), out var decimalValue))
 				return new AssetTypeOrdinatedFieldInfo { Caption = caption, IsMandatory = settings.IsMandatory, DefaultValue = $"{decimalValue.ToString("N", CultureInfo.CurrentUICulture)}€" };
 
@@ -212,9 +212,9 @@ namespace Garmedor.Acmp.App.ViewModels.Assets
 			// and all others use the short date pattern.
 			if (DateTime.TryParse(settings.DefaultValue, out var parsedDate))
 			{
-				if (field.InputMethod == InputMethod.EditGermanDate)
+				if (field.InputMethod == InputMethod.Date)
 					return new AssetTypeOrdinatedFieldInfo { Caption = caption, IsMandatory = settings.IsMandatory, DefaultValue = parsedDate.ToUniversalTime().ToString(CultureInfo.CurrentUICulture.DateTimeFormat) };
-				if (field.InputMethod == InputMethod.EditGermanTime)
+				if (field.InputMethod == InputMethod.Time)
 					return new AssetTypeOrdinatedFieldInfo { Caption = caption, IsMandatory = settings.IsMandatory, DefaultValue = parsedDate.ToLongTimeString() };
 				return new AssetTypeOrdinatedFieldInfo { Caption = caption, IsMandatory = settings.IsMandatory, DefaultValue = parsedDate.ToUniversalTime().ToString(CultureInfo.CurrentUICulture.DateTimeFormat.ShortDatePattern) };
 			}

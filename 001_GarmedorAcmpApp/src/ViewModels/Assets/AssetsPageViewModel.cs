@@ -4,7 +4,6 @@ using System.Threading.Tasks;
 using Garmedor.Acmp.App.Events;
 using Garmedor.Acmp.App.Libs.Extensions;
 using Garmedor.Acmp.App.Libs.Interfaces;
-using Garmedor.Acmp.App.Libs.Models.Comparers;
 using Garmedor.Acmp.App.Libs.Models.Search;
 using Garmedor.Acmp.App.Libs.Services;
 using Garmedor.Acmp.App.Models.ViewModelOptions;

@@ -1,5 +1,4 @@
 using Garmedor.Acmp.App.Extensions;
-using Garmedor.Acmp.App.Libs.DataStores;
 using Garmedor.Acmp.App.Libs.Interfaces;
 using Garmedor.Acmp.App.Resources;
 using Garmedor.Acmp.App.ViewModels.Contexts;
@@ -207,11 +206,11 @@ namespace Garmedor.Acmp.App.ViewModels.Assets
             // The store is chosen by the TInfo type and returns items of type T; a failed lookup
             // is logged and yields null rather than throwing.
             var itemResult = await this.dataStoreProvider.GetDataStore<TInfo, IItemDataStore<T>>().GetItem(guid).ConfigureAwait(false);
-            if (itemResult.errorCode.IsSuccessful)
+            if (itemResult.Item1.IsSuccessful)
             {
                 return itemResult.item;
             }
-            logger.LogWarning($"Received error {itemResult.errorCode.Value} for '{guid}' in DataStore for type {targetDataStoreName}");
+            logger.LogWarning($"Received error {itemResult.Item1.Value} for '{guid}' in DataStore for type {targetDataStoreName}");
             return null;
         }
 

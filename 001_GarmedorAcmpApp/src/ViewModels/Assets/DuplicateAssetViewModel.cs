@@ -1,6 +1,4 @@
 using Garmedor.Acmp.App.Events;
-using Garmedor.Acmp.App.ExtensionMethods;
-using Garmedor.Acmp.App.Libs.Anchors;
 using Garmedor.Acmp.App.Libs.Interfaces;
 using Garmedor.Acmp.App.Models;
 using Garmedor.Acmp.App.Models.ViewModelOptions;

@@ -68,14 +68,14 @@ namespace Garmedor.Acmp.App.ViewModels.Assets
                     var (ec, selectedContact) = await DataStoreProvider.GetDataStore<ContactInfo, IItemDataStore<Contact>>().GetItem(data.Id).ConfigureAwait(false);
                     if (ec.IsSuccessful)
                     {
-                        Xamarin.Forms.Device.BeginInvokeOnMainThread(() =>
+                        global::Xamarin.Forms.Device.BeginInvokeOnMainThread(() =>
                         {
                             LendTo = selectedContact;
                         });
                     }
                     else
                     {
-                        Xamarin.Forms.Device.BeginInvokeOnMainThread(async () =>
+                        global::Xamarin.Forms.Device.BeginInvokeOnMainThread(async () =>
                         {
                             await UserDialogs.AlertAsync(TextResources.Error_SelectContact);
                         });
@@ -161,7 +161,7 @@ namespace Garmedor.Acmp.App.ViewModels.Assets
                     });
                 }
 
-                var response = await AcmpService.PublishAsync(new TLendAssetsRequest_V1
+                var response = await AcmpService.PublishAsync<TLendAssetsResponse_V1>(new TLendAssetsRequest_V1
                 {
                     LendAssets = lendAssets.Select(x => (Acmp.PublicApi.Data.TLendAsset_V1)x).ToList()
                 });

@@ -428,7 +428,7 @@ namespace Garmedor.Acmp.App.ViewModels.Assets
 
         private async Task FillBaseItem(List<Asset> items)
         {
-            using (this.Logger.TrackMethod(LogEntryLevel.Info))
+            using (this.Logger.TrackMethod(LogEntryLevel.Message))
             {
                 if (this.ActivityState.IsBusy)
                     return;
@@ -512,7 +512,7 @@ namespace Garmedor.Acmp.App.ViewModels.Assets
 
         private async Task ExecuteMultiSaveCommand()
         {
-            using (this.Logger.TrackMethod(LogEntryLevel.Info))
+            using (this.Logger.TrackMethod(LogEntryLevel.Message))
             {
                 using (this.ActivityState.BusyBlock())
                 {
@@ -535,10 +535,10 @@ namespace Garmedor.Acmp.App.ViewModels.Assets
                             switch (validateKey)
                             {
                                 case nameof(this.Item.AssetType):
-                                    validateKey = nameof(this.SelectedAssetType);
+                                    validateKey = nameof(this.AssetViewModel.SelectedAssetType);
                                     break;
-                                case nameof(this.Item.AssetState):
-                                    validateKey = nameof(this.SelectedAssetState);
+                                case nameof(this.Item.State):
+                                    validateKey = nameof(this.AssetViewModel.SelectedAssetState);
                                     break;
                             }
 
@@ -573,7 +573,7 @@ namespace Garmedor.Acmp.App.ViewModels.Assets
                     // Other screens are told about each changed asset only after the save
                     // succeeded.
                     this.AfterSave();
-                    await this.NavigationService.GoBackAsync((nameof(ViewModels.BaseViewModel.GoBack), ErrorCode.Ok)).ConfigureAwait(false);
+                    await this.NavigationService.GoBackAsync((NavigationConsts.Parameters.GoBack, ErrorCode.Ok)).ConfigureAwait(false);
                 }
             }
         }
@@ -591,7 +591,7 @@ namespace Garmedor.Acmp.App.ViewModels.Assets
 
         private List<Asset> GetAssetsToSave()
         {
-            using (this.Logger.TrackMethod(LogEntryLevel.Info))
+            using (this.Logger.TrackMethod(LogEntryLevel.Message))
             {
                 var assets = new List<Asset>();
 
@@ -695,7 +695,7 @@ namespace Garmedor.Acmp.App.ViewModels.Assets
                 var notSupportedMandatoryBasicFieldsWhichWouldValidateToTrue = mandatoryBasicFields.Where(f => !this.BasicFieldContexts.ContextsById.ContainsKey(f.FieldId.Value));
                 // A mandatory basic field only fails when it is empty and its property is also
                 // ticked for copying.
-                var notAlwaysSetPropertiesSetAvtiveState = mandatoryBasicFields.Where(f => !this.BasicFieldContexts.IsBasicFieldPropertySet(f.FieldId.Value, mandatoryCheck: true) && this.GetPropertyActiveStateInfo(this.GetWithSetPropertyBasicFieldPropertyName(f.FieldId.Value)).IsActive);
+                var notAlwaysSetPropertiesSetAvtiveState = mandatoryBasicFields.Where(f => !this.BasicFieldContexts.IsBasicFieldPropertySet(f.FieldId.Value, ignoreInventoryNumber: true) && this.GetPropertyActiveStateInfo(this.GetWithSetPropertyBasicFieldPropertyName(f.FieldId.Value)).IsActive);
 
                 if (notSupportedMandatoryBasicFieldsWhichWouldValidateToTrue.Any())
                 {

@@ -1,21 +1,17 @@
-using Garmedor.Acmp.App.Datastores;
 using Garmedor.Acmp.App.Events;
 using Garmedor.Acmp.App.Extensions;
 using Garmedor.Acmp.App.Libs;
 using Garmedor.Acmp.App.Libs.Extensions;
 using Garmedor.Acmp.App.Libs.Interfaces;
 using Garmedor.Acmp.App.Models;
-using Garmedor.Acmp.App.Models.Events;
 using Garmedor.Acmp.App.Models.ViewModelOptions;
 using Garmedor.Acmp.App.Resources;
 using Garmedor.Acmp.App.Services;
 using Garmedor.Acmp.App.ViewModels.Contexts;
-using Garmedor.Acmp.App.Views.Components;
 using Garmedor.Acmp.Data;
 using Garmedor.Logging;
 using Garmedor.Utility;
 using Garmedor.Xamarin.Essentials;
-using Garmedor.Xamarin.Prism.ControlsGenerator.Contexts;
 using Garmedor.Xamarin.Prism.ControlsGenerator.Nodes.ViewModels;
 using Plugin.Permissions.Abstractions;
 using Prism.Commands;
@@ -167,10 +163,10 @@ namespace Garmedor.Acmp.App.ViewModels.Assets
                         }
                         // Each field that fails to parse shows the same dialog again, so several
                         // bad fields bring up several dialogs.
-                        if (item.Error.Name != null || item.Error.Value != null)
+                        if (item.Error.path != null || item.Error.value != null)
                         {
-                            Logger.LogError("Custom Field Path: '" + item.Error.Name + "'\n" +
-                                        " Custom Field Value: '" + item.Error.Value + "'");
+                            Logger.LogError("Custom Field Path: '" + item.Error.path + "'\n" +
+                                        " Custom Field Value: '" + item.Error.value + "'");
                             ShowDialog(NotAllFieldsFormatValid);
                         }
                     }
@@ -210,14 +206,14 @@ namespace Garmedor.Acmp.App.ViewModels.Assets
             using (Logger.TrackMethod(nameof(OnNavigatedTo)))
             {
                 Logger.LogObject(parameters, "Navigating to");
-                if (parameters.ContainsKey(NavigationParameterNames.FromType))
+                if (parameters.ContainsKey(NavigationConsts.Parameters.FromType))
                 {
                     // If the parameter has the wrong type, TryGetValue fails and the error is
                     // logged. Navigation still continues, and assetTypeAfterInit is set to its
                     // default.
-                    if (!parameters.TryGetValue(NavigationParameterNames.FromType, out assetTypeAfterInit))
+                    if (!parameters.TryGetValue(NavigationConsts.Parameters.FromType, out assetTypeAfterInit))
                     {
-                        Logger.LogError("Received invalid parameter " + NavigationParameterNames.FromType);
+                        Logger.LogError("Received invalid parameter " + NavigationConsts.Parameters.FromType);
                     }
                 }
                 base.OnNavigatedTo(parameters);
@@ -316,7 +312,7 @@ namespace Garmedor.Acmp.App.ViewModels.Assets
                 {
                     var context = BasicFieldContexts.ContextsById[(Guid)mandatoryBasicField.FieldId];
 
-                    if (!BasicFieldContexts.IsBasicFieldPropertySet((Guid)mandatoryBasicField.FieldId))
+                    if (!BasicFieldContexts.IsBasicFieldPropertySet((Guid)mandatoryBasicField.FieldId, false))
                     {
                         await context.UpdateValuesToDefault(mandatoryBasicField);
                     }

@@ -116,7 +116,7 @@ namespace Garmedor.Acmp.App.ViewModels.Assets
                 }
 
 
-                var response = await AcmpService.PublishAsync(new TReturnAssetsRequest_V1
+                var response = await AcmpService.PublishAsync<TReturnAssetsResponse_V1>(new TReturnAssetsRequest_V1
                 { ReturnAssets = l.Select(x => (TReturnAsset_V1)x).ToList() });
 
                 // A transport failure yields the app-side code, otherwise the server's result

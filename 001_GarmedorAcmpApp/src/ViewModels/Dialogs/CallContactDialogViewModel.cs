@@ -82,7 +82,7 @@ namespace Garmedor.Acmp.App.ViewModels.Dialogs
                 var detailsResult = await dataStoreProvider.GetDataStore<Data.ContactInfo, IItemDataStore<Data.Contact>>()
                     .GetItem(contactId);
 
-                if (detailsResult.error.IsSuccessful == true)
+                if (detailsResult.Item1.IsSuccessful == true)
                 {
                     if (detailsResult.item.HasPhoneNumber == false)
                     {
@@ -126,7 +126,7 @@ namespace Garmedor.Acmp.App.ViewModels.Dialogs
                     RequestClose?.Invoke(null);
                     Device.BeginInvokeOnMainThread(async () =>
                     {
-                        await this.dialogService.AlertAsync(detailsResult.error.ToLocalizedString(), resources.TextResources.Error, resources.TextResources.OK);
+                        await this.dialogService.AlertAsync(detailsResult.Item1.ToLocalizedString(), resources.TextResources.Error, resources.TextResources.OK);
                     });
                 }
             }

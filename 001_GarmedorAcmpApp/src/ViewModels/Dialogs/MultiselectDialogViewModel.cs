@@ -73,7 +73,7 @@ namespace Garmedor.Acmp.App.ViewModels.Dialogs
 
                 foreach (var item in options.Items)
                 {
-                    Items.Add(new SelectionItem(item.Id, item.Text));
+                    Items.Add(new SelectionItem(item.Key, item.Value));
                 }
             }
         }

@@ -74,7 +74,7 @@ namespace Garmedor.Acmp.App.ViewModels.FirstSteps
             {
                 case "de":
                 case "de-DE":
-                    this.appSettings.InterfaceSettings.AppLanguage = Languages.German;
+                    this.appSettings.InterfaceSettings.AppLanguage = Languages.Deutsch;
 
                     break;
                 case "en":

@@ -1,8 +1,5 @@
 using Garmedor.Acmp.App.Extensions;
-using Garmedor.Acmp.App.Helpers;
-using Garmedor.Acmp.App.Helpers.Container;
 using Garmedor.Acmp.App.Libs.Extensions;
-using Garmedor.Acmp.App.Libs.Extensions.Container;
 using Garmedor.Acmp.App.Libs.Interfaces;
 using Garmedor.Acmp.App.Libs.Models.Search;
 using Garmedor.Acmp.App.Models.ViewModelOptions;

@@ -9,7 +9,6 @@ using Garmedor.Acmp.App.Resources;
 using Garmedor.Acmp.App.Services;
 using Garmedor.Acmp.App.ViewModels.Assets;
 using Garmedor.Acmp.App.ViewModels.MasterData.Handlers;
-using Garmedor.Acmp.App.ViewModels.Searching;
 using Garmedor.Acmp.Data;
 using Prism.Commands;
 using Prism.Events;
@@ -154,7 +153,7 @@ namespace Garmedor.Acmp.App.ViewModels.MasterData
 				{
 					// Editing needs the edit right, while duplicating checks the add right, since
 					// a duplicate creates a new record.
-					if (!rightGuard.Check(Constants.RightIds.EditRights[typeof(CostCenter)]))
+					if (!rightGuard.Check(Data.Constants.RightIds.EditRights[typeof(CostCenter)]))
 					{
 						ShowDialog(TextResources.NoRight);
 						return;
@@ -176,7 +175,7 @@ namespace Garmedor.Acmp.App.ViewModels.MasterData
 
 				using (ActivityState.BusyBlock())
 				{
-					if (!RightGuard.Check(Constants.RightIds.AddRights[typeof(CostCenter)]))
+					if (!RightGuard.Check(Data.Constants.RightIds.AddRights[typeof(CostCenter)]))
 					{
 						ShowDialog(TextResources.NoRight);
 						return;

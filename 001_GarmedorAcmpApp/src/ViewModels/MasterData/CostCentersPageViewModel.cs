@@ -7,7 +7,6 @@ using Garmedor.Acmp.App.Libs.Services;
 using Garmedor.Acmp.App.Models.ViewModelOptions;
 using Garmedor.Acmp.App.Resources;
 using Garmedor.Acmp.App.ViewModels.MasterData.Handlers;
-using Garmedor.Acmp.App.ViewModels.Searching;
 using Garmedor.Acmp.App.Views;
 using Garmedor.Acmp.Data;
 using Garmedor.Xamarin.DeviceServices;
@@ -79,7 +78,7 @@ namespace Garmedor.Acmp.App.ViewModels.MasterData
             using (Logger.TrackMethod())
             {
                 // Without the add right a dialog is shown and the new item page is not opened.
-                if (!rightGuard.Check(Constants.RightIds.AddRights[typeof(CostCenter)]))
+                if (!rightGuard.Check(Data.Constants.RightIds.AddRights[typeof(CostCenter)]))
                 {
                     ShowDialog(TextResources.NoRight);
                     return;

@@ -1,7 +1,6 @@
 using Garmedor.Acmp.App.Libs.Interfaces;
 using Garmedor.Acmp.App.Libs.Models.Search;
 using Garmedor.Acmp.App.Models.ViewModelOptions;
-using Garmedor.Acmp.App.ViewModels.Searching;
 using Garmedor.Acmp.Data;
 using Garmedor.Xamarin.DeviceServices;
 using Prism.Navigation;

@@ -3,7 +3,6 @@ using Garmedor.Acmp.App.Libs.Interfaces;
 using Garmedor.Acmp.App.Libs.Models.Search;
 using Garmedor.Acmp.App.Models.ViewModelOptions;
 using Garmedor.Acmp.App.ViewModels.Contexts;
-using Garmedor.Acmp.App.ViewModels.Searching;
 using Garmedor.Acmp.Data;
 using Garmedor.Acmp.Data.Interfaces;
 using Garmedor.Xamarin.DeviceServices;

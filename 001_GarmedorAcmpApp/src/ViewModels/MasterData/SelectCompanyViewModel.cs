@@ -1,7 +1,6 @@
 using Garmedor.Acmp.App.Libs.Extensions;
 using Garmedor.Acmp.App.Libs.Models.Search;
 using Garmedor.Acmp.App.Models.ViewModelOptions;
-using Garmedor.Acmp.App.ViewModels.Searching;
 using Garmedor.Acmp.Data;
 using Garmedor.Xamarin.DeviceServices;
 using Prism.Navigation;
@@ -14,7 +13,7 @@ namespace Garmedor.Acmp.App.ViewModels.MasterData
     /// </summary>
     public class SelectCompanyViewModel : SelectMasterDataViewModel<CompanyInfo, Company>
     {
-        private CompanyKind companyKindToShow = CompanyKind.Customer;
+        private CompanyKind companyKindToShow = CompanyKind.Undefined;
         /// <summary>
         /// Without a CompanyKindToShow parameter all companies are shown, and the Customer default
         /// is not used.

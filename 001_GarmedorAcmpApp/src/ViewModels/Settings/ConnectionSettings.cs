@@ -123,14 +123,14 @@ namespace Garmedor.Acmp.App.ViewModels.Settings
         {
             get
             {
-                // Any stored domain means Windows credentials; otherwise Basic.
+                // Any stored domain means domain credentials; otherwise ACMP credentials.
                 if (!string.IsNullOrEmpty(LastUsedDomain))
                 {
-                    return CredentialType.Windows;
+                    return CredentialType.DomainCredentials;
                 }
                 else
                 {
-                    return CredentialType.Basic;
+                    return CredentialType.AcmpCredentials;
                 }
             }
         }

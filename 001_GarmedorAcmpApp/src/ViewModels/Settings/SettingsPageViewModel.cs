@@ -1,7 +1,6 @@
 using System.Collections.ObjectModel;
 using Garmedor.Acmp.App.Libs.Interfaces.Settings;
 using Garmedor.Acmp.App.Models;
-using Garmedor.Acmp.App.Models.Enums;
 using Garmedor.Acmp.App.Models.ViewModelOptions;
 using Garmedor.Acmp.App.Resources;
 using Garmedor.Logging;

@@ -153,7 +153,7 @@ namespace Garmedor.Acmp.App.ViewModels.TicketManagement
 
         protected override async Task OnAddItem()
         {
-            await NavigateAsync(NavigationPaths.NewTicket, (nameof(NewTicketPageViewModel.Query), new QueryDataInfo() { Id = queryId, Name = queryName }));
+            await NavigateAsync(NavigationConsts.Pages.TicketManagement.New, (NavigationConsts.Parameters.Query, new QueryDataInfo() { Id = queryId, Name = queryName }));
 
             await base.OnAddItem();
         }
@@ -175,7 +175,7 @@ namespace Garmedor.Acmp.App.ViewModels.TicketManagement
             // the current query.
             if (queryId == Guid.Empty)
             {
-                if (parameters.TryGetValue(nameof(TicketDetailsViewModel.Query), out QueryDataInfo query) && query != null)
+                if (parameters.TryGetValue(NavigationConsts.Parameters.Query, out QueryDataInfo query) && query != null)
                 {
                     queryId = query.Id;
                     queryName = query.Name;
@@ -206,7 +206,7 @@ namespace Garmedor.Acmp.App.ViewModels.TicketManagement
             // query context.
             if (parameters.TryGetValue("NavigateTo", out Guid idToNavigateTo))
             {
-                await NavigateAsync(NavigationPaths.TicketDetails, (nameof(TicketDetailsViewModel.Id), idToNavigateTo), (nameof(TicketDetailsViewModel.Query), new QueryDataInfo() { Id = queryId, Name = queryName }));
+                await NavigateAsync(NavigationConsts.Pages.TicketManagement.Details, (NavigationConsts.Parameters.Id, idToNavigateTo), (NavigationConsts.Parameters.Query, new QueryDataInfo() { Id = queryId, Name = queryName }));
             }
 
 
@@ -224,7 +224,7 @@ namespace Garmedor.Acmp.App.ViewModels.TicketManagement
             {
                 Logger.LogObject(item, "Tapped Item");
 
-                await NavigateAsync(NavigationPaths.TicketDetails, (nameof(TicketDetailsViewModel.Id), item.Id), (nameof(TicketDetailsViewModel.Query), new QueryDataInfo() { Id = queryId, Name = queryName }));
+                await NavigateAsync(NavigationConsts.Pages.TicketManagement.Details, (NavigationConsts.Parameters.Id, item.Id), (NavigationConsts.Parameters.Query, new QueryDataInfo() { Id = queryId, Name = queryName }));
 
                 await base.OnItemTapped(item);
             }

@@ -70,7 +70,7 @@ namespace Garmedor.Acmp.App.ViewModels.TicketManagement
 
                 // Opens the details page with only the ticket Id. No query context is passed,
                 // unlike the query-based list.
-                await NavigateAsync(NavigationPaths.TicketDetails, (nameof(TicketDetailsViewModel.Id), item.Id));
+                await NavigateAsync(NavigationConsts.Pages.TicketManagement.Details, (NavigationConsts.Parameters.Id, item.Id));
                 await base.OnItemTapped(item);
             }
         }
@@ -78,7 +78,7 @@ namespace Garmedor.Acmp.App.ViewModels.TicketManagement
 
         protected override async Task OnAddItem()
         {
-            await NavigateAsync(NavigationPaths.NewTicket, (nameof(NewTicketWrapperPageViewModel.NavigatedFromDashboard), false));
+            await NavigateAsync(NavigationConsts.Pages.TicketManagement.New, (NavigationConsts.Parameters.NavigatedFromDashboard, false));
             await base.OnAddItem();
         }
     }

@@ -1,6 +1,6 @@
 namespace Garmedor.Acmp.App.Views.Assets {
-    using Xamarin.Forms;
-    using Xamarin.Forms.Xaml;
+    using global::Xamarin.Forms;
+    using global::Xamarin.Forms.Xaml;
     
     
     [XamlCompilationAttribute(XamlCompilationOptions.Compile)]

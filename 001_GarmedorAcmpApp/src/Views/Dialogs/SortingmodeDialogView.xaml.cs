@@ -18,8 +18,8 @@ namespace Garmedor.Acmp.App.Views.Dialogs
         void TapGestureRecognizer_Tapped(object sender, System.EventArgs e)
         {
             // Each row must hold a RadioButton, or this throws.
-            if (sender is Xamarin.Forms.StackLayout stackLayout)
-                ((Xamarin.Forms.RadioButton)stackLayout.Children.FirstOrDefault(x => x is Xamarin.Forms.RadioButton)).IsChecked = true;
+            if (sender is global::Xamarin.Forms.StackLayout stackLayout)
+                ((global::Xamarin.Forms.RadioButton)stackLayout.Children.FirstOrDefault(x => x is global::Xamarin.Forms.RadioButton)).IsChecked = true;
         }
     }
 }

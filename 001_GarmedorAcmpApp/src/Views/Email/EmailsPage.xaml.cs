@@ -1,5 +1,4 @@
 using Garmedor.Xamarin;
-using Garmedor.Acmp.Data.Entities.Status;
 using Xamarin.Forms;
 using Xamarin.Forms.Xaml;
 

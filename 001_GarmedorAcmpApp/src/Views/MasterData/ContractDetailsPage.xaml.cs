@@ -1,5 +1,4 @@
 using Garmedor.Acmp.Data;
-using Garmedor.Acmp.Data.Extensions;
 using Garmedor.Acmp.App.ViewModels.MasterData;
 using Xamarin.Forms;
 using Xamarin.Forms.Xaml;

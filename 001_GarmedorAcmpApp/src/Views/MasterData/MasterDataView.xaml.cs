@@ -4,21 +4,21 @@ using Xamarin.Forms.Xaml;
 namespace Garmedor.Acmp.App.Views.MasterData {
     
     
-    [Xamarin.Forms.Xaml.XamlCompilationAttribute(Xamarin.Forms.Xaml.XamlCompilationOptions.Compile)]
-    public partial class MasterDataView : Xamarin.Forms.ContentView {
+    [global::Xamarin.Forms.Xaml.XamlCompilationAttribute(global::Xamarin.Forms.Xaml.XamlCompilationOptions.Compile)]
+    public partial class MasterDataView : global::Xamarin.Forms.ContentView {
         
         /// <summary>
         /// Row template for the inner collection view, which reads it through the x:Reference named
         /// "this" because Prism autowires the binding context to a view model. Defaults to null
         /// until a hosting page sets it.
         /// </summary>
-        public static readonly Xamarin.Forms.BindableProperty ItemTemplateProperty = Xamarin.Forms.BindableProperty.Create("ItemTemplate", typeof(Xamarin.Forms.DataTemplate), typeof(Xamarin.Forms.DataTemplate), default(Xamarin.Forms.DataTemplate), Xamarin.Forms.BindingMode.OneWay, default(Xamarin.Forms.BindableProperty.ValidateValueDelegate), default(Xamarin.Forms.BindableProperty.BindingPropertyChangedDelegate), default(Xamarin.Forms.BindableProperty.BindingPropertyChangingDelegate), default(Xamarin.Forms.BindableProperty.CoerceValueDelegate), default(Xamarin.Forms.BindableProperty.CreateDefaultValueDelegate));
+        public static readonly global::Xamarin.Forms.BindableProperty ItemTemplateProperty = global::Xamarin.Forms.BindableProperty.Create("ItemTemplate", typeof(global::Xamarin.Forms.DataTemplate), typeof(global::Xamarin.Forms.DataTemplate), default(global::Xamarin.Forms.DataTemplate), global::Xamarin.Forms.BindingMode.OneWay, default(global::Xamarin.Forms.BindableProperty.ValidateValueDelegate), default(global::Xamarin.Forms.BindableProperty.BindingPropertyChangedDelegate), default(global::Xamarin.Forms.BindableProperty.BindingPropertyChangingDelegate), default(global::Xamarin.Forms.BindableProperty.CoerceValueDelegate), default(global::Xamarin.Forms.BindableProperty.CreateDefaultValueDelegate));
         
         /// <summary>
         /// Defaults to true, so the filter search bar shows unless a hosting page sets this to
         /// false; its IsVisible binds here.
         /// </summary>
-        public static readonly Xamarin.Forms.BindableProperty SearchBarVisualityProperty = Xamarin.Forms.BindableProperty.Create("SearchBarVisuality", typeof(bool), typeof(bool), true, Xamarin.Forms.BindingMode.OneWay, default(Xamarin.Forms.BindableProperty.ValidateValueDelegate), default(Xamarin.Forms.BindableProperty.BindingPropertyChangedDelegate), default(Xamarin.Forms.BindableProperty.BindingPropertyChangingDelegate), default(Xamarin.Forms.BindableProperty.CoerceValueDelegate), default(Xamarin.Forms.BindableProperty.CreateDefaultValueDelegate));
+        public static readonly global::Xamarin.Forms.BindableProperty SearchBarVisualityProperty = global::Xamarin.Forms.BindableProperty.Create("SearchBarVisuality", typeof(bool), typeof(bool), true, global::Xamarin.Forms.BindingMode.OneWay, default(global::Xamarin.Forms.BindableProperty.ValidateValueDelegate), default(global::Xamarin.Forms.BindableProperty.BindingPropertyChangedDelegate), default(global::Xamarin.Forms.BindableProperty.BindingPropertyChangingDelegate), default(global::Xamarin.Forms.BindableProperty.CoerceValueDelegate), default(global::Xamarin.Forms.BindableProperty.CreateDefaultValueDelegate));
         
         /// <summary>
         /// Builds the XAML tree, which holds the bindings on these properties.

@@ -1,13 +1,6 @@
 using Prism.Navigation;
-using Garmedor.Acmp.App.Localization;
-using Garmedor.Acmp.App.Models.TicketManagement;
 using Garmedor.Acmp.App.Services;
-using Garmedor.Acmp.App.Validation.Rules.Generic;
-using Garmedor.Acmp.Data.Models.TicketManagement;
-using Garmedor.Acmp.PublicApi.Model;
 using Prism.Commands;
-using Prism.Navigation.Xaml;
-using Garmedor.Xamarin.Prism.Services;
 using Xamarin.Forms;
 using Xamarin.Forms.Xaml;
 

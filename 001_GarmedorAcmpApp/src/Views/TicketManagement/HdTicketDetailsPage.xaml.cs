@@ -8,8 +8,7 @@ namespace Garmedor.Acmp.App.Views.TicketManagement
     public partial class HdTicketDetailsPage : TabbedPage
     {
         /// <summary>
-        /// Code-behind only loads the XAML; both tabs bind to the page's BindingContext and
-        /// LoadCommand for refresh.
+        /// Code-behind only loads the XAML; the tabs bind to HdTicketDetailsPageViewModel.
         /// </summary>
         public HdTicketDetailsPage()
         {

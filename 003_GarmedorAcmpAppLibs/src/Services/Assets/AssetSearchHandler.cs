@@ -23,7 +23,7 @@ namespace Garmedor.Acmp.App.Libs.Services.Assets
             this.dataStoreProvider = dataStoreProvider;
         }
 
-        public override async Task<(ErrorCode resultCode, IEnumerable<AssetInfo> results)> Search(AssetSearchCriteria searchCriteria)
+        public override async Task<(ErrorCode, IEnumerable<AssetInfo>)> Search(AssetSearchCriteria searchCriteria)
         {
             Logger.LogObject(searchCriteria, "Search criteria");
 

@@ -95,19 +95,19 @@ namespace Garmedor.Acmp.App.Libs.Services.Assets
         }
 
         /// <summary>
-        /// FileSystem documents open from the cache path, so they must be downloaded first; other
+        /// FileRepository documents open from the cache path, so they must be downloaded first; other
         /// sources do nothing.
         /// </summary>
         public static Task OpenDocumentAsync(IAcmpService acmpService, Document document)
         {
             switch (document.DocumentSource)
             {
-                case DocumentSource.FileSystem:
+                case DocumentSource.FileRepository:
                 {
                     var documentCachePath = GetDocumentCachePath(acmpService, document);
                     return Launcher.OpenAsync(new OpenFileRequest { File = new ReadOnlyFile(documentCachePath) });
                 }
-                case DocumentSource.Uri:
+                case DocumentSource.HyperLink:
                     return Launcher.OpenAsync(document.Link);
                 default:
                     return Task.CompletedTask;
@@ -115,19 +115,19 @@ namespace Garmedor.Acmp.App.Libs.Services.Assets
         }
 
         /// <summary>
-        /// Shares the cached file for FileSystem documents and only the link for Uri documents;
+        /// Shares the cached file for FileRepository documents and only the link for HyperLink documents;
         /// other sources complete without action.
         /// </summary>
         public static Task ShareDocumentAsync(IAcmpService acmpService, Document document)
         {
             switch (document.DocumentSource)
             {
-                case DocumentSource.FileSystem:
+                case DocumentSource.FileRepository:
                 {
                     var documentCachePath = GetDocumentCachePath(acmpService, document);
                     return Share.RequestAsync(new ShareFileRequest { File = new ShareFile(documentCachePath) });
                 }
-                case DocumentSource.Uri:
+                case DocumentSource.HyperLink:
                     return Share.RequestAsync(new ShareTextRequest { Uri = document.Link });
                 default:
                     return Task.CompletedTask;

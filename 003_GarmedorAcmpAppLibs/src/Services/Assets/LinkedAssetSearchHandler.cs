@@ -23,7 +23,7 @@ namespace Garmedor.Acmp.App.Libs.Services.Assets
             this.acmpService = acmpService;
         }
 
-        protected override async Task<(ErrorCode errorCode, IEnumerable<AssetLinkInfo> items)> InternalSearch(TicketAssetSearchCriteria searchCriteria)
+        protected override async Task<(ErrorCode, IEnumerable<AssetLinkInfo>)> InternalSearch(TicketAssetSearchCriteria searchCriteria)
         {
             (var errorCode, var results) = await acmpService.GetItemsAsync<PublicApiMessages.TGetAssetLinkListOfAssetResponse_V1, AssetLink>(new PublicApiMessages.TGetAssetLinkListOfAssetRequest_V1
             {

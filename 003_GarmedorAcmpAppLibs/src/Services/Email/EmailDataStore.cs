@@ -41,13 +41,13 @@ namespace Garmedor.Acmp.App.Libs.Services.Email
             }
         }
 
-        public async Task<(ErrorCode errorCode, Data.Email item)> GetItem(Guid id)
+        public async Task<(ErrorCode, Data.Email item)> GetItem(Guid id)
         {
             using (logger.TrackMethod())
             {
                 // Every lookup fetches the whole monitor list and picks out the entry with a
                 // matching ID. The converter returns null when no entry matches.
-                var response = await acmpService.GetItemAsync<TGetEmailMonitorListResponse_V1, Data.Email>(new TGetEmailMonitorListRequest_V1(), id, logger, (id, response) =>
+                (ErrorCode errorCode, Data.Email item) response = await acmpService.GetItemAsync<TGetEmailMonitorListResponse_V1, Data.Email>(new TGetEmailMonitorListRequest_V1(), id, logger, (id, response) =>
                 {
                     var email = response.EmailList.FirstOrDefault(e => e.ID == id);
                     return Task.FromResult((Data.Email)email);

@@ -15,7 +15,7 @@ namespace Garmedor.Acmp.App.Libs.Services.Email
         public EmailSearchHandler(ILogger logger, IAcmpService acmpService) : base(logger, acmpService)
         {
         }
-        public override Task<(ErrorCode errorCode, IEnumerable<Data.Email> searchResults)> Search(TextSearchCriteria searchCriteria)
+        public override Task<(ErrorCode, IEnumerable<Data.Email>)> Search(TextSearchCriteria searchCriteria)
         {
             Logger.LogObject(searchCriteria, "Search criteria");
             // A null criteria object sends a null filter text instead of throwing.

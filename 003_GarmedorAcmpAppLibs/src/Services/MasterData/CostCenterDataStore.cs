@@ -5,7 +5,6 @@ using System.Threading.Tasks;
 using Garmedor.Acmp.App.Interfaces;
 using Garmedor.Acmp.App.Libs.Extensions;
 using Garmedor.Acmp.App.Libs.Interfaces;
-using Garmedor.Acmp.App.Options;
 using Garmedor.Acmp.Data;
 using Garmedor.Acmp.PublicApi.Messages;
 using Garmedor.Logging;
@@ -55,7 +54,7 @@ namespace Garmedor.Acmp.App.Libs.Services.MasterData {
                 var request = new TDeleteCostCentersRequest_V1();
 
                 foreach (var item in items) {
-                    logger.LogObject(item, level: LogEntryLevel.Trace);
+                    logger.LogObject(item, level: LogEntryLevel.Debug);
                     request.CostCenterIds.Add(item.Id);
                 }
 
@@ -63,7 +62,7 @@ namespace Garmedor.Acmp.App.Libs.Services.MasterData {
             }
         }
 
-        public async Task<(ErrorCode acmpErrorCode, CostCenter data)> GetItem(Guid id) {
+        public async Task<(ErrorCode, CostCenter item)> GetItem(Guid id) {
             // Version 1 is used whenever the server does not report GetCostCenter version 2, so
             // both code paths must stay in step.
             if (!commandVersionService.ContainsCommands((AcmpCommands.GetCostCenter, 2))) {
@@ -115,7 +114,7 @@ namespace Garmedor.Acmp.App.Libs.Services.MasterData {
             return await detailCache.GetCachedResult(new TGetCostCenterRequest_V2 { Id = id }, id).ConfigureAwait(false);
         }
 
-        public async Task<(ErrorCode acmpErrorCode, IEnumerable<CostCenterInfo> data)> GetItems() =>
+        public async Task<(ErrorCode, IEnumerable<CostCenterInfo> items)> GetItems() =>
             await listCache.GetCachedResult(new TGetCostCenterListRequest_V1()).ConfigureAwait(false);
 
         public async Task<ErrorCode> SaveItems(params CostCenter[] items) {
@@ -126,7 +125,7 @@ namespace Garmedor.Acmp.App.Libs.Services.MasterData {
                     var requestV1 = new TSaveCostCentersRequest_V1();
 
                     foreach (var item in items) {
-                        logger.LogObject(item, level: LogEntryLevel.Trace);
+                        logger.LogObject(item, level: LogEntryLevel.Debug);
                         requestV1.CostCenters.Add(item);
                     }
 
@@ -136,7 +135,7 @@ namespace Garmedor.Acmp.App.Libs.Services.MasterData {
                 var requestV2 = new TSaveCostCentersRequest_V2();
 
                 foreach (var item in items) {
-                    logger.LogObject(item, level: LogEntryLevel.Trace);
+                    logger.LogObject(item, level: LogEntryLevel.Debug);
                     requestV2.CostCenters.Add(item);
                 }
 

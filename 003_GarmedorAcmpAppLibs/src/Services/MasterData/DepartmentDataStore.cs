@@ -5,7 +5,6 @@ using System.Threading.Tasks;
 using Garmedor.Acmp.App.Interfaces;
 using Garmedor.Acmp.App.Libs.Extensions;
 using Garmedor.Acmp.App.Libs.Interfaces;
-using Garmedor.Acmp.App.Options;
 using Garmedor.Acmp.Data;
 using Garmedor.Acmp.PublicApi.Messages;
 using Garmedor.Logging;
@@ -56,7 +55,7 @@ namespace Garmedor.Acmp.App.Libs.Services.MasterData {
                 var request = new TDeleteDepartmentsRequest_V1();
 
                 foreach (var item in items) {
-                    logger.LogObject(item, level: LogEntryLevel.Trace);
+                    logger.LogObject(item, level: LogEntryLevel.Debug);
                     request.DepartmentIds.Add(item.Id);
                 }
 
@@ -64,7 +63,7 @@ namespace Garmedor.Acmp.App.Libs.Services.MasterData {
             }
         }
 
-        public async Task<(ErrorCode acmpErrorCode, Department data)> GetItem(Guid id) {
+        public async Task<(ErrorCode, Department item)> GetItem(Guid id) {
             // Version 1 is chosen whenever GetDepartment version 2 is not reported, so the V1 and
             // V2 branches must be kept in step.
             if (!commandVersionService.ContainsCommands((AcmpCommands.GetDepartment, 2))) {
@@ -116,7 +115,7 @@ namespace Garmedor.Acmp.App.Libs.Services.MasterData {
             return await detailCache.GetCachedResult(new TGetDepartmentRequest_V2 { Id = id }, id).ConfigureAwait(false);
         }
 
-        public async Task<(ErrorCode acmpErrorCode, IEnumerable<DepartmentInfo> data)> GetItems() =>
+        public async Task<(ErrorCode, IEnumerable<DepartmentInfo> items)> GetItems() =>
             await listCache.GetCachedResult(new TGetDepartmentListRequest_V1()).ConfigureAwait(false);
 
         public async Task<ErrorCode> SaveItems(params Department[] items) {
@@ -127,7 +126,7 @@ namespace Garmedor.Acmp.App.Libs.Services.MasterData {
                     var requestV1 = new TSaveDepartmentsRequest_V1();
 
                     foreach (var item in items) {
-                        logger.LogObject(item, level: LogEntryLevel.Trace);
+                        logger.LogObject(item, level: LogEntryLevel.Debug);
                         requestV1.Departments.Add(item);
                     }
 
@@ -137,7 +136,7 @@ namespace Garmedor.Acmp.App.Libs.Services.MasterData {
                 var requestV2 = new TSaveDepartmentsRequest_V2();
 
                 foreach (var item in items) {
-                    logger.LogObject(item, level: LogEntryLevel.Trace);
+                    logger.LogObject(item, level: LogEntryLevel.Debug);
                     requestV2.Departments.Add(item);
                 }
 

@@ -1,7 +1,6 @@
 using System;
 using System.Linq;
 using System.Threading.Tasks;
-using Garmedor.Acmp.App.Extensions;
 using Garmedor.Acmp.App.Interfaces;
 using Garmedor.Acmp.App.Libs.Extensions;
 using Garmedor.Acmp.App.Libs.Interfaces;
@@ -27,7 +26,7 @@ namespace Garmedor.Acmp.App.Libs.Services.MasterData {
             this.masterDataSettingsService = masterDataSettingsService;
         }
 
-        public async Task<(ErrorCode acmpErrorCode, Document data)> GetItem(Guid id) {
+        public async Task<(ErrorCode, Document item)> GetItem(Guid id) {
             var request = new TGetDocumentRequest_V1 { DocumentId = id };
 
             return await acmpService.GetItemAsync<TGetDocumentResponse_V1, Document>(request, id, logger, async (guid, response) => {

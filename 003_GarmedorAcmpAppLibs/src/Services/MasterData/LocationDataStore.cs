@@ -57,7 +57,7 @@ namespace Garmedor.Acmp.App.Libs.Services.MasterData
             }
         }
 
-        public async Task<(ErrorCode errorCode, Location item)> GetItem(Guid id)
+        public async Task<(ErrorCode, Location item)> GetItem(Guid id)
         {
             // Version 2 of GetLocation decides both the read request and the save request version
             // here and in SaveItems, so the two paths stay paired.
@@ -111,7 +111,7 @@ namespace Garmedor.Acmp.App.Libs.Services.MasterData
             }
         }
 
-        public async Task<(ErrorCode errorCode, IEnumerable<LocationInfo> items)> GetItems()
+        public async Task<(ErrorCode, IEnumerable<LocationInfo> items)> GetItems()
         {
             // The list always uses the version 1 command, whatever version the server supports for
             // the detail command.

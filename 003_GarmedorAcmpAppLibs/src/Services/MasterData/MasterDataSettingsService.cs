@@ -69,7 +69,7 @@ namespace Garmedor.Acmp.App.Libs.Services.MasterData
                 var response = await acmpService.PublishAsync<TGetMasterDataSettingsResponse_V1>(new TGetMasterDataSettingsRequest_V1(), cancellationToken).ConfigureAwait(false);
                 // Uses the server's error code when a response arrived, and the app-side code
                 // otherwise, for example on transport failure.
-                var ec = response.IsValidResponse ? response.Response.AcmpErrorCode : response.AppErrorCode;
+                ErrorCode ec = response.IsValidResponse ? response.Response.AcmpErrorCode : response.AppErrorCode;
                 if (ec.IsSuccessful)
                 {
                     var mds = new MasterDataSettings()

@@ -21,7 +21,7 @@ namespace Garmedor.Acmp.App.Libs.Services.TicketManagement
         }
 
 
-        public async Task<(ErrorCode Error, IEnumerable<AssigneeInfo> Items)> GetItems()
+        public async Task<(ErrorCode, IEnumerable<AssigneeInfo> items)> GetItems()
         {
             return await listCache.GetCachedResult(new TGetAssigneeListRequest_V1()).ConfigureAwait(false);
         }

@@ -18,7 +18,7 @@ namespace Garmedor.Acmp.App.Libs.Services.TicketManagement
 
         public static string ReplaceAcmpSyntaxWithAppSyntax(ILogger logger, string text, IEnumerable<TicketAttachmentInfo> attachments)
         {
-            using (logger.TrackMethod(LogEntryLevel.Info))
+            using (logger.TrackMethod(LogEntryLevel.Message))
             {
                 logger.LogVariable("Input", text);
 
@@ -38,7 +38,7 @@ namespace Garmedor.Acmp.App.Libs.Services.TicketManagement
 
         public static string ReplaceAppSyntaxWithAcmpSyntax(ILogger logger, string text, IEnumerable<TicketAttachmentInfo> attachments, IEnumerable<TicketAttachmentInfo> tmpAttachments = null)
         {
-            using (logger.TrackMethod(LogEntryLevel.Info))
+            using (logger.TrackMethod(LogEntryLevel.Message))
             {
                 logger.LogVariable("Input", text);
 
@@ -79,7 +79,7 @@ namespace Garmedor.Acmp.App.Libs.Services.TicketManagement
         /// </summary>
         public static void RemoveUnreferencedAttachments(IAcmpService acmpService, ILogger logger, string html, IList<TicketAttachmentInfo> attachments = null, IList<TicketAttachmentInfo> tmpAttachments = null)
         {
-            using (logger.TrackMethod(LogEntryLevel.Info))
+            using (logger.TrackMethod(LogEntryLevel.Message))
             {
                 if (attachments != null)
                 {

@@ -23,18 +23,18 @@ namespace Garmedor.Acmp.App.Libs.Services.TicketManagement
         public async Task<(ErrorCode, TicketTextModule)> GetItem(Guid id)
         {
             var result = await GetItems().ConfigureAwait(false);
-            if (result.Error.IsError)
+            if (result.Item1.IsError)
             {
-                return (result.Error, null);
+                return (result.Item1, null);
             }
 
             // An id with no matching module gives ErrorElementNotFound and a null module, not an
             // exception.
-            var module = result.TextModules.FirstOrDefault(x => x.Id == id);
+            var module = result.items.FirstOrDefault(x => x.Id == id);
             return module != null ? (ErrorCode.Ok, (TicketTextModule)module) : ((ErrorCode)AcmpResultCode.ErrorElementNotFound, null);
         }
 
-        public async Task<(ErrorCode Error, IEnumerable<TicketTextModuleInfo> TextModules)> GetItems()
+        public async Task<(ErrorCode, IEnumerable<TicketTextModuleInfo> items)> GetItems()
         {
             var error = await this.helpdeskSettings.LoadAsync().ConfigureAwait(false);
             if (error.IsError)

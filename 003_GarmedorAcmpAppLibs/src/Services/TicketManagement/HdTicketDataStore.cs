@@ -32,6 +32,8 @@ namespace Garmedor.Acmp.App.Libs.Services.TicketManagement
         {
             using (this.logger.TrackMethod())
             {
+                // The settings lists are read in the callback, so they are loaded first.
+                await this.helpdeskSettings.LoadAsync().ConfigureAwait(false);
                 return await this.acmpService.GetItemAsync<TGetTicketResponse_V3, Ticket>(
                     new TGetTicketRequest_V3
                     {
@@ -46,7 +48,7 @@ namespace Garmedor.Acmp.App.Libs.Services.TicketManagement
                             // Attachments are searched separately so that embedded images in the
                             // description can be resolved. If the search fails, the description
                             // keeps the server syntax.
-                            var attachmentResponse = await this.ticketAttachmentSearchHandler.Search(new TicketAttachmentSearchCriteria
+                            (ErrorCode Error, IEnumerable<TicketAttachmentInfo> TicketAttachments) attachmentResponse = await this.ticketAttachmentSearchHandler.Search(new TicketAttachmentSearchCriteria
                             {
                                 TicketId = id
                             }).ConfigureAwait(false);
@@ -110,7 +112,7 @@ namespace Garmedor.Acmp.App.Libs.Services.TicketManagement
 
                 var ticketAttachments = new List<TicketAttachmentInfo>();
 
-                var ticketAttachmentSearchResponse = await this.ticketAttachmentSearchHandler.Search(new TicketAttachmentSearchCriteria
+                (ErrorCode Error, IEnumerable<TicketAttachmentInfo> TicketAttachments) ticketAttachmentSearchResponse = await this.ticketAttachmentSearchHandler.Search(new TicketAttachmentSearchCriteria
                 {
                     TicketId = item.Id
                 }).ConfigureAwait(false);

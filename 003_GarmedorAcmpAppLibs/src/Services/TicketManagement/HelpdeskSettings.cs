@@ -103,10 +103,10 @@ namespace Garmedor.Acmp.App.Libs.Services.TicketManagement
 
                     // Only the cached version is compared here, so an unchanged version costs one
                     // small request instead of the full settings download.
-                    var response = await this.acmpService.PublishAsync(new TGetDataVersionsRequest_V1 { Keys = new AcmpGuid[] { DataVersionKey }.ToList() })
+                    var response = await this.acmpService.PublishAsync<TGetDataVersionsResponse_V1>(new TGetDataVersionsRequest_V1 { Keys = new AcmpGuid[] { DataVersionKey }.ToList() })
                         .ConfigureAwait(false);
 
-                    var result = response.IsValidResponse ? response.Response.AcmpErrorCode : response.AppErrorCode;
+                    ErrorCode result = response.IsValidResponse ? response.Response.AcmpErrorCode : response.AppErrorCode;
                     if (result.IsSuccessful)
                     {
                         // Assumes the reply holds exactly one entry, matching the single key that
@@ -134,8 +134,8 @@ namespace Garmedor.Acmp.App.Libs.Services.TicketManagement
                 if (update)
                 {
                     this.logger.LogInformation("HelpdeskSettings not up to date. Getting settings from server.");
-                    var response = await acmpService.PublishAsync(new TGetHelpdeskSettingsRequest_V2()).ConfigureAwait(false);
-                    var result = response.IsValidResponse ? response.Response.AcmpErrorCode : response.AppErrorCode;
+                    var response = await acmpService.PublishAsync<TGetHelpdeskSettingsResponse_V2>(new TGetHelpdeskSettingsRequest_V2()).ConfigureAwait(false);
+                    ErrorCode result = response.IsValidResponse ? response.Response.AcmpErrorCode : response.AppErrorCode;
 
                     if (result.IsSuccessful)
                     {

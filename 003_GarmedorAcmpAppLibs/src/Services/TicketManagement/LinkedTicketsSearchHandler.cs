@@ -29,7 +29,7 @@ namespace Garmedor.Acmp.App.Libs.Services.TicketManagement
         }
 
         /// <inheritdoc />
-        protected override async Task<(ErrorCode ErrorCode, IEnumerable<TicketInfo> Items)> InternalSearch(TicketLinksSearchCriteria searchCriteria)
+        protected override async Task<(ErrorCode, IEnumerable<TicketInfo>)> InternalSearch(TicketLinksSearchCriteria searchCriteria)
         {
             // The criteria are recorded before the request runs, so they are kept even when the
             // search fails.

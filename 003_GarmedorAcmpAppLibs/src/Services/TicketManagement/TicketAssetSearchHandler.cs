@@ -34,7 +34,7 @@ namespace Garmedor.Acmp.App.Libs.Services.TicketManagement
         }
 
         /// <inheritdoc />
-        protected override async Task<(ErrorCode ErrorCode, IEnumerable<TicketInfo> Items)> InternalSearch(TicketAssetSearchCriteria searchCriteria)
+        protected override async Task<(ErrorCode, IEnumerable<TicketInfo>)> InternalSearch(TicketAssetSearchCriteria searchCriteria)
         {
             // Settings must be loaded first because ticket states are resolved from the cached
             // States list. In the common case this costs only a version check.

@@ -37,7 +37,7 @@ namespace Garmedor.Acmp.App.Libs.Services.TicketManagement
         {
             var request = new TDeleteTicketAttachmentsRequest_V1();
             // Attachments are deleted on the server by DocumentId, all in one request.
-            request.AttachmentIds.AddRange(items.Select(x => x.DocumentId));
+            request.AttachmentIds.AddRange(items.Select(x => (PublicApi.Data.AcmpGuid)x.DocumentId));
 
             var result = await this.acmpService.DeleteItemsAsync<TDeleteTicketAttachmentsResponse_V1, TicketAttachmentInfo>(
                              request,

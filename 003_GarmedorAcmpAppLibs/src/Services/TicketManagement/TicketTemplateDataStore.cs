@@ -2,7 +2,6 @@ namespace Garmedor.Acmp.App.Libs.Services.TicketManagement
 {
   using Garmedor.Acmp.App.Interfaces;
   using Garmedor.Acmp.App.Libs.Extensions;
-  using Garmedor.Acmp.App.Libs.Infrastructure;
   using Garmedor.Acmp.App.Libs.Interfaces;
   using Garmedor.Acmp.App.Libs.Models.Search;
   using Garmedor.Acmp.Data;
@@ -19,7 +18,7 @@ namespace Garmedor.Acmp.App.Libs.Services.TicketManagement
   /// <summary>
   /// The ticket template data store.
   /// </summary>
-  public class TicketTemplateDataStore : IItemDataStore<Ticket>, IItemsDataStore<TicketTemplate>
+  public class TicketTemplateDataStore : IDataStore, IItemDataStore<Ticket>, IItemsDataStore<TicketTemplate>
   {
     /// <summary>
     /// The acmp service.
@@ -77,7 +76,7 @@ namespace Garmedor.Acmp.App.Libs.Services.TicketManagement
       // Builds a new, unsaved ticket from the template with the given id; on a failed response the
       // callback returns null instead of a ticket.
       using (logger.TrackMethod())
-        return await acmpService.GetItemAsync(new TGetTicketFromTemplateRequest_V1
+        return await acmpService.GetItemAsync<TGetTicketFromTemplateResponse_V1, Ticket>(new TGetTicketFromTemplateRequest_V1
         {
           TemplateId = id
         }, id, logger,

@@ -17,7 +17,7 @@ namespace Garmedor.Acmp.App.Libs.Services.TicketManagement
   /// <summary>
   /// The ticket working time data store.
   /// </summary>
-  public class TicketWorkingTimeDataStore : IDeleteableDataStore<TicketWorkingTimeWrapper>, ISaveableDataStore<TicketWorkingTimeWrapper>, IItemDataStore<TicketWorkingTime>
+  public class TicketWorkingTimeDataStore : IDataStore, IDeleteableDataStore<TicketWorkingTimeWrapper>, ISaveableDataStore<TicketWorkingTimeWrapper>, IItemDataStore<TicketWorkingTime>
   {
     /// <summary>
     /// The logger.
@@ -60,7 +60,7 @@ namespace Garmedor.Acmp.App.Libs.Services.TicketManagement
       // throws IndexOutOfRangeException before any call is made. All items are still passed on to
       // SaveItemsAsync.
       using (logger.TrackMethod())
-        return await acmpService.SaveItemsAsync(new TSaveTicketWorkingTimeRequest_V1 { WorkingTime = (TTicketWorkingTime_V1)items[0].WorkingTime, TicketID = items[0].TicketID }, items, logger).ConfigureAwait(false);
+        return await acmpService.SaveItemsAsync<TSaveTicketWorkingTimeResponse_V1, TicketWorkingTimeWrapper>(new TSaveTicketWorkingTimeRequest_V1 { WorkingTime = (TTicketWorkingTime_V1)items[0].WorkingTime, TicketID = items[0].TicketID }, items, logger).ConfigureAwait(false);
     }
 
     /// <summary>
@@ -78,7 +78,7 @@ namespace Garmedor.Acmp.App.Libs.Services.TicketManagement
       // The logging scope ends when the task is returned, not when the request completes, because
       // this method does not await.
       using (logger.TrackMethod())
-        return acmpService.GetItemAsync(new TGetTicketWorkingTimeRequest_V1 { WorkingTimeID = id }, id, logger, (_, response) => FromResult((TicketWorkingTime)response.WorkingTime));
+        return acmpService.GetItemAsync<TGetTicketWorkingTimeResponse_V1, TicketWorkingTime>(new TGetTicketWorkingTimeRequest_V1 { WorkingTimeID = id }, id, logger, (_, response) => FromResult((TicketWorkingTime)response.WorkingTime));
     }
 
     /// <summary>
@@ -97,7 +97,7 @@ namespace Garmedor.Acmp.App.Libs.Services.TicketManagement
       // so every wrapper is expected to belong to the same ticket. An empty array throws before
       // the call.
       using (logger.TrackMethod())
-        return await acmpService.DeleteItemsAsync(new TDeleteTicketWorkingTimeListRequest_V1 { TicketID = items[0].TicketID, WorkingTimeIds = items.Select(x => (AcmpGuid)x.WorkingTime.Id).ToList() }, items.Select(x => x.WorkingTime).ToArray(), logger).ConfigureAwait(false);
+        return await acmpService.DeleteItemsAsync<TDeleteTicketWorkingTimeListResponse_V1, TicketWorkingTime>(new TDeleteTicketWorkingTimeListRequest_V1 { TicketID = items[0].TicketID, WorkingTimeIds = items.Select(x => (AcmpGuid)x.WorkingTime.Id).ToList() }, items.Select(x => x.WorkingTime).ToArray(), logger).ConfigureAwait(false);
     }
   }
 }

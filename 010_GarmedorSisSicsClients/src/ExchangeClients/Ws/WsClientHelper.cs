@@ -52,10 +52,10 @@ namespace Garmedor.Sis.Sics.Clients.ExchangeClients.Ws
         /// </summary>
         public static void ParseConnectionRefused(IHeader header, ILogger logger, out ConnectionRefusedErrorCode resultCode, out string info)
         {
-            resultCode = ConnectionRefusedErrorCode.InternalError;
+            resultCode = ConnectionRefusedErrorCode.Unknown;
             info = null;
             // The out argument is overwritten here, so a failed parse leaves resultCode at zero
-            // rather than InternalError.
+            // rather than Unknown.
             if (TryGetConnectionRefusedErrorCode(header, logger, out resultCode))
             {
                 header.TryGetValue("Info", out info);

@@ -26,7 +26,7 @@ namespace Garmedor.Xamarin.Prism.ControlsGenerator.Nodes.ViewModels
         protected override bool IsValidInput(string value)
         {
             //See every character if it is valid. If not return false;
-            return value.All((x) => Char.IsDigit(x) || x == ',' || x == '.' || x == '-');
+            return value == null || value.All((x) => Char.IsDigit(x) || x == ',' || x == '.' || x == '-');
         }
 
         /// <summary>

@@ -18,7 +18,7 @@ namespace Garmedor.Xamarin.Prism.ControlsGenerator.Nodes.ViewModels
 
         public override Range<long> ValueRange { get; }
 
-        public override string InvalidInputError => string.Format( TextResources.NumberOutOfBoundsError, this.ValueRange.MinAsText, this.ValueRange.MaxAsText );
+        public override string InvalidInputError => string.Format( TextResources.NumberOutOfBoundsError, this.ValueRange.MinAsText, this.ValueRange.MaxAsText, this.NumberValue );
 
         public string CancelText => TextResources.Cancel;
 

@@ -70,7 +70,7 @@ namespace Garmedor.Xamarin.Prism.ControlsGenerator.Nodes.ViewModels
                  // The checks run in order: rejected characters, then range, then parse failure;
                  // the first match gives the message.
                  if( !this.IsValidInput( this.invalidNumberValue ) && !string.IsNullOrEmpty( this.invalidNumberValue ) ) return this.InvalidInputError;
-                 if( this.ValueRange.IsNotInRange( (T)value, this.NumberValue ) ) return string.Format( TextResources.NumberOutOfBoundsError, this.ValueRange.MinAsText, this.ValueRange.MaxAsText );
+                 if( this.ValueRange.IsNotInRange( (T)value, this.NumberValue ) ) return string.Format( TextResources.NumberOutOfBoundsError, this.ValueRange.MinAsText, this.ValueRange.MaxAsText, this.NumberValue );
                  return !this.InternalTryParse( this.NumberValue, CultureInfo.CurrentUICulture, out T _ ) ? TextResources.NotAValidNumber : null;
              } );
         }

@@ -1,7 +1,6 @@
 using Garmedor.Acmp.App.Libs.Interfaces;
 using Garmedor.Acmp.App.Libs.Models.Search;
 using Garmedor.Acmp.App.Libs.Services;
-using Garmedor.Acmp.App.Libs.ViewModels;
 using Garmedor.Acmp.App.Models;
 using Garmedor.Acmp.App.Models.ViewModelOptions;
 using Garmedor.Acmp.App.Resources;
@@ -101,7 +100,7 @@ namespace Garmedor.Acmp.App.ViewModels.Assets.DetailsMore
             // reads the id field.
             if (parameters.TryGetValue<Guid>("Id", out id))
             {
-                SearchCommand.Execute();
+                SearchCommand.Execute(null);
             }
 
             if (parameters.TryGetValue<AssetInfo>("Parent", out var parent))

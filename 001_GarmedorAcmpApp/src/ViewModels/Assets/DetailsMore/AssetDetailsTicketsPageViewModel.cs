@@ -1,10 +1,9 @@
 using Garmedor.Acmp.App.Libs.Interfaces;
 using Garmedor.Acmp.App.Libs.Models.Search;
-using Garmedor.Acmp.App.Libs.ViewModels;
-using Garmedor.Acmp.App.Models.CollectionItemTemplate;
 using Garmedor.Acmp.App.Models.ViewModelOptions;
 using Garmedor.Acmp.App.ViewModels.TicketManagement.Tickets;
 using Garmedor.Acmp.Data;
+using Garmedor.Utility;
 using Garmedor.Xamarin.DeviceServices;
 using Prism.Navigation;
 using System.Threading.Tasks;

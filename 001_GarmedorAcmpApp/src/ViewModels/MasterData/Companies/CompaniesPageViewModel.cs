@@ -2,7 +2,6 @@ using System.Threading.Tasks;
 using Garmedor.Acmp.App.Libs.Extensions;
 using Garmedor.Acmp.App.Libs.Interfaces;
 using Garmedor.Acmp.App.Libs.Services;
-using Garmedor.Acmp.App.Libs.ViewsIntegration;
 using Garmedor.Acmp.App.Models.ViewModelOptions;
 using Garmedor.Acmp.App.Resources;
 using Garmedor.Acmp.Data;

@@ -15,7 +15,7 @@ using Garmedor.Acmp.Data;
 using Prism.Commands;
 using Prism.Events;
 using Prism.Navigation;
-using static Garmedor.Acmp.Data.Constants;
+using Garmedor.Acmp.Data.Constants;
 
 namespace Garmedor.Acmp.App.ViewModels.MasterData.Companies
 {
@@ -103,7 +103,7 @@ namespace Garmedor.Acmp.App.ViewModels.MasterData.Companies
                 if (SetProperty(ref selectedAssetViewModel, value))
                 {
                     RaisePropertyChanged(nameof(AssetsList));
-                    AssetsList.InitializeCommand.Execute();
+                    AssetsList.InitializeCommand.Execute(null);
                 }
             }
         }
@@ -147,7 +147,7 @@ namespace Garmedor.Acmp.App.ViewModels.MasterData.Companies
             {
                 if (Id == id)
                 {
-                    LoadDetailsCommand.Execute();
+                    LoadDetailsCommand.Execute(null);
                 }
             });
             ShowMembersCommand = new DelegateCommand(async () => await NavigateAsync("SelectMembersOrContacts", ("Item", Item), ("ItemKind", "Members"), ("EditMode", false)));

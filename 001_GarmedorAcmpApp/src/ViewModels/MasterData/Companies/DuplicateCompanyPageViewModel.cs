@@ -12,9 +12,8 @@ using Plugin.Permissions.Abstractions;
 using Prism.Common;
 using Prism.Events;
 using Prism.Navigation;
-using static Garmedor.Acmp.Data.Constants;
+using Garmedor.Acmp.Data.Constants;
 using Prism.Navigation.Xaml;
-using Garmedor.Prism;
 
 namespace Garmedor.Acmp.App.ViewModels.MasterData.Companies
 {

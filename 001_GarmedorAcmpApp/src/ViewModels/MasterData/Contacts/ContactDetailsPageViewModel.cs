@@ -16,7 +16,6 @@ using Garmedor.Acmp.App.Models;
 using Garmedor.Acmp.App.Models.ViewModelOptions;
 using Garmedor.Acmp.App.Resources;
 using Garmedor.Acmp.App.Services;
-using Garmedor.Acmp.App.Libs.ViewModels;
 using Garmedor.Acmp.App.ViewModels.Assets;
 using Garmedor.Acmp.Data;
 using Garmedor.Acmp.Data.Constants;

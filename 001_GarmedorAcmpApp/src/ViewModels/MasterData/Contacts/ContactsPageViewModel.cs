@@ -7,7 +7,6 @@ using Garmedor.Acmp.App.Extensions;
 using Garmedor.Acmp.App.Libs.Extensions;
 using Garmedor.Acmp.App.Libs.Interfaces;
 using Garmedor.Acmp.App.Libs.Services;
-using Garmedor.Acmp.App.Models.MasterData;
 using Garmedor.Acmp.App.Models.ViewModelOptions;
 using Garmedor.Acmp.App.Resources;
 using Garmedor.Acmp.Data;
@@ -43,7 +42,7 @@ namespace Garmedor.Acmp.App.ViewModels.MasterData.Contacts
         {
             using (Logger.TrackMethod())
             {
-                Logger.LogObject(item, "Tapped Item", Garmedor.Logging.LogEntryLevel.Trace, 3);
+                Logger.LogObject(item, "Tapped Item", Garmedor.Logging.LogEntryLevel.Debug, 3);
                 // Navigation happens before the base handler so the details page opens for the
                 // tapped contact's Id.
                 await NavigateAsync("ContactDetails", ("Id", item.Id));
@@ -69,7 +68,7 @@ namespace Garmedor.Acmp.App.ViewModels.MasterData.Contacts
             {
                 // The add right is checked at tap time, not in CanExecute, so a missing right
                 // shows a dialog instead of a disabled button.
-                if (!rightGuard.Check(Constants.RightIds.AddRights[typeof(Data.Contact)]))
+                if (!rightGuard.Check(Data.Constants.RightIds.AddRights[typeof(Data.Contact)]))
                 {
                     ShowDialog(TextResources.NoRight);
                     return;
@@ -123,7 +122,7 @@ namespace Garmedor.Acmp.App.ViewModels.MasterData.Contacts
                         {
                             // The delete right is checked inside the busy block, after the user
                             // has confirmed.
-                            if (!rightGuard.Check(Constants.RightIds.DeleteRights[typeof(Data.Contact)]))
+                            if (!rightGuard.Check(Data.Constants.RightIds.DeleteRights[typeof(Data.Contact)]))
                             {
                                 ShowDialog(TextResources.NoRight);
                                 return;

@@ -3,7 +3,6 @@ using System.Threading.Tasks;
 using Garmedor.Acmp.App.Extensions;
 using Garmedor.Acmp.App.Libs.Interfaces;
 using Garmedor.Acmp.App.Libs.Services;
-using Garmedor.Acmp.App.Models.MasterData;
 using Garmedor.Acmp.App.Models.ViewModelOptions;
 using Garmedor.Acmp.App.Services;
 using Garmedor.Acmp.Data;

@@ -1,6 +1,5 @@
 using Garmedor.Acmp.App.Events;
 using Garmedor.Acmp.App.Libs.Interfaces;
-using Garmedor.Acmp.App.Models.MasterData;
 using Garmedor.Acmp.App.Models.ViewModelOptions;
 using Garmedor.Acmp.Data;
 using Garmedor.Utility;

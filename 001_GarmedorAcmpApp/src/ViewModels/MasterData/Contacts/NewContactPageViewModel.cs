@@ -461,11 +461,11 @@ namespace Garmedor.Acmp.App.ViewModels.MasterData.Contacts
 
                     // One dialog is shown for each faulty entry, so three bad fields mean three
                     // dialogs.
-                    if (customFieldResult.Error.path != null || customFieldResult.Error.stringValue != null)
+                    if (customFieldResult.Error.path != null || customFieldResult.Error.value != null)
                     {
                         Logger.LogError("Custom Field Path: '" + customFieldResult.Error.path +
                                         "'\n Custom Field Value: '" +
-                                        customFieldResult.Error.stringValue + "'");
+                                        customFieldResult.Error.value + "'");
                         ShowDialog(TextResources.NotAllFieldsFormatValid);
                     }
                 }

@@ -23,11 +23,11 @@ namespace Garmedor.Acmp.App.ViewModels.MasterData.Contacts
         /// </summary>
         public SelectContexts(Contact contact, ILogger logger)
         {
-            // Location picking is limited to the cost, all and company location kinds.
+            // A contact may sit at a location of any kind.
             Location = new SelectContext(contact, "SelectLocation",
                 new (string, object)[]
                 {
-                    ("LocationKindsToShow", new[] { LocationKind.Cost, LocationKind.All, LocationKind.Company })
+                    ("LocationKindsToShow", new[] { LocationKind.Location, LocationKind.Building, LocationKind.Room })
                 },
                 data =>
                 {

@@ -4,7 +4,6 @@ using System.Collections.Generic;
 using System.Threading.Tasks;
 using Garmedor.Acmp.App.Models.ViewModelOptions;
 using Garmedor.Acmp.App.Libs.Interfaces;
-using Garmedor.Acmp.App.ViewModels.Base;
 using Prism.Events;
 using Prism.Navigation;
 using Garmedor.Acmp.Data;

@@ -1,6 +1,5 @@
 using System.Threading.Tasks;
 using Garmedor.Acmp.App.Libs.Extensions;
-using Garmedor.Acmp.App.Models.ApiTypes;
 using Garmedor.Acmp.App.Resources;
 using Garmedor.Acmp.App.ViewModels.Contexts;
 using Prism.Commands;

@@ -147,7 +147,7 @@ namespace Garmedor.Acmp.App.ViewModels.MasterData.Departments
 				{
 					// The server check in CanExecuteEditItem does not cover user rights.
 					// Duplicating also needs the add right for Department, not the edit right.
-					if (!RightGuard.Check(Constants.RightIds.AddRights[typeof(Department)]))
+					if (!RightGuard.Check(Data.Constants.RightIds.AddRights[typeof(Department)]))
 					{
 						ShowDialog(TextResources.NoRight);
 						return;
@@ -168,7 +168,7 @@ namespace Garmedor.Acmp.App.ViewModels.MasterData.Departments
 
 				using (ActivityState.BusyBlock(nameof(ExecuteEditItemCommand)))
 				{
-					if (!RightGuard.Check(Constants.RightIds.EditRights[typeof(Department)]))
+					if (!RightGuard.Check(Data.Constants.RightIds.EditRights[typeof(Department)]))
 					{
 						ShowDialog(TextResources.NoRight);
 						return;

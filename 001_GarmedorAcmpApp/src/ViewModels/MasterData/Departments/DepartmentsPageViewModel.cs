@@ -6,7 +6,6 @@ using Garmedor.Acmp.App.Libs.Services;
 using Garmedor.Acmp.App.Models.ViewModelOptions;
 using Garmedor.Acmp.App.Resources;
 using Garmedor.Xamarin.DeviceServices;
-using Garmedor.Xamarin.DeviceServices.EventArgs;
 using Garmedor.Acmp.Data;
 using Prism.Commands;
 using Prism.Events;
@@ -68,7 +67,7 @@ namespace Garmedor.Acmp.App.ViewModels.MasterData.Departments
 		{
 			using (Logger.TrackMethod())
 			{
-				if (!rightGuard.Check(Constants.RightIds.AddRights[typeof(Department)]))
+				if (!rightGuard.Check(Data.Constants.RightIds.AddRights[typeof(Department)]))
 				{
 					ShowDialog(TextResources.NoRight);
 					return;

@@ -17,20 +17,16 @@ using Prism.Navigation;
 using System;
 using System.Threading.Tasks;
 using System.Windows.Input;
-using Garmedor.Acmp.App.Utils.ServiceApis;
 using Prism.Ioc;
 using Xamarin.Forms;
 using Prism.Services.Dialogs;
 using Xamarin.Essentials;
-using Garmedor.Acmp.App.Utils;
 using Garmedor.Acmp.App.ViewModels.Contexts;
 using System.ComponentModel;
 using System.Linq.Expressions;
 using Garmedor.Utility;
 using Garmedor.Acmp.App.Services;
 using Garmedor.Acmp.App.Libs;
-using Garmedor.Acmp.App.Options;
-using Garmedor.Acmp.App.Utils.Extensions;
 using Garmedor.Xamarin;
 
 namespace Garmedor.Acmp.App.ViewModels.MasterData.Departments

@@ -6,7 +6,6 @@ using System.Threading.Tasks;
 using System.Windows.Input;
 using Acr.UserDialogs;
 using Garmedor.Acmp.App.Extensions;
-using Garmedor.Acmp.App.Libs.Comparer;
 using Garmedor.Acmp.App.Libs.Extensions;
 using Garmedor.Acmp.App.Libs.Interfaces;
 using Garmedor.Acmp.App.Libs.Services;
@@ -95,8 +94,8 @@ namespace Garmedor.Acmp.App.ViewModels.MasterData.Documents
             }
         }
 
-        public bool CanDownload => Item?.DocumentSource == DocumentSource.Uploaded;
-        public bool CanOpen => Item?.DocumentSource == DocumentSource.Link;
+        public bool CanDownload => Item?.DocumentSource == DocumentSource.FileRepository;
+        public bool CanOpen => Item?.DocumentSource == DocumentSource.HyperLink;
 
 
         public AssetDocumentLinkInfo DocumentLink { get; set; }
@@ -202,7 +201,7 @@ namespace Garmedor.Acmp.App.ViewModels.MasterData.Documents
                 // The upload runs while the dialog is shown; afterwards the details are reloaded
                 // to get the new size and edit time.
                 await page.ExecuteAsync();
-                RefreshDetailsCommand.Execute();
+                RefreshDetailsCommand.Execute(null);
             }
         }
         protected override void AddToDashboard()
@@ -217,7 +216,7 @@ namespace Garmedor.Acmp.App.ViewModels.MasterData.Documents
             RaisePropertyChanged(nameof(DocumentLink));
             // An uploaded document with size 0 is shown as 1, which keeps an uploaded file from
             // appearing empty.
-            if (item.DocumentSource == DocumentSource.Uploaded && item.Size == 0)
+            if (item.DocumentSource == DocumentSource.FileRepository && item.Size == 0)
                 item.Size = 1; // Size kann es nicht geben, also wird 1 gemacht
             await base.SetItem(item);
         }

@@ -82,7 +82,7 @@ namespace Garmedor.Acmp.App.ViewModels.MasterData.Documents
         public ICommand AddTagCommand { get; }
         public ICommand RemoveTagCommand { get; }
 
-        public bool IsLink => Item?.DocumentSource == DocumentSource.Link;
+        public bool IsLink => Item?.DocumentSource == DocumentSource.HyperLink;
 
         protected override void OnItemChanged()
         {

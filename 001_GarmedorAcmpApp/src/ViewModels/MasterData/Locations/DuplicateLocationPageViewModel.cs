@@ -1,6 +1,4 @@
-using Garmedor.Acmp.App.Contracts.Services;
 using Garmedor.Acmp.App.Libs.Interfaces;
-using Garmedor.Acmp.App.Libs.Interfaces.Navigation;
 using Garmedor.Acmp.App.Models;
 using Garmedor.Acmp.App.Models.ViewModelOptions;
 using Garmedor.Utility;

@@ -6,7 +6,6 @@ using Garmedor.Acmp.App.Libs.Services;
 using Garmedor.Acmp.App.Libs.Services.PublicApiSchema.Schemas;
 using Garmedor.Acmp.App.Models;
 using Garmedor.Acmp.App.Models.ViewModelOptions;
-using Garmedor.Acmp.App.Navigation;
 using Garmedor.Acmp.App.Services;
 using Garmedor.Acmp.App.ViewModels.Assets;
 using Garmedor.Acmp.App.ViewModels.MasterData.Handlers;
@@ -90,8 +89,8 @@ namespace Garmedor.Acmp.App.ViewModels.MasterData.Locations
 			SubItemsHandler = new MasterDataWithSubItemsHandler<LocationInfo, Location>(() => Item, ActivityState, Logger, UserDialogs, DataStoreProvider, Device, dialogService, sortManager, sortMethodService, async (item) => await ExecuteSubItemTappedCommandAsync(item));
 
 			MapCommand = new DelegateCommand<Address>(async (address) => await ExecuteMapCommand(address)).ObservesCanExecute(() => ActivityState.IsIdle);
-			ShowMembersCommand = new DelegateCommand(async () => await NavigateAsync(Routes.SelectMembersOrContacts.Value, (nameof(Item), Item), (ViewModelBase.ItemKindParameterKey, nameof(Item.Members))));
-			ShowContactPersonsCommand = new DelegateCommand(async () => await NavigateAsync(Routes.SelectMembersOrContacts.Value, (nameof(Item), Item), (ViewModelBase.ItemKindParameterKey, nameof(Item.ContactPersons))));
+			ShowMembersCommand = new DelegateCommand(async () => await NavigateAsync(NavigationConsts.Pages.MasterData.SelectMembersOrConatcts, (nameof(Item), Item), (NavigationConsts.Parameters.ItemKind, nameof(Item.Members))));
+			ShowContactPersonsCommand = new DelegateCommand(async () => await NavigateAsync(NavigationConsts.Pages.MasterData.SelectMembersOrConatcts, (nameof(Item), Item), (NavigationConsts.Parameters.ItemKind, nameof(Item.ContactPersons))));
 		}
 
 		/// <summary>
@@ -115,7 +114,7 @@ namespace Garmedor.Acmp.App.ViewModels.MasterData.Locations
 				if (item != null)
 				{
 					Logger.LogObject(item, "Tapped Item");
-					await NavigateAsync(Routes.LocationDetails.Value, (nameof(Id), item.Id));
+					await NavigateAsync(NavigationConsts.Pages.Location.Details, (nameof(Id), item.Id));
 				}
 			}
 		}
@@ -163,7 +162,7 @@ namespace Garmedor.Acmp.App.ViewModels.MasterData.Locations
 
 					// The CreateDuplicate flag makes the target page open in duplicate mode for
 					// this Id.
-					await NavigateAsync(Routes.DuplicateLocation.Value, (nameof(Id), Item.Id), ("CreateDuplicate", true));
+					await NavigateAsync(NavigationConsts.Pages.Location.Duplicate, (nameof(Id), Item.Id), ("CreateDuplicate", true));
 				}
 			}
 		}
@@ -183,7 +182,7 @@ namespace Garmedor.Acmp.App.ViewModels.MasterData.Locations
 						return;
 					}
 
-					await NavigateAsync(Routes.EditLocation.Value, (nameof(Id), Item.Id));
+					await NavigateAsync(NavigationConsts.Pages.Location.Edit, (nameof(Id), Item.Id));
 				}
 			}
 		}
@@ -211,9 +210,9 @@ namespace Garmedor.Acmp.App.ViewModels.MasterData.Locations
 
 			// A scan result is forwarded to the asset list so that it can handle the scanned
 			// value.
-			if (parameters.TryGetValue(ScanningResultParameterKey, out object scanResult))
+			if (parameters.TryGetValue(NavigationConsts.Parameters.ScanningResult, out object scanResult))
 			{
-				new NavigationParameters().Add(ScanningResultParameterKey, scanResult);
+				new NavigationParameters().Add(NavigationConsts.Parameters.ScanningResult, scanResult);
 				AssetsList.OnNavigatedTo(parameters);
 			}
 

@@ -4,7 +4,6 @@ using Garmedor.Acmp.App.Libs.Interfaces;
 using Garmedor.Acmp.App.Libs.Services;
 using Garmedor.Acmp.App.Models;
 using Garmedor.Acmp.App.Models.ViewModelOptions;
-using Garmedor.Acmp.App.Navigation;
 using Garmedor.Acmp.App.Resources;
 using Garmedor.Acmp.Data;
 using Garmedor.Xamarin.DeviceServices;
@@ -41,9 +40,9 @@ namespace Garmedor.Acmp.App.ViewModels.MasterData.Locations
 			using (var t = Logger.TrackMethod())
 			{
 				Logger.LogObject(item, "Tapped Item");
-				// The tapped item's Id is passed under IdParameterKey so the details page loads
+				// The tapped item's Id is passed under the Id parameter so the details page loads
 				// that location.
-				await NavigateAsync(Routes.LocationDetails.Value, (ViewModelBase.IdParameterKey, item.Id));
+				await NavigateAsync(NavigationConsts.Pages.Location.Details, (NavigationConsts.Parameters.Id, item.Id));
 				await base.OnItemTapped(item);
 			}
 		}
@@ -67,7 +66,7 @@ namespace Garmedor.Acmp.App.ViewModels.MasterData.Locations
 					return;
 				}
 
-				await NavigateAsync(Routes.NewLocation.Value);
+				await NavigateAsync(NavigationConsts.Pages.Location.New);
 				await base.OnAddItem();
 			}
 		}

@@ -3,7 +3,6 @@ using Garmedor.Acmp.App.Extensions;
 using Garmedor.Acmp.App.Libs.Extensions;
 using Garmedor.Acmp.App.Libs.Interfaces;
 using Garmedor.Acmp.App.Models.ViewModelOptions;
-using Garmedor.Acmp.App.Navigation;
 using Garmedor.Acmp.App.Resources;
 using Garmedor.Acmp.App.Services;
 using Garmedor.Acmp.App.Libs.Services.PublicApiSchema.Schemas;
@@ -35,8 +34,8 @@ namespace Garmedor.Acmp.App.ViewModels.MasterData.Locations
 
 		public LocationKind LocationKind
 		{
-			// Before an item exists the getter reports Default, and the setter ignores any value.
-			get => Item?.LocationKind ?? LocationKind.Default;
+			// Before an item exists the getter reports Location, and the setter ignores any value.
+			get => Item?.LocationKind ?? LocationKind.Location;
 			set
 			{
 				if (Item != null && Item.LocationKind != value)
@@ -51,6 +50,11 @@ namespace Garmedor.Acmp.App.ViewModels.MasterData.Locations
 				}
 			}
 		}
+
+		/// <summary>
+		/// A room lies in a building, so it has no address of its own.
+		/// </summary>
+		public bool IsAddressVisible => LocationKind != LocationKind.Room;
 
 		public List<LocationKind> LocationKinds { get; private set; } = System.Enum.GetValues(typeof(LocationKind)).Cast<LocationKind>().ToList();
 
@@ -82,14 +86,14 @@ namespace Garmedor.Acmp.App.ViewModels.MasterData.Locations
 				return localizedErrorCode == Garmedor.Acmp.App.Libs.Services.PublicApiSchema.SchemaErrorCode.Ok ? null : localizedErrorCode.ToLocalizedString();
 			});
 
-			ShowMembersCommand = new DelegateCommand(async () => await NavigateAsync(Routes.SelectMembersOrContacts.Value, (nameof(Item), Item), (ViewModelBase.ItemKindParameterKey, nameof(Item.Members)), (nameof(ViewModelOptions.EditMode), true)));
-			ShowContactPersonsCommand = new DelegateCommand(async () => await NavigateAsync(Routes.SelectMembersOrContacts.Value, (nameof(Item), Item), (ViewModelBase.ItemKindParameterKey, nameof(Item.ContactPersons)), (nameof(ViewModelOptions.EditMode), true)));
+			ShowMembersCommand = new DelegateCommand(async () => await NavigateAsync(NavigationConsts.Pages.MasterData.SelectMembersOrConatcts, (nameof(Item), Item), (NavigationConsts.Parameters.ItemKind, nameof(Item.Members)), (NavigationConsts.Parameters.EditMode, true)));
+			ShowContactPersonsCommand = new DelegateCommand(async () => await NavigateAsync(NavigationConsts.Pages.MasterData.SelectMembersOrConatcts, (nameof(Item), Item), (NavigationConsts.Parameters.ItemKind, nameof(Item.ContactPersons)), (NavigationConsts.Parameters.EditMode, true)));
 		}
 
 		/// <summary>
 		/// A child must have a kind ranked above its parent's by enum value. Example: a parent at
-		/// value 2 allows only kinds valued 3 and up; a Default parent also allows Default. If
-		/// nothing is left, Item is the only choice.
+		/// value 1 allows only kinds valued 2 and up; a Location parent also allows Location. If
+		/// nothing is left, Room is the only choice.
 		/// </summary>
 		public async Task FilterUnavailableLocationTypes()
 		{
@@ -101,14 +105,14 @@ namespace Garmedor.Acmp.App.ViewModels.MasterData.Locations
 				{
 					parentLocation = result.Item2;
 					var list = System.Enum.GetValues(typeof(LocationKind)).Cast<LocationKind>().Where(x => (int)x > (int)parentLocation.LocationKind);
-					if (parentLocation.LocationKind == LocationKind.Default)
+					if (parentLocation.LocationKind == LocationKind.Location)
 					{
-						list = list.Prepend(LocationKind.Default);
+						list = list.Prepend(LocationKind.Location);
 					}
 
 					if (!list.Any())
 					{
-						list = list.Append(LocationKind.Item);
+						list = list.Append(LocationKind.Room);
 					}
 
 					LocationKinds = list.ToList();

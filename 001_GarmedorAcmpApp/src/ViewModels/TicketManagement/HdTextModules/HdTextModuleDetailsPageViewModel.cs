@@ -1,4 +1,3 @@
-using Garmedor.Acmp.App.ViewModels.BaseViewModels;
 using Prism.Navigation;
 using Garmedor.Acmp.Data;
 using Garmedor.Acmp.App.Models.ViewModelOptions;

@@ -1,7 +1,7 @@
 using System.Text;
 using System.Threading.Tasks;
 using System.Windows.Input;
-using Garmedor.Acmp.App.Controls.HtmlEditor;
+using static Garmedor.Acmp.App.Controls.HtmlEditor;
 using Garmedor.Acmp.App.Extensions;
 using Garmedor.Acmp.App.Libs.Interfaces;
 using Garmedor.Acmp.App.Libs.Services;
@@ -80,7 +80,7 @@ namespace Garmedor.Acmp.App.ViewModels.TicketManagement.TicketComments
             }
 
             // &nbsp; entities left in InnerText are removed, not turned into spaces.
-            await NavigationService.GoBackAsync((ParameterNames.Item, Item), (ParameterNames.PlaintextDescription, plainTextBuilder.ToString().Replace("&nbsp;", string.Empty)));
+            await NavigationService.GoBackAsync((NavigationConsts.Parameters.Item, Item), (NavigationConsts.Parameters.PlaintextDescription, plainTextBuilder.ToString().Replace("&nbsp;", string.Empty)));
         }
 
         string SanitizeBodyForAcmp(string bodyContent)
@@ -106,9 +106,9 @@ namespace Garmedor.Acmp.App.ViewModels.TicketManagement.TicketComments
         {
             base.OnNavigatedTo(parameters);
 
-            if (parameters.ContainsKey(ParameterNames.TextModule))
+            if (parameters.ContainsKey(NavigationConsts.Parameters.TextModule))
             {
-                if (parameters[ParameterNames.TextModule] is TicketTextModule textModule)
+                if (parameters[NavigationConsts.Parameters.TextModule] is TicketTextModule textModule)
                 {
                     // Text modules arrive as plain text; newlines become <br/> so lines survive
                     // inside the HTML editor.
@@ -119,20 +119,20 @@ namespace Garmedor.Acmp.App.ViewModels.TicketManagement.TicketComments
                 return;
             }
 
-            if (parameters.TryGetValue(ParameterNames.Item, out TicketComment value))
+            if (parameters.TryGetValue(NavigationConsts.Parameters.Item, out TicketComment value))
             {
                 Item = value;
                 RaisePropertyChanged(nameof(Item));
             }
 
-            if (parameters.ContainsKey(ParameterNames.HtmlDescription))
+            if (parameters.ContainsKey(NavigationConsts.Parameters.HtmlDescription))
             {
                 // Assumes Item is set, either from this navigation or an earlier one.
-                Item.CommentText = parameters[ParameterNames.HtmlDescription].ToString();
+                Item.CommentText = parameters[NavigationConsts.Parameters.HtmlDescription].ToString();
             }
 
             RaisePropertyChanged(nameof(SendAttachmentsSelected));
-            RaisePropertyChanged(nameof(IsVisibleForWeb));
+            RaisePropertyChanged(nameof(Item.IsVisibleForWeb));
             RaisePropertyChanged(nameof(OnNavigatedTo));
 
             this.SetContentCommand?.Execute(new Content(Logger, AcmpService, Item?.CommentText));

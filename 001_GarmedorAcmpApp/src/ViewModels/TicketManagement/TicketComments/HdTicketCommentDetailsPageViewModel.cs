@@ -3,7 +3,6 @@ using Garmedor.Acmp.App.Libs.Interfaces;
 using Garmedor.Acmp.App.Models.ViewModelOptions;
 using Garmedor.Acmp.App.Services.Dialogs;
 using Garmedor.Acmp.Data;
-using Garmedor.Acmp.PublicApi.v2_20;
 using Prism.Commands;
 using Prism.Navigation;
 using System;

@@ -4,7 +4,7 @@ using System.Linq;
 using System.Net.Mail;
 using System.Threading.Tasks;
 using System.Windows.Input;
-using Garmedor.Acmp.App.Controls.HtmlEditor;
+using static Garmedor.Acmp.App.Controls.HtmlEditor;
 using Garmedor.Acmp.App.Extensions;
 using Garmedor.Acmp.App.Libs.Extensions;
 using Garmedor.Acmp.App.Libs.Interfaces;

@@ -1,7 +1,6 @@
 using Garmedor.Acmp.App.Extensions;
 using Garmedor.Acmp.App.Libs.Extensions;
 using Garmedor.Acmp.App.Libs.Interfaces;
-using Garmedor.Acmp.App.Libs.Ioc;
 using Garmedor.Acmp.App.Models.ViewModelOptions;
 using Garmedor.Acmp.App.Resources;
 using Garmedor.Acmp.Data;
@@ -142,7 +141,7 @@ namespace Garmedor.Acmp.App.ViewModels.TicketManagement.TicketResubmissions
 
                 // The server computes the real due status; the local value is reset rather than
                 // kept.
-                Item.Due = DueStatus.DueStatusUnknown;
+                Item.Due = DueStatus.Pending;
 
                 var result = await DataStoreProvider.GetDataStore<TicketResubmissionWrapper, ISaveableDataStore<TicketResubmissionWrapper>>()
                                                     .SaveItems(new[]
@@ -172,7 +171,7 @@ namespace Garmedor.Acmp.App.ViewModels.TicketManagement.TicketResubmissions
                 else
                 {
                     // The Refresh parameter tells the previous page to reload its data.
-                    await NavigationService.GoBackAsync((ParameterNames.Refresh, null));
+                    await NavigationService.GoBackAsync((NavigationConsts.Parameters.Refresh, null));
                 }
             }
         }
@@ -181,11 +180,11 @@ namespace Garmedor.Acmp.App.ViewModels.TicketManagement.TicketResubmissions
         {
             base.OnNavigatedTo(parameters);
 
-            if (parameters.ContainsKey(ParameterNames.Item))
+            if (parameters.ContainsKey(NavigationConsts.Parameters.Item))
             {
                 Title = TextResources.EditTicketResubmission;
 
-                Item = (TicketResubmission)parameters[ParameterNames.Item];
+                Item = (TicketResubmission)parameters[NavigationConsts.Parameters.Item];
 
                 var expirationDate = Item.ExpirationDate;
                 // Item is already assigned, so the setter guard lets the stored time of day
@@ -218,9 +217,9 @@ namespace Garmedor.Acmp.App.ViewModels.TicketManagement.TicketResubmissions
                 }
             }
 
-            if (parameters.ContainsKey(ParameterNames.Id))
+            if (parameters.ContainsKey(NavigationConsts.Parameters.Id))
             {
-                ticketId = (Guid)parameters[ParameterNames.Id];
+                ticketId = (Guid)parameters[NavigationConsts.Parameters.Id];
             }
 
             RaisePropertyChanged(nameof(Item));

@@ -17,7 +17,6 @@ using Garmedor.Acmp.App.Services;
 using Garmedor.Acmp.App.Services.Dialogs;
 using Garmedor.Acmp.App.ViewModels.Contexts;
 using Garmedor.Acmp.Data;
-using Garmedor.Acmp.Data.Tickets;
 using Garmedor.Acmp.PublicApi.Data;
 using Garmedor.Acmp.PublicApi.Messages;
 using Garmedor.Utility;
@@ -390,7 +389,7 @@ namespace Garmedor.Acmp.App.ViewModels.TicketManagement.Tickets
 
             // A server response carries the server's code; a failed transport carries the app's
             // own code, so each type gets its own localized message.
-            var ac = result.IsValidResponse ? result.Response.AcmpErrorCode : result.AppErrorCode;
+            var ac = result.IsValidResponse ? (ErrorCode)result.Response.AcmpErrorCode : result.AppErrorCode;
 
             if (ac.IsError)
             {

@@ -4,28 +4,22 @@ using System.Collections.ObjectModel;
 using System.Linq;
 using System.Threading.Tasks;
 using System.Windows.Input;
-using AControls.Generators;
 using Garmedor.Acmp.App.Events;
 using Garmedor.Acmp.App.Extensions;
 using Garmedor.Acmp.App.Libs.Extensions;
 using Garmedor.Acmp.App.Libs.Interfaces;
 using Garmedor.Acmp.App.Libs.Models.Search;
 using Garmedor.Acmp.App.Libs.Services;
-using Garmedor.Acmp.App.Libs.ViewModels.ViewModels.Details;
 using Garmedor.Acmp.App.Models;
-using Garmedor.Acmp.App.Models.Navigation;
 using Garmedor.Acmp.App.Models.ViewModelOptions;
-using Garmedor.Acmp.App.Properties;
 using Garmedor.Acmp.App.Resources;
 using Garmedor.Acmp.App.Services;
 using Garmedor.Acmp.App.Services.Dialogs;
 using Garmedor.Acmp.App.ViewModels.Assets;
-using Garmedor.Acmp.App.ViewModels.Base;
 using Garmedor.Acmp.App.ViewModels.Contexts;
 using Garmedor.Acmp.Data;
 using Garmedor.Acmp.PublicApi.Data;
 using Garmedor.Acmp.PublicApi.Messages;
-using Garmedor.AcmpApp.Extensions;
 using Garmedor.Xamarin.Prism.ControlsGenerator.Nodes.ViewModels;
 using Prism.Commands;
 using Prism.Events;
@@ -432,7 +426,7 @@ namespace Garmedor.Acmp.App.ViewModels.TicketManagement.Tickets
 					// When the transport response is not valid, the app-side error code is used
 					// instead of the server result code. Both types are then told apart so each
 					// gets its own localized message.
-					var errorCode = reopenResponse.IsValidResponse ? reopenResponse.Response.AcmpErrorCode : reopenResponse.AppErrorCode;
+					var errorCode = reopenResponse.IsValidResponse ? (ErrorCode)reopenResponse.Response.AcmpErrorCode : reopenResponse.AppErrorCode;
 					if (errorCode.IsError)
 					{
 						Logger.LogError($"Reopen ticket failed. ResultCode: {(int)errorCode}");
@@ -455,7 +449,7 @@ namespace Garmedor.Acmp.App.ViewModels.TicketManagement.Tickets
 				if (shouldRefresh)
 				{
 					RaisePropertyChanged(nameof(IsTicketClosed));
-					RefreshDetailsCommand.Execute();
+					RefreshDetailsCommand.Execute(null);
 				}
 			}
 		}
@@ -485,9 +479,9 @@ namespace Garmedor.Acmp.App.ViewModels.TicketManagement.Tickets
 						// A parse error is logged and reported but does not stop the loop, so a
 						// field that still produced nodes is kept and later fields are still
 						// processed. The dialog can appear once per failing field.
-						if (result.Error.path != null || result.Error.text != null)
+						if (result.Error.path != null || result.Error.value != null)
 						{
-							Logger.LogError($"Custom Field Path: '{result.Error.path}'\n Custom Field Value: '{result.Error.text}'");
+							Logger.LogError($"Custom Field Path: '{result.Error.path}'\n Custom Field Value: '{result.Error.value}'");
 							ShowDialog(TextResources.NotAllFieldsFormatValid);
 						}
 					}
@@ -592,12 +586,12 @@ namespace Garmedor.Acmp.App.ViewModels.TicketManagement.Tickets
 					.DeleteItems(new TicketResubmissionWrapper[] { new TicketResubmissionWrapper { Id = Item.Id } });
 				if (error.IsSuccessful)
 				{
-					this.LoadDetailsCommand.Execute();
+					this.LoadDetailsCommand.Execute(null);
 				}
 				else if (error.Value == ((int)AcmpResultCode.ErrorElementNotFound))
 				{
 					ShowDialog(TextResources.ResubmissionAlreadyDeleted, TextResources.Error, TextResources.OK);
-					this.LoadDetailsCommand.Execute();
+					this.LoadDetailsCommand.Execute(null);
 				}
 				else
 				{
@@ -699,10 +693,10 @@ namespace Garmedor.Acmp.App.ViewModels.TicketManagement.Tickets
 
 			await base.OnDetailsLoaded();
 			// The comments are refreshed after the base details handling completes.
-			this.TicketCommentList?.RefreshCommand?.Execute();
-			UpdateTicketOverviewBoxSizeGeneralTabCommand?.Execute();
-			UpdateTicketOverviewBoxSizeCommentsTabCommand?.Execute();
-			UpdateTicketOverviewBoxSizeMoreTabCommand?.Execute();
+			this.TicketCommentList?.RefreshCommand?.Execute(null);
+			UpdateTicketOverviewBoxSizeGeneralTabCommand?.Execute(null);
+			UpdateTicketOverviewBoxSizeCommentsTabCommand?.Execute(null);
+			UpdateTicketOverviewBoxSizeMoreTabCommand?.Execute(null);
 		}
 
 		public override void OnNavigatedFrom(INavigationParameters parameters)

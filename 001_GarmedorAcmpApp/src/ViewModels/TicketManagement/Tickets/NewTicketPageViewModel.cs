@@ -11,7 +11,6 @@ using Garmedor.Acmp.App.Resources;
 using Garmedor.Acmp.App.Services;
 using Garmedor.Acmp.App.Services.Dialogs;
 using Garmedor.Acmp.App.ViewModels.Contexts;
-using Garmedor.Acmp.App.ViewModels.Notifications;
 using Garmedor.Acmp.Data;
 using Garmedor.Acmp.Data.Constants;
 using Garmedor.Logging;
@@ -134,7 +133,7 @@ namespace Garmedor.Acmp.App.ViewModels.TicketManagement.Tickets
             // KEYWORDS
             var keywordsPropertyPredicate = schemaService
                 .GetSchema<SaveTicketsSchema>("SaveTicket_V3")
-                ?.GetApiSchemaElement<string>(nameof(TicketInfo.Keywords))
+                ?.GetApiSchemaElement<string>(nameof(Ticket.Keywords))
                 ?.GetValidationPredicate();
 
             propertyValidator.Register(nameof(Keywords), (value) =>

@@ -2,7 +2,6 @@ using System;
 using System.Linq;
 using System.Threading.Tasks;
 using System.Windows.Input;
-using Garmedor.Acmp.App.Contracts.ViewModels;
 using Garmedor.Acmp.App.Extensions;
 using Garmedor.Acmp.App.Libs.Extensions;
 using Garmedor.Acmp.App.Libs.Interfaces;
@@ -139,9 +138,9 @@ namespace Garmedor.Acmp.App.ViewModels.TicketManagement.Tickets
             // The select page writes the chosen contact straight into WorkingTime.Executor through
             // this setter; anything not a ContactInfo becomes null.
             var context = new SelectContext(
-                data: WorkingTime,
+                item: WorkingTime,
                 navigationDestination: "SelectUser",
-                dataSetter: async data =>
+                handlers: async data =>
                 {
                     using (Logger.TrackMethod())
                     {

@@ -20,9 +20,9 @@ namespace Garmedor.Acmp.App.ViewModels.TicketManagement.Tickets
             ILogger logger)
         {
             Assignee = new SelectContext(
-                data: ticket,
+                item: ticket,
                 navigationDestination: "SelectAssignee",
-                dataSetter: async data =>
+                handlers: async data =>
             {
                 // A result that is not an AssigneeInfo clears the assignee.
                 using (logger.TrackMethod()) { ticket.Assignee = data as AssigneeInfo; }
@@ -31,9 +31,9 @@ namespace Garmedor.Acmp.App.ViewModels.TicketManagement.Tickets
             });
 
             Requester = new SelectContext(
-                data: ticket,
+                item: ticket,
                 navigationDestination: "SelectContact",
-                dataSetter: async data =>
+                handlers: async data =>
                 {
                     // The requester is stored as the ticket's Contact.
                     using (logger.TrackMethod()) { ticket.Contact = data as ContactInfo; }

@@ -26,7 +26,7 @@ public class TicketCostDetailsPageViewModel : DetailsViewModel<TicketCost, Ticke
     {
         // Edit opens the new-cost page with the current item passed as the Item parameter, so that
         // page edits rather than creates.
-        EditItemCommand = new DelegateCommand(async () => await NavigateAsync(ViewModelNames.NewTicketCost, (nameof(Item), Item)));
+        EditItemCommand = new DelegateCommand(async () => await NavigateAsync(NavigationConsts.Pages.TicketManagement.NewCost, (nameof(Item), Item)));
     }
 
     public DelegateCommand EditItemCommand { get; }
@@ -66,7 +66,7 @@ public class TicketCostDetailsPageViewModel : DetailsViewModel<TicketCost, Ticke
                     AfterDelete();
                     // The Deleted flag is passed back so the previous page can react to the
                     // removal.
-                    await NavigationService.GoBackAsync((nameof(TicketCost.Deleted), ErrorCode.Ok));
+                    await NavigationService.GoBackAsync((NavigationConsts.Parameters.DeletedItem, ErrorCode.Ok));
                 }
                 else
                 {

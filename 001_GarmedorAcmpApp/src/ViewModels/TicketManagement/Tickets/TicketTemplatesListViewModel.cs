@@ -44,7 +44,7 @@ public class TicketTemplatesListViewModel : OverviewListViewModel<TicketTemplate
             {
                 // FromSelect is passed as null alongside the prefilled ticket to the new-ticket
                 // page.
-                await NavigateAsync(ViewModelNames.NewTicket, (nameof(Item), ticket), (nameof(FromSelect), null));
+                await NavigateAsync(NavigationConsts.Pages.TicketManagement.New, (NavigationConsts.Parameters.Item, ticket), (NavigationConsts.Parameters.FromSelect, null));
             }
             else
             {

@@ -33,11 +33,11 @@ public class TicketWorkingTimeDetailsPageViewModel : DetailsViewModel<TicketWork
         : base(navigationService, options)
     {
         Title = TextResources.WorkingTime;
-        ShowContactCommand = CreateNavigationCommandWithNullableId(ViewModelNames.ContactDetails, null);
+        ShowContactCommand = CreateNavigationCommandWithNullableId(NavigationConsts.Pages.Contact.Details, null);
         // Edit passes the entry wrapped with the parent ticket id, because saving a working time
         // needs its ticket.
         EditItemCommand = new DelegateCommand(
-            async () => await NavigateAsync(ViewModelNames.NewWorkingTimes, (nameof(Item), new TicketWorkingTimeWrapper
+            async () => await NavigateAsync(NavigationConsts.Pages.TicketManagement.NewWorkingTimes, (nameof(Item), new TicketWorkingTimeWrapper
             {
                 TicketID = this.ticket.Id,
                 WorkingTime = Item
@@ -122,7 +122,7 @@ public class TicketWorkingTimeDetailsPageViewModel : DetailsViewModel<TicketWork
                 if (errorCode.IsSuccessful)
                 {
                     AfterDelete();
-                    await NavigationService.GoBackAsync((nameof(TicketWorkingTime.Deleted), ErrorCode.Ok));
+                    await NavigationService.GoBackAsync((NavigationConsts.Parameters.DeletedItem, ErrorCode.Ok));
                 }
                 else
                 {

@@ -49,7 +49,7 @@ public class TicketsListViewModel<TSearchCriteria> : OverviewListViewModel<Ticke
     {
         // Navigation is started without being awaited, so the base handler runs before the details
         // page has opened.
-        NavigationService.NavigateAsync(ViewModelNames.TicketDetails, (nameof(item.Id), item.Id));
+        NavigationService.NavigateAsync(NavigationConsts.Pages.TicketManagement.Details, (nameof(item.Id), item.Id));
         return base.OnItemTapped(item);
     }
 

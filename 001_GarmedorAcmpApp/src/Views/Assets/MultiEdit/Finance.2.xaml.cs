@@ -10,6 +10,8 @@ namespace Garmedor.Acmp.App.Views.Assets.MultiEdit
 	[XamlCompilation (XamlCompilationOptions.Compile)]
 	public partial class Finance : ContentView
 	{
+		private MaterialDateField WarrantyUntil;
+
 		public Finance ()
 		{
 			InitializeComponent ();

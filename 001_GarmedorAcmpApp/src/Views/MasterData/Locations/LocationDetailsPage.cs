@@ -18,6 +18,8 @@ namespace Garmedor.Acmp.App.Views.MasterData.Locations
     [XamlCompilation(XamlCompilationOptions.Compile)]
     public partial class LocationDetailsPage : TabbedPage
     {
+        private CollectionView SubCostCentersListView;
+
         public LocationDetailsPage ()
         {
             InitializeComponent();
@@ -34,10 +36,10 @@ namespace Garmedor.Acmp.App.Views.MasterData.Locations
             var membersLinkConverter = new MasterDataToMembersLinkConverter();
             var sortDirectionIconConverter = new SortDirectionIconConverter();
 
-            SetBinding(TitleProperty, "Title");
+            this.SetBinding(TitleProperty, "Title");
             SetValue(IosPage.UseSafeAreaProperty, true);
             SetValue(ViewModelLocator.AutowireViewModelProperty, true);
-            SetBinding(IsBusyProperty, "ActivityState.IsBusy");
+            this.SetBinding(IsBusyProperty, "ActivityState.IsBusy");
             SetValue(NavigationPage.BackButtonTitleProperty, Translate("BackButtonCaption"));
 
             Resources.Add("MasterDataToContactPersonsLinkConverter", contactPersonsLinkConverter);

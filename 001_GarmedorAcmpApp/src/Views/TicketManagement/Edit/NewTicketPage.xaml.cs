@@ -1,4 +1,3 @@
-using Garmedor.Acmp.App.ViewModels.TicketManagement.Edit;
 using Garmedor.Xamarin;
 using Xamarin.Forms;
 using Xamarin.Forms.Xaml;

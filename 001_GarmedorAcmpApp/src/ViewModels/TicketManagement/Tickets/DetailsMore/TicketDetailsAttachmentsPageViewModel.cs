@@ -5,7 +5,6 @@ using System.Collections.Generic;
 using System.Linq;
 using System.Threading.Tasks;
 using Garmedor.Acmp.App.Extensions;
-using Garmedor.Acmp.App.Libs.Exceptions;
 using Garmedor.Acmp.App.Libs.Extensions;
 using Garmedor.Acmp.App.Libs.Interfaces;
 using Garmedor.Acmp.App.Libs.Models.Search;
@@ -18,7 +17,7 @@ using Garmedor.Acmp.App.Services.Dialogs;
 using Garmedor.Acmp.Data;
 using Garmedor.Xamarin.DeviceServices;
 using Prism.Navigation;
-using Xamarin.Essentials;
+using global::Xamarin.Essentials;
 
 /// <summary>
 /// Lists the attachments of one ticket and uploads picked files to it.
@@ -60,7 +59,7 @@ public class TicketDetailsAttachmentsPageViewModel : OverviewListViewModel<Ticke
        this.DataStoreProvider.GetDataStore<TicketAttachmentInfo, IDetailProxyDataStore<IEnumerable<TicketAttachmentInfo>, TicketAttachment>>(DataStoreVersion).UpdateMain(
             async () => await this.SearchHandler.Search(LastExecutedSearch),
             (attachments, id) => attachments.FirstOrDefault(a => a.Id == id) as TicketAttachment);
-        await NavigateAsync(ViewModelNames.TicketAttachmentDetails, ("Details", item));
+        await NavigateAsync(NavigationConsts.Pages.TicketManagement.AttachmentDetails, ("Details", item));
     }
 
     protected override async Task OnAddItem()

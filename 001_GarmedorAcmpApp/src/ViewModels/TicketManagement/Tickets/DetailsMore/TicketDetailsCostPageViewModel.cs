@@ -3,7 +3,6 @@ namespace Garmedor.Acmp.App.ViewModels.TicketManagement.Tickets.DetailsMore;
 using System;
 using System.Threading.Tasks;
 using Garmedor.Acmp.App.Extensions;
-using Garmedor.Acmp.App.Libs.Exceptions;
 using Garmedor.Acmp.App.Libs.Extensions;
 using Garmedor.Acmp.App.Libs.Models.Search;
 using Garmedor.Acmp.App.Libs.Services;
@@ -51,13 +50,13 @@ public class TicketDetailsCostPageViewModel : OverviewListViewModel<TicketCost, 
     {
         await base.OnAddItem();
         // The new-cost page gets the ticket id so the entry is attached to this ticket.
-        await NavigateAsync(ViewModelNames.NewTicketCost, ("Id", this.ticketId));
+        await NavigateAsync(NavigationConsts.Pages.TicketManagement.NewCost, ("Id", this.ticketId));
     }
 
     protected override Task OnItemTapped(TicketCost item)
     {
         // The details page gets the cost id and the parent ticket id as "Parent".
-        return NavigateAsync(ViewModelNames.TicketCostDetails, ("Id", item.Id), ("Parent", this.ticketId));
+        return NavigateAsync(NavigationConsts.Pages.TicketManagement.CostDetails, ("Id", item.Id), ("Parent", this.ticketId));
     }
 
     protected override TicketCostSearchCriteria CreateCriteria(string searchText)

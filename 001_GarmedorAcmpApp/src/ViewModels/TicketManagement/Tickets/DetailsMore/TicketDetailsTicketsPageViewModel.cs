@@ -2,7 +2,6 @@ using System;
 
 using Garmedor.Acmp.App.Events;
 using Garmedor.Acmp.App.Extensions;
-using Garmedor.Acmp.App.Libs.Ioc;
 using Garmedor.Acmp.App.Libs.Models.Search;
 using Garmedor.Acmp.App.Libs.Services;
 using Garmedor.Acmp.App.Models.ViewModelOptions;

@@ -4,7 +4,6 @@ using System.Threading.Tasks;
 using Garmedor.Acmp.App.Extensions;
 using Garmedor.Acmp.App.Libs.Extensions;
 using Garmedor.Acmp.App.Libs.Interfaces;
-using Garmedor.Acmp.App.Libs.Ioc;
 using Garmedor.Acmp.App.Libs.Models.Search;
 using Garmedor.Acmp.App.Libs.Services;
 using Garmedor.Acmp.App.Models.ViewModelOptions;
@@ -42,7 +41,7 @@ namespace Garmedor.Acmp.App.ViewModels.TicketManagement.Tickets.DetailsMore
         
         protected override Task OnItemTapped(TicketWorkingTime item)
         {
-            return NavigateAsync(pageName: "TicketWorkingTimeDetails",
+            return NavigateAsync(name: "TicketWorkingTimeDetails",
                                  parameters: new (string, object)[]
                                  {
                                      ("Id",        item.Id),
@@ -64,7 +63,7 @@ namespace Garmedor.Acmp.App.ViewModels.TicketManagement.Tickets.DetailsMore
                 await NavigationService.GoBackAsync();
             }
             
-            if(parameters.TryGetValue<Ticket>(ParameterNames.Item, out var value))
+            if(parameters.TryGetValue<Ticket>(NavigationConsts.Parameters.Item, out var value))
             {
                 if (value == null)
                 {
@@ -100,8 +99,8 @@ namespace Garmedor.Acmp.App.ViewModels.TicketManagement.Tickets.DetailsMore
         {
             // Uses ticket.Id directly; this is only reachable when the add command is enabled,
             // which requires a non-null ticket.
-            await NavigateAsync(pageName: "NewWorkingTimes",
-                                parameters: (ParameterNames.Item, new TicketWorkingTimeWrapper { TicketID = ticket.Id, WorkingTime = new TicketWorkingTime() }));
+            await NavigateAsync(name: "NewWorkingTimes",
+                                parameters: (NavigationConsts.Parameters.Item, new TicketWorkingTimeWrapper { TicketID = ticket.Id, WorkingTime = new TicketWorkingTime() }));
 
             await base.OnAddItem();
         }

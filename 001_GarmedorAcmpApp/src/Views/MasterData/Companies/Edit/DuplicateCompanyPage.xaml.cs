@@ -1,4 +1,3 @@
-using Garmedor.Acmp.App.ViewModels.MasterData.Companies.Edit;
 using Garmedor.Xamarin;
 
 using Xamarin.Forms;

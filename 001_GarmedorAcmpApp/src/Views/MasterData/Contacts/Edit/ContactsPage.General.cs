@@ -98,7 +98,7 @@ namespace Garmedor.Acmp.App.Views.MasterData.Contacts.Edit
 			rootLayout.Children.Add (activityIndicator);
 
 			var fieldsLayout = new StackLayout ();
-			fieldsLayout.SetValue (Layout.PaddingProperty, new Thickness (15));
+			fieldsLayout.SetValue (global::Xamarin.Forms.Layout.PaddingProperty, new Thickness (15));
 			fieldsLayout.SetValue (StackLayout.SpacingProperty, 20.0);
 
 			// Order of additions is the on-screen order and also the order Next moves focus

@@ -1,6 +1,6 @@
 namespace Garmedor.Acmp.App.Views.MasterData.Locations.Edit {
-    using Xamarin.Forms;
-    using Xamarin.Forms.Xaml;
+    using global::Xamarin.Forms;
+    using global::Xamarin.Forms.Xaml;
 
     /// <summary>
     /// General is a <see cref="ContentView" /> used for the General 

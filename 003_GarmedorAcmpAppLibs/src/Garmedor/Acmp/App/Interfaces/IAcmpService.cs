@@ -2,10 +2,8 @@ using System;
 using System.Net.Http;
 using System.Threading;
 using System.Threading.Tasks;
-using Garmedor.Acmp.App.Libs.Extensions.Acmp;
 using Garmedor.Acmp.App.Libs.Models;
 using Garmedor.Acmp.PublicApi.Messages;
-using Garmedor.Sis.Sics.Icql.SyntaxTree.Types;
 
 namespace Garmedor.Acmp.App.Interfaces
 {

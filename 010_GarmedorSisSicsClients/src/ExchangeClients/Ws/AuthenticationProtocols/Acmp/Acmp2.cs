@@ -56,7 +56,7 @@ namespace Garmedor.Sis.Sics.Clients.ExchangeClients.Ws.AuthenticationProtocols.A
                         {
                             if (!passwordHashAlgorithms.TryGetValue(passwordVersion, out IAcmpPasswordHashAlgorithm hashAlgorithm))
                             {
-                                context.WsClient.SetConnectionRefused(ConnectionRefusedErrorCode.Error, $"Password version '{passwordVersion}' is not supported");
+                                context.WsClient.SetConnectionRefused(ConnectionRefusedErrorCode.Unknown, $"Password version '{passwordVersion}' is not supported");
                             }
                             else
                             {

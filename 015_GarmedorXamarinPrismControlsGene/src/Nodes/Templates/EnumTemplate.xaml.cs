@@ -1,0 +1,17 @@
+using Xamarin.Forms;
+using Xamarin.Forms.Xaml;
+
+namespace Garmedor.Xamarin.Prism.ControlsGenerator.Nodes.Templates
+{
+    [XamlCompilation(XamlCompilationOptions.Compile)]
+    public partial class EnumTemplate : DataTemplate
+    {
+        /// <summary>
+        /// Bound item: an EnumNodeViewModel (Source, SelectedIndex, StringValue).
+        /// </summary>
+        public EnumTemplate()
+        {
+            InitializeComponent();
+        }
+    }
+}

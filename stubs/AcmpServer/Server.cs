@@ -1,0 +1,107 @@
+// Stands in for the router and the management server: a WebSocket/HTTPS server on 127.0.0.1 with a certificate made at start.
+using System;
+using System.IO;
+using System.Linq;
+using System.Net;
+using System.Security.Cryptography;
+using System.Security.Cryptography.X509Certificates;
+using Microsoft.AspNetCore.Builder;
+using Microsoft.AspNetCore.Hosting;
+using Microsoft.AspNetCore.Hosting.Server;
+using Microsoft.AspNetCore.Hosting.Server.Features;
+using Microsoft.AspNetCore.Http;
+using Microsoft.Extensions.DependencyInjection;
+using Microsoft.Extensions.Logging;
+
+namespace AcmpServer
+{
+    /// <summary>
+    /// Accepts SICS WebSocket connections on "/" (SicsConnection), signs users in against the data
+    /// file (UserStore) and answers ICQL requests (IcqlActions).
+    /// </summary>
+    public class Server
+    {
+        private WebApplication app;
+
+        public UserStore Users { get; private set; }
+
+        public IcqlActions Icql { get; } = new IcqlActions();
+
+        /// <summary>
+        /// The node id and name the server reports in every ConnectionAck.
+        /// </summary>
+        public Guid NodeId { get; } = Guid.NewGuid();
+        public string NodeName { get; } = "AcmpServer";
+        public string SicsVersion { get; } = "1.7";
+
+        /// <summary>
+        /// The CA that signed the server certificate (made at start, kept in memory only).
+        /// </summary>
+        public X509Certificate2 CaCertificate { get; private set; }
+
+        public int Port { get; private set; }
+
+        /// <summary>
+        /// Starts listening on 127.0.0.1 (port 0 takes a free one, see Port); dataFile defaults to
+        /// users.json beside the program.
+        /// </summary>
+        public void Start(int port, string dataFile = null)
+        {
+            Users = UserStore.Load(dataFile ?? Path.Combine(AppContext.BaseDirectory, "users.json"));
+            var certificate = CreateCertificates();
+            var builder = WebApplication.CreateBuilder(new WebApplicationOptions { ContentRootPath = AppContext.BaseDirectory });
+            builder.Logging.ClearProviders();
+            builder.WebHost.ConfigureKestrel(kestrel => kestrel.Listen(IPAddress.Loopback, port, listen => listen.UseHttps(certificate)));
+            app = builder.Build();
+            app.UseWebSockets();
+            app.Map("/", async context =>
+            {
+                if (!context.WebSockets.IsWebSocketRequest)
+                {
+                    context.Response.StatusCode = StatusCodes.Status400BadRequest;
+                    return;
+                }
+                using (var webSocket = await context.WebSockets.AcceptWebSocketAsync())
+                {
+                    await new SicsConnection(this, webSocket).Run(context.RequestAborted);
+                }
+            });
+            app.StartAsync().GetAwaiter().GetResult();
+            var address = app.Services.GetRequiredService<IServer>().Features.Get<IServerAddressesFeature>().Addresses.First();
+            Port = new Uri(address).Port;
+        }
+
+        public void Stop()
+        {
+            app?.StopAsync().GetAwaiter().GetResult();
+            app?.DisposeAsync().AsTask().GetAwaiter().GetResult();
+            app = null;
+        }
+
+        /// <summary>
+        /// A CA and a server certificate for localhost and 127.0.0.1 signed by it.
+        /// </summary>
+        private X509Certificate2 CreateCertificates()
+        {
+            var now = DateTimeOffset.UtcNow;
+            var caKey = ECDsa.Create(ECCurve.NamedCurves.nistP256);
+            var caRequest = new CertificateRequest("CN=AcmpServer stand-in CA", caKey, HashAlgorithmName.SHA256);
+            caRequest.CertificateExtensions.Add(new X509BasicConstraintsExtension(true, false, 0, true));
+            caRequest.CertificateExtensions.Add(new X509KeyUsageExtension(X509KeyUsageFlags.KeyCertSign | X509KeyUsageFlags.CrlSign, true));
+            CaCertificate = caRequest.CreateSelfSigned(now.AddDays(-1), now.AddYears(1));
+
+            var key = ECDsa.Create(ECCurve.NamedCurves.nistP256);
+            var request = new CertificateRequest("CN=localhost", key, HashAlgorithmName.SHA256);
+            var names = new SubjectAlternativeNameBuilder();
+            names.AddDnsName("localhost");
+            names.AddIpAddress(IPAddress.Loopback);
+            request.CertificateExtensions.Add(names.Build());
+            request.CertificateExtensions.Add(new X509BasicConstraintsExtension(false, false, 0, false));
+            request.CertificateExtensions.Add(new X509EnhancedKeyUsageExtension(new OidCollection { new Oid("1.3.6.1.5.5.7.3.1") }, false));
+            using (var certificate = request.Create(CaCertificate, now.AddDays(-1), now.AddDays(90), Guid.NewGuid().ToByteArray()).CopyWithPrivateKey(key))
+            {
+                return X509CertificateLoader.LoadPkcs12(certificate.Export(X509ContentType.Pkcs12), null);
+            }
+        }
+    }
+}
