@@ -1,6 +1,5 @@
 // Stands in for the router and the management server: starts the server on 127.0.0.1 and runs until Ctrl+C.
 using System;
-using System.Threading;
 
 namespace AcmpServer
 {
@@ -20,11 +19,7 @@ namespace AcmpServer
             var server = new Server();
             server.Start(port, dataFile);
             Console.WriteLine($"Listening on wss://127.0.0.1:{server.Port} (Ctrl+C stops)");
-            using (var stop = new ManualResetEventSlim())
-            {
-                Console.CancelKeyPress += (sender, e) => { e.Cancel = true; stop.Set(); };
-                stop.Wait();
-            }
+            server.WaitForShutdown();
             server.Stop();
         }
     }

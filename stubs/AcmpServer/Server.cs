@@ -11,6 +11,7 @@ using Microsoft.AspNetCore.Hosting.Server;
 using Microsoft.AspNetCore.Hosting.Server.Features;
 using Microsoft.AspNetCore.Http;
 using Microsoft.Extensions.DependencyInjection;
+using Microsoft.Extensions.Hosting;
 using Microsoft.Extensions.Logging;
 
 namespace AcmpServer
@@ -26,6 +27,11 @@ namespace AcmpServer
         public UserStore Users { get; private set; }
 
         public IcqlActions Icql { get; } = new IcqlActions();
+
+        /// <summary>
+        /// The public-API handlers and their store, seeded from Data/ beside the program.
+        /// </summary>
+        public PublicApi Api { get; private set; }
 
         /// <summary>
         /// The node id and name the server reports in every ConnectionAck.
@@ -48,6 +54,7 @@ namespace AcmpServer
         public void Start(int port, string dataFile = null)
         {
             Users = UserStore.Load(dataFile ?? Path.Combine(AppContext.BaseDirectory, "users.json"));
+            Api = new PublicApi(Icql, new Store(Path.Combine(AppContext.BaseDirectory, "Data")));
             var certificate = CreateCertificates();
             var builder = WebApplication.CreateBuilder(new WebApplicationOptions { ContentRootPath = AppContext.BaseDirectory });
             builder.Logging.ClearProviders();
@@ -66,10 +73,44 @@ namespace AcmpServer
                     await new SicsConnection(this, webSocket).Run(context.RequestAborted);
                 }
             });
+            // File transfer through the HTTP proxy: the client's session id comes in SICS-SESSIONID.
+            app.MapMethods("/rest/{kind}/{id}/file", new[] { "GET", "PUT" }, async (HttpContext context, string kind, string id) =>
+            {
+                if (Users.FindSession(Guid.TryParse(context.Request.Headers["SICS-SESSIONID"], out var sessionId) ? sessionId : Guid.Empty) == null)
+                {
+                    return Results.Unauthorized();
+                }
+                if (!Api.Files.TryGetValue(kind, out var file) || !Guid.TryParse(id, out var guid))
+                {
+                    return Results.NotFound();
+                }
+                if (HttpMethods.IsGet(context.Request.Method))
+                {
+                    byte[] content;
+                    lock (Api.Store)
+                    {
+                        content = file.Get(guid);
+                    }
+                    return content == null ? Results.NotFound() : Results.Bytes(content, "application/octet-stream");
+                }
+                using (var body = new MemoryStream())
+                {
+                    await context.Request.Body.CopyToAsync(body);
+                    lock (Api.Store)
+                    {
+                        return file.Put(guid, body.ToArray()) ? Results.Ok() : Results.NotFound();
+                    }
+                }
+            });
             app.StartAsync().GetAwaiter().GetResult();
             var address = app.Services.GetRequiredService<IServer>().Features.Get<IServerAddressesFeature>().Addresses.First();
             Port = new Uri(address).Port;
         }
+
+        /// <summary>
+        /// Blocks until Ctrl+C or SIGTERM.
+        /// </summary>
+        public void WaitForShutdown() => app.WaitForShutdownAsync().GetAwaiter().GetResult();
 
         public void Stop()
         {

@@ -13,7 +13,7 @@ namespace Garmedor.Acmp.App.Converter
         public object Convert(object value, Type targetType, object parameter, CultureInfo culture)
         {
             var text = value as string;
-            return string.IsNullOrEmpty(text) ? TextResources.Choose : text;
+            return string.IsNullOrEmpty(text) ? TextResources.ResourceManager.GetString("Choose") : text;
         }
 
         public object ConvertBack(object value, Type targetType, object parameter, CultureInfo culture)

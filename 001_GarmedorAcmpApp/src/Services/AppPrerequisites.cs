@@ -107,7 +107,7 @@ namespace Garmedor.Acmp.App.Services {
           var commandsWithWrongVersion = commandVersionService.MissingCommands();
 
           extendedInformation.Content += TextResources.MissingCommands_MoreInfoText + Environment.NewLine + Environment.NewLine +
-                                          string.Join(Environment.NewLine, commandsWithWrongVersion.Select(x => $"{x.Command.CommandName} V{x.Version}")) + Environment.NewLine + Environment.NewLine;
+                                          string.Join(Environment.NewLine, commandsWithWrongVersion.Select(x => $"{x.command.CommandName} V{x.version}")) + Environment.NewLine + Environment.NewLine;
         }
 
         // The file transfer support is asked again here instead of trusting only the error code,

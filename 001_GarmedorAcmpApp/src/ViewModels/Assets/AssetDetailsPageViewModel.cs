@@ -280,7 +280,7 @@ namespace Garmedor.Acmp.App.ViewModels.Assets
                 customFieldNodes.Clear();
                 var observableCollection = new ObservableCollection<NodeViewModel>();
 
-                var parsedCustomFields = assetCustomFieldService.CreateNodes(Item.SingleFieldValues, Item.AssetType);
+                var parsedCustomFields = assetCustomFieldService.CreateNodes(Item.SingleFieldValues, Item.AssetType, false);
                 foreach (var customFieldResult in parsedCustomFields)
                 {
                     // Parsed nodes are kept even when the same result also reports an error, so

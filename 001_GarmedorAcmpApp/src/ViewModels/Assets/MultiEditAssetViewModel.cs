@@ -416,7 +416,7 @@ namespace Garmedor.Acmp.App.ViewModels.Assets
             var items = new List<Asset>();
             foreach (var id in assetIds)
             {
-                var (error, item) = await this.DataStoreProvider.GetDataStore<Asset, IItemDataStore<Asset>>().GetItem(id).ConfigureAwait(false);
+                var (error, item) = await this.DataStoreProvider.GetDataStore<AssetInfo, IItemDataStore<Asset>>().GetItem(id).ConfigureAwait(false);
                 if (error.IsSuccessful)
                     items.Add(item);
                 else
@@ -562,7 +562,7 @@ namespace Garmedor.Acmp.App.ViewModels.Assets
                     }
 
                     var assets = this.GetAssetsToSave();
-                    var error = await this.DataStoreProvider.GetDataStore<Asset, ISaveableDataStore<Asset>>().SaveItems(assets.ToArray());
+                    var error = await this.DataStoreProvider.GetDataStore<AssetInfo, ISaveableDataStore<Asset>>().SaveItems(assets.ToArray());
                     if (error.IsError)
                     {
                         this.ShowDialog(error.ToLocalizedString(), TextResources.Error, TextResources.OK);

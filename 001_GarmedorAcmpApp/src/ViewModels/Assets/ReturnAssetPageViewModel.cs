@@ -142,7 +142,7 @@ namespace Garmedor.Acmp.App.ViewModels.Assets
 
                 // Going back with the Refresh key tells the previous page to reload its list after
                 // a successful return.
-                await NavigationService.GoBackAsync((nameof(Refresh), null));
+                await NavigationService.GoBackAsync((NavigationConsts.Parameters.Refresh, null));
             }
         }
 

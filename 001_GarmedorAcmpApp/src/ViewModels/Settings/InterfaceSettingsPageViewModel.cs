@@ -93,9 +93,9 @@ namespace Garmedor.Acmp.App.ViewModels.Settings
                     }
 
                     if (value)
-                        themeService.SwitchTheme(Themes.Dark);
+                        themeService.SwitchTheme(Services.Themes.Dark);
                     else
-                        themeService.SwitchTheme(Themes.Light);
+                        themeService.SwitchTheme(Services.Themes.Light);
 
                     ShowDialog(TextResources.ReloginThemeChange);
 

@@ -1,5 +1,5 @@
 // Stands in for Prism: where a page sits among the app's pages, and the calls made on a page and its view
-// model; used by navigation and dialogs.
+// model; used by navigation and dialogs. (It gives the namespace Prism.Navigation.Xaml, which the app imports.)
 using System;
 using System.Linq;
 using System.Reflection;

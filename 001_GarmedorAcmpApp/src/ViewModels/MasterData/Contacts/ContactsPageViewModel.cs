@@ -116,8 +116,8 @@ namespace Garmedor.Acmp.App.ViewModels.MasterData.Contacts
                         SelectedItems.Count, deletableContacts),
                     TextResources.ConfirmationNeeded, TextResources.Yes, TextResources.No))
                 {
-                    // The delete block only runs while ActivityState.IsBusy is true at this point.
-                    if (ActivityState.IsBusy)
+                    // As in the base delete flow, nothing is deleted while another action is busy.
+                    if (ActivityState.IsIdle)
                         using (ActivityState.BusyBlock())
                         {
                             // The delete right is checked inside the busy block, after the user

@@ -176,7 +176,7 @@ namespace Garmedor.Acmp.App.ViewModels.MasterData.Locations
 
 				using (ActivityState.BusyBlock())
 				{
-					if (!RightGuard.Check(AcmpConstants.RightIds.EditRights[typeof(Asset)]))
+					if (!RightGuard.Check(AcmpConstants.RightIds.EditRights[typeof(Location)]))
 					{
 						ShowDialog(TextResources.NoRight);
 						return;

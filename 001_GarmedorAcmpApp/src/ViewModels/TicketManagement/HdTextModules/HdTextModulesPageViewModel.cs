@@ -100,7 +100,7 @@ namespace Garmedor.Acmp.App.ViewModels.TicketManagement.HdTextModules
             // fetched by id when needed.
             if (!(item is TicketTextModule))
             {
-                var (result, textModule) = await DataStoreProvider.GetDataStore<TicketTextModule, Libs.Interfaces.IItemDataStore<TicketTextModule>>().GetItem(item.Id);
+                var (result, textModule) = await DataStoreProvider.GetDataStore<TicketTextModuleInfo, Libs.Interfaces.IItemDataStore<TicketTextModule>>().GetItem(item.Id);
                 // On failure the user sees a dialog and stays on this page; nothing is returned.
                 if (result.IsError)
                 {

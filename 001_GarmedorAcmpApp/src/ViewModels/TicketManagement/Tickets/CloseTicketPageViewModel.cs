@@ -395,7 +395,8 @@ namespace Garmedor.Acmp.App.ViewModels.TicketManagement.Tickets
             {
                 Logger.LogError($"Closing ticket failed. ResultCode: {(Int32) ac}");
 
-                switch (ac)
+                // As object, so the switch matches the code's type instead of its int value.
+                switch ((object)ac)
                 {
                     case AppErrorCode appErrorCode:
                         ShowDialog(appErrorCode.ToLocalizedString(), TextResources.Error);

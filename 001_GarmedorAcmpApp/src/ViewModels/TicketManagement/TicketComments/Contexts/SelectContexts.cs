@@ -36,12 +36,12 @@ namespace Garmedor.Acmp.App.ViewModels.TicketManagement.TicketComments.Contexts 
 					var get  = await dataStoreProvider.GetDataStore<ContactInfo, IItemDataStore<Data.Contact>> ()
 					                    .GetItem ( d.Id ).ConfigureAwait ( false );
 
-					if ( get.ErrorCode.IsSuccessful ) {
-						if ( ! EMailExistsInString ( comment.PublicRecipient, get.Item.Email ) )
+					if ( get.Item1.IsSuccessful ) {
+						if ( ! EMailExistsInString ( comment.PublicRecipient, get.item.Email ) )
 						{				
 							// Addresses are kept as "a@x; b@y; ", each followed by "; ", which is
 							// the separator EMailExistsInString splits on.
-							comment.PublicRecipient += $"{get.Item.Email}; ";
+							comment.PublicRecipient += $"{get.item.Email}; ";
 						}
 						else {
 							// Duplicates are reported rather than appended, so each address
@@ -51,7 +51,7 @@ namespace Garmedor.Acmp.App.ViewModels.TicketManagement.TicketComments.Contexts 
 					}
 					else {
 						Device.BeginInvokeOnMainThread ( async () => await userDialogs.AlertAsync ( TextResources.Error_SelectContact ) );
-						logger.LogError ( $"Error occured by selecting Contact: {get.ErrorCode.ToLocalizedString ()}({get.ErrorCode.Value})" );
+						logger.LogError ( $"Error occured by selecting Contact: {get.Item1.ToLocalizedString ()}({get.Item1.Value})" );
 					}
 				}
 			} );
@@ -66,10 +66,10 @@ namespace Garmedor.Acmp.App.ViewModels.TicketManagement.TicketComments.Contexts 
 					var get  = await dataStoreProvider.GetDataStore<ContactInfo, IItemDataStore<Data.Contact>> ()
 					                    .GetItem ( d.Id ).ConfigureAwait ( false );
 
-					if ( get.ErrorCode.IsSuccessful ) {
-						if ( ! EMailExistsInString ( comment.PublicCC, get.Item.Email ) )
+					if ( get.Item1.IsSuccessful ) {
+						if ( ! EMailExistsInString ( comment.PublicCC, get.item.Email ) )
 						{				
-							comment.PublicCC += $"{get.Item.Email}; ";
+							comment.PublicCC += $"{get.item.Email}; ";
 						}
 						else {
 							Device.BeginInvokeOnMainThread ( async () => await userDialogs.AlertAsync ( TextResources.MailAlreadyInList ) );
@@ -77,7 +77,7 @@ namespace Garmedor.Acmp.App.ViewModels.TicketManagement.TicketComments.Contexts 
 					}
 					else {
 						Device.BeginInvokeOnMainThread ( async () => await userDialogs.AlertAsync ( TextResources.Error_SelectContact ) );
-						logger.LogError ( $"Error occured by selecting Contact: {get.ErrorCode.ToLocalizedString ()}({get.ErrorCode.Value})" );
+						logger.LogError ( $"Error occured by selecting Contact: {get.Item1.ToLocalizedString ()}({get.Item1.Value})" );
 					}
 				}
 			} );
@@ -92,10 +92,10 @@ namespace Garmedor.Acmp.App.ViewModels.TicketManagement.TicketComments.Contexts 
 					var get  = await dataStoreProvider.GetDataStore<ContactInfo, IItemDataStore<Data.Contact>> ()
 					                    .GetItem ( d.Id ).ConfigureAwait ( false );
 
-					if ( get.ErrorCode.IsSuccessful ) {
-						if ( ! EMailExistsInString ( comment.PublicBCC, get.Item.Email ) )
+					if ( get.Item1.IsSuccessful ) {
+						if ( ! EMailExistsInString ( comment.PublicBCC, get.item.Email ) )
 						{				
-							comment.PublicBCC += $"{get.Item.Email}; ";
+							comment.PublicBCC += $"{get.item.Email}; ";
 						}
 						else {
 							Device.BeginInvokeOnMainThread ( async () => await userDialogs.AlertAsync ( TextResources.MailAlreadyInList ) );
@@ -104,7 +104,7 @@ namespace Garmedor.Acmp.App.ViewModels.TicketManagement.TicketComments.Contexts 
 
 					else {
 						Device.BeginInvokeOnMainThread ( async () => await userDialogs.AlertAsync ( TextResources.Error_SelectContact ) );
-						logger.LogError ( $"Error occured by selecting Contact: {get.ErrorCode.ToLocalizedString ()}({get.ErrorCode.Value})" );
+						logger.LogError ( $"Error occured by selecting Contact: {get.Item1.ToLocalizedString ()}({get.Item1.Value})" );
 					}
 				}
 			} );
