@@ -62,6 +62,12 @@ namespace AcmpServer
         /// </summary>
         public Dictionary<string, (Func<Guid, byte[]> Get, Func<Guid, byte[], bool> Put)> Files { get; } = new Dictionary<string, (Func<Guid, byte[]>, Func<Guid, byte[], bool>)>(StringComparer.OrdinalIgnoreCase);
 
+        /// <summary>
+        /// The ids of the assets linked to a ticket (the asset list's TicketID filter); the
+        /// helpdesk area sets it.
+        /// </summary>
+        public Func<AcmpGuid, IEnumerable<Guid>> AssetsOfTicket { get; set; } = ticketId => Enumerable.Empty<Guid>();
+
         public void Handle<TRequest>(Func<TRequest, SicsSession, PublicApiResponse> handler) where TRequest : PublicApiRequest
         {
             handlers[typeof(TRequest).Name] = (element, session) => handler((TRequest)new XmlSerializer(typeof(TRequest)).Deserialize(element.CreateReader()), session);
@@ -83,6 +89,41 @@ namespace AcmpServer
 
         public static T NotFound<T>() where T : PublicApiResponse, new() => Result<T>(AcmpResultCode.ErrorElementNotFound);
 
+        /// <summary>
+        /// The same id: both set and equal.
+        /// </summary>
+        public static bool Same(AcmpGuid a, AcmpGuid b) => a != null && b != null && !a.IsNull && !b.IsNull && a.GetGuid() == b.GetGuid();
+
+        /// <summary>
+        /// A filter id that is not set matches every value.
+        /// </summary>
+        public static bool Matches(AcmpGuid filter, AcmpGuid value) => filter == null || filter.IsNull || Same(filter, value);
+
+        /// <summary>
+        /// A filter text that is empty matches everything; otherwise one of the values must contain it (any case).
+        /// </summary>
+        public static bool Matches(string filter, params string[] values) => string.IsNullOrEmpty(filter) || values.Any(v => v?.IndexOf(filter, StringComparison.OrdinalIgnoreCase) >= 0);
+
+        /// <summary>
+        /// The id of an item to save: its own, or a new one for a new item.
+        /// </summary>
+        public static AcmpGuid IdOrNew(AcmpGuid id) => id == null || id.IsNull || id.GetGuid() == Guid.Empty ? Guid.NewGuid() : id;
+
+        /// <summary>
+        /// The fields of one version of a class copied into another version (same property
+        /// names; the others are left out).
+        /// </summary>
+        public static T Copy<T>(object source)
+        {
+            var document = new XDocument();
+            using (var writer = document.CreateWriter())
+            {
+                new XmlSerializer(source.GetType()).Serialize(writer, source);
+            }
+            document.Root.Name = typeof(T).Name;
+            return (T)new XmlSerializer(typeof(T)).Deserialize(document.CreateReader());
+        }
+
         private XElement Answer(XElement request, SicsSession session)
         {
             request = WithoutNamespace(request);
@@ -100,6 +141,12 @@ namespace AcmpServer
                 catch (MissingRightException ex)
                 {
                     response = new NotAuthorizedMessage { Result = AuthorizationResult.InsufficientRights, MissingRights = new List<string> { AcmpGuid.ToString(ex.Right) } };
+                }
+                catch (Exception ex)
+                {
+                    // An empty answer: the client fails at once instead of waiting for its timeout.
+                    Console.WriteLine($"{request.Name.LocalName} failed: {ex}");
+                    return null;
                 }
             }
             return XElement.Parse(response.ToIcql());

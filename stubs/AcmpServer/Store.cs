@@ -31,20 +31,21 @@ namespace AcmpServer
     /// </summary>
     public class Store
     {
-        private readonly string folder;
         private readonly Dictionary<Guid, Guid> versions = new Dictionary<Guid, Guid>();
 
         public Store(string folder)
         {
-            this.folder = folder;
+            Folder = folder;
             Rights = Load<List<UserRights>>("Rights");
         }
+
+        public string Folder { get; }
 
         public List<UserRights> Rights { get; }
 
         public T Load<T>(string name)
         {
-            using (var stream = File.OpenRead(Path.Combine(folder, name + ".xml")))
+            using (var stream = File.OpenRead(Path.Combine(Folder, name + ".xml")))
             {
                 return (T)new XmlSerializer(typeof(T), new XmlRootAttribute(name)).Deserialize(stream);
             }

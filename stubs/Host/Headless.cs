@@ -3,6 +3,7 @@
 // fixed phone screen. Nothing is drawn; the text front end (Screen) reads the pages.
 using System;
 using System.Collections.Concurrent;
+using System.Collections.Generic;
 using System.Diagnostics;
 using System.IO;
 using System.Linq;
@@ -32,6 +33,9 @@ namespace Host
             thread = new Thread(Loop) { IsBackground = true, Name = "main" };
             thread.Start();
         }
+
+        /// <summary>Runs on the main thread after each piece of work.</summary>
+        public Action AfterWork { get; set; }
 
         /// <summary>Called with what the work on the main thread throws (on a device the app would crash).</summary>
         public event Action<Exception> Error;
@@ -97,6 +101,14 @@ namespace Host
                 }
                 finally
                 {
+                    try
+                    {
+                        AfterWork?.Invoke();
+                    }
+                    catch (Exception e)
+                    {
+                        Error?.Invoke(e);
+                    }
                     sinceLastWork.Restart();
                     Interlocked.Decrement(ref pending);
                 }
@@ -110,6 +122,7 @@ namespace Host
     public class HeadlessPlatformServices : IPlatformServices
     {
         private readonly MainThread mainThread;
+        private readonly ConcurrentDictionary<Timer, bool> timers = new ConcurrentDictionary<Timer, bool>();
 
         public HeadlessPlatformServices(MainThread mainThread)
         {
@@ -162,6 +175,7 @@ namespace Host
 
         public void OpenUriAction(Uri uri) => Console.WriteLine("[device] opens " + uri);
 
+        /// <summary>Runs the callback on the main thread after each interval while it returns true.</summary>
         public void StartTimer(TimeSpan interval, Func<bool> callback)
         {
             Timer timer = null;
@@ -170,8 +184,14 @@ namespace Host
                 if (callback())
                     timer.Change(interval, Timeout.InfiniteTimeSpan);
                 else
+                {
                     timer.Dispose();
-            }, null), null, interval, Timeout.InfiniteTimeSpan);
+                    timers.TryRemove(timer, out var removed);
+                }
+            }, null));
+            // Kept, as a timer nothing refers to would be collected.
+            timers[timer] = true;
+            timer.Change(interval, Timeout.InfiniteTimeSpan);
         }
 
         public void QuitApplication() => Console.WriteLine("[device] the app quits");
@@ -235,10 +255,22 @@ namespace Host
         /// What loading an application on a device does for its elements: each is marked as having a platform
         /// (so alerts are sent and layouts measure).
         /// </summary>
-        public static void Load(Application application)
+        public static void Load(Application application, MainThread mainThread)
         {
             application.DescendantAdded += (sender, e) => Enable(e.Element);
             Enable(application.MainPage);
+            // As a device's renderers do: the pages that come into view appear, those covered disappear.
+            var shown = new List<Page>();
+            mainThread.AfterWork = () =>
+            {
+                var pages = Application.Current == application ? Screen.InView(application) : new List<Page>();
+                if (pages.SequenceEqual(shown))
+                    return;
+                var left = shown.Except(pages).Reverse().ToList();
+                shown = pages;
+                left.ForEach(page => page.SendDisappearing());
+                pages.ForEach(page => page.SendAppearing());
+            };
         }
 
         public static void Enable(Element element)

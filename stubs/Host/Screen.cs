@@ -18,7 +18,7 @@ namespace Host
         public const double Width = 360;
         public const double Height = 640;
 
-        private readonly List<Element> numbered = new List<Element>();
+        private int count;
         private readonly Dictionary<int, Action> taps = new Dictionary<int, Action>();
         private readonly Dictionary<int, Action<string>> inputs = new Dictionary<int, Action<string>>();
         private readonly List<object> dialogs = new List<object>();
@@ -46,9 +46,18 @@ namespace Host
         public static Page TopPage(Application application) =>
             application.MainPage?.Navigation.ModalStack.LastOrDefault() ?? application.MainPage;
 
+        /// <summary>The pages in view, outermost first: the page on top and in it a flyout's detail, a navigation or tabbed page's current page.</summary>
+        public static List<Page> InView(Application application)
+        {
+            var pages = new List<Page>();
+            for (var page = TopPage(application); page != null; page = page is FlyoutPage flyout ? flyout.Detail : (page as IPageContainer<Page>)?.CurrentPage)
+                pages.Add(page);
+            return pages;
+        }
+
         public string Render(Application application)
         {
-            numbered.Clear();
+            count = 0;
             taps.Clear();
             inputs.Clear();
             text = new StringBuilder();
@@ -98,6 +107,25 @@ namespace Host
             }
         }
 
+        /// <summary>The back key on an open dialog: it closes as cancelled. False when none is open.</summary>
+        public bool Dismiss()
+        {
+            switch (Dialog)
+            {
+                case AlertArguments alert:
+                    alert.SetResult(false);
+                    return true;
+                case ActionSheetArguments sheet:
+                    sheet.SetResult(sheet.Cancel);
+                    return true;
+                case PromptArguments prompt:
+                    prompt.SetResult(null);
+                    return true;
+                default:
+                    return false;
+            }
+        }
+
         /// <summary>Hands a scanned code to the scanner view of the page shown, as its camera would.</summary>
         public void Scan(Application application, string code)
         {
@@ -141,16 +169,14 @@ namespace Host
 
         private void Line(string line) => text.AppendLine(line);
 
-        private int Number(Element element, string line, Action tap = null, Action<string> input = null)
+        private void Number(string line, Action tap = null, Action<string> input = null)
         {
-            numbered.Add(element);
-            var number = numbered.Count;
+            var number = ++count;
             if (tap != null)
                 taps[number] = tap;
             if (input != null)
                 inputs[number] = input;
             Line($"[{number}] {line}");
-            return number;
         }
 
         private void RenderPage(Page page, List<ToolbarItem> toolbar)
@@ -165,7 +191,7 @@ namespace Host
                         Line("-- end of menu --");
                     }
                     else
-                        Number(flyout, "menu (opens it)", () => flyout.IsPresented = true);
+                        Number("menu (opens it)", () => flyout.IsPresented = true);
                     RenderPage(flyout.Detail, toolbar);
                     break;
                 case NavigationPage navigation:
@@ -174,14 +200,14 @@ namespace Host
                 case TabbedPage tabbed:
                     Line($"== {tabbed.Title} ==");
                     foreach (var tab in tabbed.Children)
-                        Number(tab, $"tab: {tab.Title}{(tab == tabbed.CurrentPage ? " (shown)" : "")}", () => tabbed.CurrentPage = tab);
+                        Number($"tab: {tab.Title}{(tab == tabbed.CurrentPage ? " (shown)" : "")}", () => tabbed.CurrentPage = tab);
                     RenderPage(tabbed.CurrentPage, toolbar.Concat(tabbed.ToolbarItems).ToList());
                     break;
                 default:
                     Line($"== {page.Title} =={(page.IsBusy ? " (busy)" : "")}");
                     foreach (var item in toolbar.Concat(page.ToolbarItems))
                         if (item.IsEnabled)
-                            Number(item, "toolbar: " + (item.Text ?? item.AutomationId ?? (item.IconImageSource as FileImageSource)?.File), ((IMenuItemController)item).Activate);
+                            Number("toolbar: " + (item.Text ?? item.AutomationId ?? (item.IconImageSource as FileImageSource)?.File), ((IMenuItemController)item).Activate);
                     if (page is ContentPage content && content.Content != null)
                         Walk(content.Content, false);
                     break;
@@ -199,48 +225,48 @@ namespace Host
             switch (element)
             {
                 case Label label:
-                    var labelText = label.FormattedText?.ToString() ?? label.Text;
+                    var labelText = (label.FormattedText?.ToString() ?? label.Text)?.Trim();
                     if (tap != null)
-                        Number(label, "link: " + labelText, tap);
+                        Number("link: " + labelText, tap);
                     else if (!inItem && !string.IsNullOrWhiteSpace(labelText))
-                        Number(label, labelText);
+                        Number(labelText);
                     return;
                 case Entry entry:
-                    Number(entry, $"entry {entry.Placeholder}: {(entry.IsPassword ? new string('*', entry.Text?.Length ?? 0) : entry.Text)}{Disabled(entry)}",
+                    Number($"entry {entry.Placeholder}: {(entry.IsPassword ? new string('*', entry.Text?.Length ?? 0) : entry.Text)}{Disabled(entry)}",
                         null, entry.IsEnabled && !entry.IsReadOnly ? (Action<string>)(value => entry.Text = value) : null);
                     return;
                 case Editor editor when editor.IsReadOnly:
                     if (!inItem)
-                        Number(editor, editor.Text);
+                        Number(editor.Text);
                     return;
                 case Editor editor:
-                    Number(editor, $"text field {editor.Placeholder}: {editor.Text}{Disabled(editor)}", null, editor.IsEnabled ? (Action<string>)(value => editor.Text = value) : null);
+                    Number($"text field {editor.Placeholder}: {editor.Text}{Disabled(editor)}", null, editor.IsEnabled ? (Action<string>)(value => editor.Text = value) : null);
                     return;
                 case SearchBar search:
-                    Number(search, $"search {search.Placeholder}: {search.Text}", null, value => { search.Text = value; search.OnSearchButtonPressed(); });
+                    Number($"search {search.Placeholder}: {search.Text}", null, value => { search.Text = value; search.OnSearchButtonPressed(); });
                     return;
                 case Button button:
-                    Number(button, $"button: {button.Text ?? button.AutomationId}{Disabled(button)}", button.IsEnabled ? button.SendClicked : (Action)null);
+                    Number($"button: {button.Text ?? button.AutomationId}{Disabled(button)}", button.IsEnabled ? button.SendClicked : (Action)null);
                     return;
                 case ImageButton imageButton:
-                    Number(imageButton, $"button: {imageButton.AutomationId ?? (imageButton.Source as FileImageSource)?.File}{Disabled(imageButton)}", imageButton.IsEnabled ? imageButton.SendClicked : (Action)null);
+                    Number($"button: {imageButton.AutomationId ?? (imageButton.Source as FileImageSource)?.File}{Disabled(imageButton)}", imageButton.IsEnabled ? imageButton.SendClicked : (Action)null);
                     return;
                 case CheckBox checkBox:
-                    Number(checkBox, $"checkbox: {(checkBox.IsChecked ? "[x]" : "[ ]")}{Disabled(checkBox)}", checkBox.IsEnabled ? () => checkBox.IsChecked = !checkBox.IsChecked : (Action)null);
+                    Number($"checkbox: {(checkBox.IsChecked ? "[x]" : "[ ]")}{Disabled(checkBox)}", checkBox.IsEnabled ? () => checkBox.IsChecked = !checkBox.IsChecked : (Action)null);
                     return;
                 case Switch toggle:
-                    Number(toggle, $"switch: {(toggle.IsToggled ? "on" : "off")}{Disabled(toggle)}", toggle.IsEnabled ? () => toggle.IsToggled = !toggle.IsToggled : (Action)null);
+                    Number($"switch: {(toggle.IsToggled ? "on" : "off")}{Disabled(toggle)}", toggle.IsEnabled ? () => toggle.IsToggled = !toggle.IsToggled : (Action)null);
                     return;
                 case Picker picker:
                     var choices = picker.Items.ToList();
-                    Number(picker, $"picker {picker.Title}: {(picker.SelectedIndex >= 0 && picker.SelectedIndex < choices.Count ? choices[picker.SelectedIndex] : "")} (choices: {string.Join(" | ", choices)}){Disabled(picker)}",
+                    Number($"picker {picker.Title}: {(picker.SelectedIndex >= 0 && picker.SelectedIndex < choices.Count ? choices[picker.SelectedIndex] : "")} (choices: {string.Join(" | ", choices)}){Disabled(picker)}",
                         null, picker.IsEnabled ? (Action<string>)(value => picker.SelectedIndex = Choose(choices, value)) : null);
                     return;
                 case DatePicker datePicker:
-                    Number(datePicker, $"date: {datePicker.Date:yyyy-MM-dd}{Disabled(datePicker)}", null, value => datePicker.Date = DateTime.Parse(value));
+                    Number($"date: {datePicker.Date:yyyy-MM-dd}{Disabled(datePicker)}", null, value => datePicker.Date = DateTime.Parse(value));
                     return;
                 case TimePicker timePicker:
-                    Number(timePicker, $"time: {timePicker.Time:hh\\:mm}{Disabled(timePicker)}", null, value => timePicker.Time = TimeSpan.Parse(value));
+                    Number($"time: {timePicker.Time:hh\\:mm}{Disabled(timePicker)}", null, value => timePicker.Time = TimeSpan.Parse(value));
                     return;
                 case ActivityIndicator indicator:
                     if (indicator.IsRunning)
@@ -252,12 +278,15 @@ namespace Host
                 case ItemsView items:
                     WalkItems(items);
                     return;
+                case ZXingScannerView scanner:
+                    Line(scanner.IsScanning ? "camera: scanning (scan TEXT gives it a code)" : "camera: off");
+                    return;
                 case WebView web:
                     Line("web page: " + ((web.Source as UrlWebViewSource)?.Url ?? Shorten((web.Source as HtmlWebViewSource)?.Html)));
                     return;
             }
             if (tap != null)
-                Number(element, "tap: " + Summary(element), tap);
+                Number("tap: " + Summary(element), tap);
             foreach (var child in ((IElementController)element).LogicalChildren)
                 Walk(child, inItem);
         }
@@ -280,6 +309,7 @@ namespace Host
             var own = element is Label label ? label.FormattedText?.ToString() ?? label.Text
                 : element is Entry entry ? entry.Text
                 : element is Editor editor ? editor.Text
+                : element is TextCell cell ? cell.Text + (string.IsNullOrEmpty(cell.Detail) ? "" : " | " + cell.Detail)
                 : null;
             var texts = new[] { own }.Concat(((IElementController)element).LogicalChildren.Select(Summary));
             return string.Join(" | ", texts.Where(t => !string.IsNullOrWhiteSpace(t)));
@@ -287,21 +317,21 @@ namespace Host
 
         private void WalkList(ListView list)
         {
-            var templated = list.TemplatedItems;
+            ITemplatedItemsList<Cell> templated = list.TemplatedItems;
             if (list.IsGroupingEnabled)
             {
-                for (var group = 0; group < templated.Count; group++)
+                for (var group = 0; group < list.TemplatedItems.Count; group++)
                 {
-                    var cells = templated.GetGroup(group);
-                    Line("-- " + Summary(cells.HeaderContent) + " --");
+                    var cells = (IReadOnlyList<Cell>)templated.GetGroup(group);
+                    Line("-- " + Summary(templated.GetGroup(group).HeaderContent) + " --");
                     for (var index = 0; index < cells.Count; index++)
                         WalkCell(list, cells[index], group, index);
                 }
             }
             else
             {
-                for (var index = 0; index < templated.Count; index++)
-                    WalkCell(list, templated[index], -1, index);
+                for (var index = 0; index < list.TemplatedItems.Count; index++)
+                    WalkCell(list, list.TemplatedItems[index], -1, index);
             }
         }
 
@@ -317,11 +347,11 @@ namespace Host
             switch (cell)
             {
                 case ViewCell viewCell:
-                    Number(cell, "item: " + Summary(viewCell.View), tap);
+                    Number("item: " + Summary(viewCell.View), tap);
                     Walk(viewCell.View, true);
                     break;
                 default:
-                    Number(cell, "item: " + Summary(cell), tap);
+                    Number("item: " + Summary(cell), tap);
                     break;
             }
         }
@@ -366,12 +396,12 @@ namespace Host
                 };
             if (items.ItemTemplate == null)
             {
-                Number(items, "item: " + item, tap);
+                Number("item: " + item, tap);
                 return;
             }
             var view = ItemView(items, item, items.ItemTemplate);
             var selectedMark = selectable?.SelectedItem == item || selectable?.SelectedItems?.Contains(item) == true ? " (selected)" : "";
-            Number(view, "item: " + Summary(view) + selectedMark, tap);
+            Number("item: " + Summary(view) + selectedMark, tap);
             Walk(view, true);
         }
 

@@ -11,12 +11,16 @@ namespace Garmedor.Acmp.App.Converter
     /// </summary>
     public class MasterDataToContactPersonsLinkConverter : IValueConverter
     {
+        protected virtual string Caption => TextResources.ContactPersons;
+
+        protected virtual int? Count(IMasterDataWithContactLink item) => item.ContactPersons?.Count;
+
         public object Convert(object value, Type targetType, object parameter, CultureInfo culture)
         {
             if (value is IMasterDataWithContactLink item)
-                return $"{TextResources.ContactPersons} ({item.ContactPersons?.Count ?? 0})";
+                return $"{Caption} ({Count(item) ?? 0})";
 
-            return TextResources.ContactPersons;
+            return Caption;
         }
 
         public object ConvertBack(object value, Type targetType, object parameter, CultureInfo culture)

@@ -1,27 +1,15 @@
-using System;
-using System.Globalization;
 using Garmedor.Acmp.App.Resources;
 using Garmedor.Acmp.Data.Interfaces;
-using Xamarin.Forms;
 
 namespace Garmedor.Acmp.App.Converter
 {
     /// <summary>
     /// Text of the link to the members of a master-data item, with their number.
     /// </summary>
-    public class MasterDataToMembersLinkConverter : IValueConverter
+    public class MasterDataToMembersLinkConverter : MasterDataToContactPersonsLinkConverter
     {
-        public object Convert(object value, Type targetType, object parameter, CultureInfo culture)
-        {
-            if (value is IMasterDataWithContactLink item)
-                return $"{TextResources.Members} ({item.Members?.Count ?? 0})";
+        protected override string Caption => TextResources.Members;
 
-            return TextResources.Members;
-        }
-
-        public object ConvertBack(object value, Type targetType, object parameter, CultureInfo culture)
-        {
-            throw new NotImplementedException();
-        }
+        protected override int? Count(IMasterDataWithContactLink item) => item.Members?.Count;
     }
 }

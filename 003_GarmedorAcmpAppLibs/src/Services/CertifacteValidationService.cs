@@ -49,10 +49,11 @@ namespace Garmedor.Acmp.App.Libs.Services
 				var chain = new X509Chain();
 				if( LocalCaCertPath != null && File.Exists( LocalCaCertPath ) )
 				{
-					// The local CA is only an extra store for building the chain, not a trusted
-					// root by itself.
+					// The local CA the user accepted earlier is the trusted root of the chain.
 					localCaCert = new X509Certificate2( LocalCaCertPath );
 					chain.ChainPolicy.ExtraStore.Add( localCaCert );
+					chain.ChainPolicy.TrustMode = X509ChainTrustMode.CustomRootTrust;
+					chain.ChainPolicy.CustomTrustStore.Add( localCaCert );
 				}
 				chain.ChainPolicy.RevocationMode = X509RevocationMode.NoCheck;
 

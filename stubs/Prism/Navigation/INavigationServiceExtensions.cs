@@ -46,7 +46,7 @@ namespace Prism.Navigation
                 }
 
                 names.Insert(0, PageNavigationRegistry.GetName(page));
-                var modalStack = PageTree.AppNavigation.ModalStack.ToList();
+                var modalStack = Application.Current.MainPage?.Navigation.ModalStack.ToList() ?? new List<Page>();
                 var modalIndex = modalStack.IndexOf(page);
                 page = page.Parent as Page
                     ?? (modalIndex < 0 ? null : PageTree.Displayed(modalIndex > 0 ? modalStack[modalIndex - 1] : Application.Current.MainPage));

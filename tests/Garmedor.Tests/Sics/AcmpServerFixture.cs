@@ -1,5 +1,6 @@
 using System;
 using System.Net;
+using System.Net.Security;
 using System.Runtime.CompilerServices;
 using System.Security.Cryptography.X509Certificates;
 using AcmpServer;
@@ -17,8 +18,11 @@ namespace Garmedor.Tests.Sics
         public AcmpServerFixture()
         {
             Server.Start(0);
-            // SicsClient's static constructor sets its own default check; it must run before ours.
+            // SicsClient's static constructor sets its own default check, the app's
+            // CertifacteValidationService then its own (kept as AppCheck); both must run before ours.
             RuntimeHelpers.RunClassConstructor(typeof(SicsClient).TypeHandle);
+            RuntimeHelpers.RunClassConstructor(typeof(Garmedor.Acmp.App.Libs.Services.CertifacteValidationService).TypeHandle);
+            AppCheck = ServicePointManager.ServerCertificateValidationCallback;
             ServicePointManager.ServerCertificateValidationCallback = (sender, certificate, chain, errors) =>
             {
                 using (var trusted = new X509Chain())
@@ -32,6 +36,11 @@ namespace Garmedor.Tests.Sics
         }
 
         public Server Server { get; } = new Server();
+
+        /// <summary>
+        /// The app's own certificate check, which asks the user about an unknown server.
+        /// </summary>
+        public static RemoteCertificateValidationCallback AppCheck { get; private set; }
 
         public string Endpoint => $"wss://127.0.0.1:{Server.Port}";
 

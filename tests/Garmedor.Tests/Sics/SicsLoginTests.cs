@@ -114,7 +114,7 @@ namespace Garmedor.Tests.Sics
                 "<ICQL><ACMP><GetACMPServerInfo Version=\"1\"><TGetACMPServerInfoRequest_V1 /></GetACMPServerInfo></ACMP></ICQL>",
                 "VCMN", "?.Garmedor.Components.ACMPServer.*");
 
-            Assert.Equal("<ICQL><ACMP><GetACMPServerInfo /></ACMP></ICQL>", answer);
+            Assert.StartsWith("<ICQL><ACMP><GetACMPServerInfoResponse><TGetACMPServerInfoResponse_V1>", answer);
             client.Close();
         }
     }
