@@ -1,6 +1,8 @@
 using System;
 using System.IO;
+using System.Linq;
 using System.Net;
+using System.Net.Http;
 using System.Net.Security;
 using System.Net.WebSockets;
 using System.Security.Cryptography.X509Certificates;
@@ -40,11 +42,18 @@ namespace Garmedor.Sis.Sics.Clients
             webSocket.Options.RemoteCertificateValidationCallback = ValidateCertificate;
         }
 
+        private X509Certificate2 remoteCertificate;
+        private X509Certificate2 remoteTopCertificate;
+
         /// <summary>
         /// The top certificate of the server's chain at the last check (the server's own when the
-        /// chain ends there).
+        /// chain ends there). A top that is no root but names its issuer's certificate (authority
+        /// information access) gives that issuer, fetched from the server just accepted.
         /// </summary>
-        public X509Certificate2 RemoteRootCertificate { get; private set; }
+        public X509Certificate2 RemoteRootCertificate =>
+            remoteTopCertificate == null || remoteTopCertificate.SubjectName.RawData.SequenceEqual(remoteTopCertificate.IssuerName.RawData)
+                ? remoteTopCertificate
+                : DownloadIssuer(remoteTopCertificate) ?? remoteTopCertificate;
 
         public void Open(CancellationToken token)
         {
@@ -130,9 +139,32 @@ namespace Garmedor.Sis.Sics.Clients
 
         private bool ValidateCertificate(object sender, X509Certificate certificate, X509Chain chain, SslPolicyErrors sslPolicyErrors)
         {
-            RemoteRootCertificate = chain?.ChainElements.Count > 0 ? new X509Certificate2(chain.ChainElements[chain.ChainElements.Count - 1].Certificate) : null;
+            remoteCertificate = new X509Certificate2(certificate);
+            remoteTopCertificate = chain?.ChainElements.Count > 0 ? new X509Certificate2(chain.ChainElements[chain.ChainElements.Count - 1].Certificate) : null;
             var callback = ServicePointManager.ServerCertificateValidationCallback;
             return callback != null ? callback(sender, certificate, chain, sslPolicyErrors) : sslPolicyErrors == SslPolicyErrors.None;
+        }
+
+        private X509Certificate2 DownloadIssuer(X509Certificate2 certificate)
+        {
+            var uri = certificate.Extensions.OfType<X509AuthorityInformationAccessExtension>().SelectMany(extension => extension.EnumerateCAIssuersUris()).FirstOrDefault();
+            if (uri == null)
+            {
+                return null;
+            }
+            using (var handler = new HttpClientHandler { ServerCertificateCustomValidationCallback = (message, serverCertificate, serverChain, errors) => serverCertificate.Equals(remoteCertificate) })
+            using (var client = new HttpClient(handler))
+            {
+                try
+                {
+                    return X509CertificateLoader.LoadCertificate(client.GetByteArrayAsync(uri).GetAwaiter().GetResult());
+                }
+                catch (Exception ex)
+                {
+                    logger.LogException(ex, "The issuer certificate could not be fetched.", LogEntryLevel.Warning);
+                    return null;
+                }
+            }
         }
 
         private void RaiseClosed()

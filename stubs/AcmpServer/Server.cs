@@ -5,6 +5,7 @@ using System.Linq;
 using System.Net;
 using System.Security.Cryptography;
 using System.Security.Cryptography.X509Certificates;
+using Microsoft.AspNetCore.Server.Kestrel.Https;
 using Microsoft.AspNetCore.Builder;
 using Microsoft.AspNetCore.Hosting;
 using Microsoft.AspNetCore.Hosting.Server;
@@ -55,10 +56,10 @@ namespace AcmpServer
         {
             Users = UserStore.Load(dataFile ?? Path.Combine(AppContext.BaseDirectory, "users.json"));
             Api = new PublicApi(Icql, new Store(Path.Combine(AppContext.BaseDirectory, "Data")));
-            var certificate = CreateCertificates();
+            X509Certificate2 certificate = null;
             var builder = WebApplication.CreateBuilder(new WebApplicationOptions { ContentRootPath = AppContext.BaseDirectory });
             builder.Logging.ClearProviders();
-            builder.WebHost.ConfigureKestrel(kestrel => kestrel.Listen(IPAddress.Loopback, port, listen => listen.UseHttps(certificate)));
+            builder.WebHost.ConfigureKestrel(kestrel => kestrel.Listen(IPAddress.Loopback, port, listen => listen.UseHttps(new HttpsConnectionAdapterOptions { ServerCertificateSelector = (connection, name) => certificate ??= CreateCertificates() })));
             app = builder.Build();
             app.UseWebSockets();
             app.Map("/", async context =>
@@ -73,6 +74,8 @@ namespace AcmpServer
                     await new SicsConnection(this, webSocket).Run(context.RequestAborted);
                 }
             });
+            // The CA is not sent in the TLS chain (it is its root); the server certificate names this address.
+            app.MapGet("/ca.cer", () => Results.Bytes(CaCertificate.Export(X509ContentType.Cert), "application/pkix-cert"));
             // File transfer through the HTTP proxy: the client's session id comes in SICS-SESSIONID.
             app.MapMethods("/rest/{kind}/{id}/file", new[] { "GET", "PUT" }, async (HttpContext context, string kind, string id) =>
             {
@@ -105,6 +108,7 @@ namespace AcmpServer
             app.StartAsync().GetAwaiter().GetResult();
             var address = app.Services.GetRequiredService<IServer>().Features.Get<IServerAddressesFeature>().Addresses.First();
             Port = new Uri(address).Port;
+            certificate = CreateCertificates();
         }
 
         /// <summary>
@@ -120,7 +124,8 @@ namespace AcmpServer
         }
 
         /// <summary>
-        /// A CA and a server certificate for localhost and 127.0.0.1 signed by it.
+        /// A CA and a server certificate for localhost and 127.0.0.1 signed by it, whose authority
+        /// information access names where the CA's certificate can be fetched.
         /// </summary>
         private X509Certificate2 CreateCertificates()
         {
@@ -139,6 +144,7 @@ namespace AcmpServer
             request.CertificateExtensions.Add(names.Build());
             request.CertificateExtensions.Add(new X509BasicConstraintsExtension(false, false, 0, false));
             request.CertificateExtensions.Add(new X509EnhancedKeyUsageExtension(new OidCollection { new Oid("1.3.6.1.5.5.7.3.1") }, false));
+            request.CertificateExtensions.Add(new X509AuthorityInformationAccessExtension(null, new[] { $"https://127.0.0.1:{Port}/ca.cer" }));
             using (var certificate = request.Create(CaCertificate, now.AddDays(-1), now.AddDays(90), Guid.NewGuid().ToByteArray()).CopyWithPrivateKey(key))
             {
                 return X509CertificateLoader.LoadPkcs12(certificate.Export(X509ContentType.Pkcs12), null);

@@ -36,10 +36,10 @@ namespace Garmedor.Tests.Host
         }
 
         /// <summary>Runs a command on the element of the page whose line holds the text.</summary>
-        private string On(string page, string command, string line, string value = null)
+        private string On(string page, string command, string line, string value = null, HostSession on = null)
         {
             var number = Regex.Match(page.Split('\n').First(l => l.Contains(line)), @"^\[(\d+)\]").Groups[1].Value;
-            return session.Run($"{command} {number}{(value == null ? "" : " " + value)}");
+            return (on ?? session).Run($"{command} {number}{(value == null ? "" : " " + value)}");
         }
 
         /// <summary>Accepts the privacy policy, skips the scan-login and signs in with the password, trusting the server.</summary>
@@ -59,7 +59,7 @@ namespace Garmedor.Tests.Host
         }
 
         [Fact]
-        public void First_run_leads_from_the_privacy_policy_to_the_dashboard_and_a_second_start_to_the_login()
+        public void First_run_leads_from_the_privacy_policy_to_the_dashboard_and_a_second_start_signs_in_from_the_login()
         {
             SignIn("admin");
 
@@ -72,6 +72,11 @@ namespace Garmedor.Tests.Host
             page = secondStart.WaitFor("== Log in ==");
             Assert.Contains("entry Server address: 127.0.0.1", page);
             Assert.Contains("entry User: admin", page);
+
+            // The server's CA saved on the first run is trusted now: no question, straight to the dashboard.
+            On(page, "type", "entry Password:", "admin", secondStart);
+            On(page, "tap", "button: Log in", on: secondStart);
+            Assert.DoesNotContain("Unknown certificate", secondStart.WaitFor("== Dashboard =="));
         }
 
         [Fact]
