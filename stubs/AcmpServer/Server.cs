@@ -39,7 +39,7 @@ namespace AcmpServer
         /// </summary>
         public Guid NodeId { get; } = Guid.NewGuid();
         public string NodeName { get; } = "AcmpServer";
-        public string SicsVersion { get; } = "1.7";
+        public string SicsVersion { get; set; } = "1.7";
 
         /// <summary>
         /// The CA that signed the server certificate (made at start, kept in memory only).
@@ -47,6 +47,8 @@ namespace AcmpServer
         public X509Certificate2 CaCertificate { get; private set; }
 
         public int Port { get; private set; }
+
+        private X509Certificate2 certificate;
 
         /// <summary>
         /// Starts listening on 127.0.0.1 (port 0 takes a free one, see Port); dataFile defaults to
@@ -56,7 +58,6 @@ namespace AcmpServer
         {
             Users = UserStore.Load(dataFile ?? Path.Combine(AppContext.BaseDirectory, "users.json"));
             Api = new PublicApi(Icql, new Store(Path.Combine(AppContext.BaseDirectory, "Data")));
-            X509Certificate2 certificate = null;
             var builder = WebApplication.CreateBuilder(new WebApplicationOptions { ContentRootPath = AppContext.BaseDirectory });
             builder.Logging.ClearProviders();
             builder.WebHost.ConfigureKestrel(kestrel => kestrel.Listen(IPAddress.Loopback, port, listen => listen.UseHttps(new HttpsConnectionAdapterOptions { ServerCertificateSelector = (connection, name) => certificate ??= CreateCertificates() })));
@@ -108,7 +109,8 @@ namespace AcmpServer
             app.StartAsync().GetAwaiter().GetResult();
             var address = app.Services.GetRequiredService<IServer>().Features.Get<IServerAddressesFeature>().Addresses.First();
             Port = new Uri(address).Port;
-            certificate = CreateCertificates();
+            // A restart of this server keeps its certificates, as a router keeps its own.
+            certificate ??= CreateCertificates();
         }
 
         /// <summary>

@@ -281,6 +281,9 @@ namespace Host
                 case ZXingScannerView scanner:
                     Line(scanner.IsScanning ? "camera: scanning (scan TEXT gives it a code)" : "camera: off");
                     return;
+                case ZXingBarcodeImageView barcode:
+                    Line($"{barcode.BarcodeFormat} code: {barcode.BarcodeValue}");
+                    return;
                 case WebView web:
                     Line("web page: " + ((web.Source as UrlWebViewSource)?.Url ?? Shorten((web.Source as HtmlWebViewSource)?.Html)));
                     return;
@@ -358,6 +361,7 @@ namespace Host
 
         private void WalkItems(ItemsView items)
         {
+            WalkHeader(items, (items as StructuredItemsView)?.Header);
             var source = items.ItemsSource?.Cast<object>().ToList() ?? new List<object>();
             var grouped = (items as GroupableItemsView)?.IsGrouped == true;
             if (source.Count == 0 && items.EmptyView != null)
@@ -378,6 +382,20 @@ namespace Host
                 else
                     WalkItem(items, entry);
             }
+            WalkHeader(items, (items as StructuredItemsView)?.Footer);
+        }
+
+        /// <summary>A list's header or footer view, joined to the list as a device's renderer does (so it takes the list's binding context).</summary>
+        private void WalkHeader(ItemsView items, object header)
+        {
+            if (!(header is View view))
+                return;
+            if (view.Parent != items)
+            {
+                items.AddLogicalChild(view);
+                Headless.Enable(view);
+            }
+            Walk(view, false);
         }
 
         private void WalkItem(ItemsView items, object item)

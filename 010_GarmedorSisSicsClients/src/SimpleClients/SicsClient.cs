@@ -152,7 +152,8 @@ namespace Garmedor.Sis.Sics.Clients.SimpleClients
         public void SetShouldDownloadCallback(Func<bool> shouldDownload) => this.shouldDownload = shouldDownload;
 
         /// <summary>
-        /// The CA certificate file for this endpoint in the certificate folder; null without a folder.
+        /// The CA certificate file for this endpoint in the certificate folder, named "server_port.crt" as the
+        /// app's connection settings look for it; null without a folder.
         /// </summary>
         public string GetCurrentCertificatePath()
         {
@@ -161,7 +162,7 @@ namespace Garmedor.Sis.Sics.Clients.SimpleClients
                 return null;
             }
             var uri = new UriBuilder(Endpoint);
-            return Path.Combine(certificateFolder, $"ca_{uri.Host.Trim('[', ']').Replace(':', '-')}_{uri.Port}.cer");
+            return Path.Combine(certificateFolder, $"{uri.Host.Trim('[', ']').Replace(':', '-')}_{uri.Port}.crt");
         }
 
         public void DeleteCurrentCaCertificate()
