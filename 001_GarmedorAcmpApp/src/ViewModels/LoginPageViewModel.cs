@@ -1,11 +1,15 @@
+using System.Collections.ObjectModel;
+using System.Linq;
 using System.Threading.Tasks;
 using System.Windows.Input;
+using Garmedor.Acmp.App.Libs.Interfaces;
 using Garmedor.Acmp.App.Libs.Interfaces.Barcode;
 using Garmedor.Acmp.App.Libs.Interfaces.Settings;
 using Garmedor.Acmp.App.Libs.Models;
 using Garmedor.Acmp.App.Models;
 using Garmedor.Acmp.App.Models.ViewModelOptions;
 using Garmedor.Acmp.App.Resources;
+using Garmedor.Acmp.Data;
 using Garmedor.Acmp.App.Services;
 using Garmedor.Logging;
 using Garmedor.Xamarin.DeviceServices;
@@ -30,6 +34,7 @@ namespace Garmedor.Acmp.App.ViewModels
         private readonly ISecureStorageService secureStorageService;
         private readonly IAppLinkService appLinkService;
         private readonly IPermissions permissionService;
+        private readonly IDashboardService dashboardService;
         private string errorMessage;
         private bool goBack;
         private bool autoLogin;
@@ -76,9 +81,11 @@ namespace Garmedor.Acmp.App.ViewModels
             ILoginService loginService,
             IAppSettings appSettings,
             ISecureStorageService secureStorageService,
-            IAppLinkService appLinkService)
+            IAppLinkService appLinkService,
+            IDashboardService dashboardService)
             : base(navigationService, options)
         {
+            this.dashboardService = dashboardService;
             this.loginService = loginService;
             this.appSettings = appSettings;
             this.connectionSettings = appSettings.ConnectionSettings;
@@ -189,7 +196,13 @@ namespace Garmedor.Acmp.App.ViewModels
                     return;
                 }
 
+                // The recently used items of this run belong to the user signed in before; the new
+                // user gets his own back.
+                if (dashboardService.LastUsedItems.Count > 0)
+                    dashboardService.SaveDashboardToLastUser(connectionSettings.LastUsedAcmpServer, connectionSettings.LastUsedUserName, connectionSettings.LastCredentialType);
                 SaveConnection();
+                var dashboard = appSettings.UserDashboards.FirstOrDefault(d => d.Server == connectionSettings.LastUsedAcmpServer && d.Username == connectionSettings.LastUsedUserName && d.CredentialType == connectionSettings.LastCredentialType);
+                dashboardService.LastUsedItems = new ObservableCollection<AcmpData>(dashboard?.Items ?? new System.Collections.Generic.List<AcmpData>());
             }
 
             var parameters = new NavigationParameters();
@@ -205,6 +218,9 @@ namespace Garmedor.Acmp.App.ViewModels
             }
             else
             {
+                // An app link's query (a search text or an id) goes to its page.
+                if (appLinkService.IsValid && !string.IsNullOrEmpty(appLinkService.Operation))
+                    parameters.Add(appLinkService.Operation, appLinkService.Query);
                 await NavigateAsync(appLinkService.IsValid && !string.IsNullOrEmpty(appLinkService.NavigationPath) ? appLinkService.NavigationPath : "/Menu/Nav/Dashboard", parameters);
             }
         }
