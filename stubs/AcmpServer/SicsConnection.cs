@@ -19,7 +19,7 @@ namespace AcmpServer
     /// Handshake (headers as text frames): ConnectionReady, the client's request, for acmp2 a
     /// ConnectionSalt and the client's hash, then ConnectionAck or ConnectionRefused. Afterwards
     /// every binary frame is a SicsTunnelProtocol: each message is acknowledged by Id, an ICQL
-    /// publish is answered with a publish of the same Id, a log-out ends session and token.
+    /// publish is answered with a publish of the same Id, a log-out ends session, token and connection.
     /// </summary>
     internal class SicsConnection
     {
@@ -182,6 +182,7 @@ namespace AcmpServer
                     {
                         server.Users.LogOut(session, logOut.Token);
                         Console.WriteLine($"Logged out: {session.Username}");
+                        return;
                     }
                     else if (message is MsgCommand_Publish publish && publish.Tag?.ToUpper().Contains("ICQL") == true)
                     {
