@@ -120,7 +120,8 @@ namespace AcmpServer
 
         public void Stop()
         {
-            app?.StopAsync().GetAwaiter().GetResult();
+            // Open connections are ended at once, as a router that goes down ends them.
+            app?.StopAsync(new System.Threading.CancellationToken(true)).GetAwaiter().GetResult();
             app?.DisposeAsync().AsTask().GetAwaiter().GetResult();
             app = null;
         }
