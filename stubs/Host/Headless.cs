@@ -258,6 +258,11 @@ namespace Host
         public static void Load(Application application, MainThread mainThread)
         {
             application.DescendantAdded += (sender, e) => Enable(e.Element);
+            application.PropertyChanged += (sender, e) =>
+            {
+                if (e.PropertyName == nameof(Application.MainPage))
+                    Enable(application.MainPage);
+            };
             Enable(application.MainPage);
             // As a device's renderers do: the pages that come into view appear, those covered disappear.
             var shown = new List<Page>();

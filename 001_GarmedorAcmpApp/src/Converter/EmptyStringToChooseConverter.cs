@@ -16,9 +16,9 @@ namespace Garmedor.Acmp.App.Converter
             return string.IsNullOrEmpty(text) ? TextResources.ResourceManager.GetString("Choose") : text;
         }
 
-        public object ConvertBack(object value, Type targetType, object parameter, CultureInfo culture)
-        {
-            throw new NotImplementedException();
-        }
+        /// <summary>
+        /// The field is chosen through a selection page, never typed, so nothing flows back.
+        /// </summary>
+        public object ConvertBack(object value, Type targetType, object parameter, CultureInfo culture) => Binding.DoNothing;
     }
 }

@@ -107,7 +107,8 @@ namespace Prism.Navigation
             var navigationPage = current as NavigationPage ?? current.Parent as NavigationPage;
             current = PageTree.Displayed(current);
             var stack = navigationPage?.Navigation.NavigationStack.ToList() ?? new List<Page> { current };
-            if (back >= stack.Count && back > 0)
+            // "../Page" may remove the whole stack, the page shown included, as the new page takes its place.
+            if (back > stack.Count - (rest.Count == 0 ? 1 : 0) && back > 0)
                 throw new InvalidOperationException($"Cannot go back {back} page(s) from '{PageNavigationRegistry.GetName(current)}'.");
             var leftPages = stack.Skip(stack.Count - back).ToList();
 

@@ -58,7 +58,7 @@ namespace Garmedor.Acmp.App.ViewModels.Queries
             base.OnNavigatedTo(parameters);
 
             // A query passed in under "Query" skips the list and opens its tickets directly.
-            if(parameters.TryGetValue<QueryDataInfo>("Query", out var query))
+            if(parameters.TryGetValue<QueryDataInfo>("Query", out var query) && query != null)
             {
                 await NavigateAsync("Tickets", new NavigationParameters { { "Query", query } });
             }

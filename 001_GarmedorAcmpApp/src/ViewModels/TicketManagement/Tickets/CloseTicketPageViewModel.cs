@@ -340,7 +340,12 @@ namespace Garmedor.Acmp.App.ViewModels.TicketManagement.Tickets
             // GoBack runs after the busy block is released, and only when the close succeeded; on
             // failure the page stays open with its input.
             if(success)
+            {
+                // The linked-ticket list leaves its multi-select with the page, so that it no
+                // longer takes the back key.
+                TicketsList.IsMultiSelect = false;
                 await NavigationService.GoBackAsync();
+            }
         }
 
         async Task<Boolean> SendCloseTicket()
