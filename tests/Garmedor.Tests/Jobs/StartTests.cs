@@ -158,8 +158,8 @@ namespace Garmedor.Tests.Jobs
             page = session.WaitFor("== Log in ==");
             On(page, "type", "entry Password:", "admin");
             On(page, "tap", "button: Log in");
-            // Back on the list, the search runs again and opens the one asset found.
-            session.WaitFor("== PC-001 ==");
+            // Back on the list, the search runs again and shows the one asset found.
+            session.WaitFor("item: PC-001");
         }
 
         [Fact]
