@@ -37,6 +37,7 @@ namespace AcmpServer
             this.api = api;
             data = api.Store.Load<Seed>("Assets");
             var store = api.Store;
+            var states = store.Load<LoginArea.Seed>("Login").AppSettings.AssetStates;
 
             api.Handle<TGetAssetTypeListRequest_V1>((request, session) =>
             {
@@ -63,6 +64,16 @@ namespace AcmpServer
                 {
                     var existing = Find(saved.Id);
                     api.Demand(session, (existing == null ? RightIds.AddRights : RightIds.EditRights)[typeof(Asset)]);
+                    if (existing != null)
+                    {
+                        // A multi-edit sends the ticked fields only: what the save leaves out keeps its value.
+                        var old = (TAsset_V1)(Asset)existing;
+                        foreach (var property in typeof(TAsset_V1).GetProperties().Where(p => p.GetValue(saved) == null))
+                        {
+                            property.SetValue(saved, property.GetValue(old));
+                        }
+                        saved.AssetTypeId = saved.AssetTypeId.GetGuid() == Guid.Empty ? existing.AssetTypeId : saved.AssetTypeId;
+                    }
                     saved.SingleFieldValues ??= new List<TCustomFieldValue_V1>();
                     saved.AssetLinks ??= new List<TAssetLink_V1>();
                     // Version 1 links carry no document source: the asset keeps the links it has.
@@ -71,6 +82,9 @@ namespace AcmpServer
                     TAsset_V4 asset = (Asset)saved;
                     asset.Id = PublicApi.IdOrNew(saved.Id);
                     asset.AssetType = data.AssetTypes.FirstOrDefault(t => PublicApi.Same(t.Id, asset.AssetTypeId))?.FullPath;
+                    // Version 1 carries the state's id only: its captions come from the app settings.
+                    var state = states.FirstOrDefault(s => PublicApi.Same(s.Id, asset.AssetStateId));
+                    (asset.AssetStateEN, asset.AssetStateDE) = (state?.Caption_en, state?.Caption_de);
                     asset.Rental = existing?.Rental ?? new TRentalInfo_V1 { Id = Guid.NewGuid(), IsLent = false };
                     asset.DocumentLinks = existing?.DocumentLinks ?? new List<TDocumentLink_V2>();
                     if (existing == null && (asset.AutoGenerateInventoryNumber ?? false) && string.IsNullOrEmpty(asset.InventoryNumber))
@@ -152,7 +166,8 @@ namespace AcmpServer
             foreach (var (asset, rental) in changes)
             {
                 asset.Rental = rental.IsLent == true ? rental : new TRentalInfo_V1 { Id = asset.Rental.Id, RentalId = asset.Rental.RentalId, IsLent = false, LentToContactId = asset.Rental.LentToContactId, LentDate = asset.Rental.LentDate, LentReturnDate = rental.LentReturnDate };
-                api.Store.Changed(asset.Id);
+                // The collection's details list the rental state of its assets.
+                api.Store.Changed(new[] { asset.Id, asset.AssetCollectionId }.Where(id => id != null && !id.IsNull).Select(id => id.GetGuid()).ToArray());
             }
             return response;
         }

@@ -408,7 +408,7 @@ namespace Host
         /// <summary>The view an item template makes for an item, kept while the list shows it.</summary>
         private View ItemView(ItemsView items, object item, DataTemplate template)
         {
-            var views = itemViews.GetOrCreateValue(items);
+            var views = itemViews.GetValue(items, _ => new Dictionary<object, View>(ReferenceEqualityComparer.Instance)); // items may equal by id: a reloaded one gets its own view
             if (!views.TryGetValue(item, out var view))
             {
                 if (template is DataTemplateSelector selector)

@@ -16,9 +16,12 @@ namespace Garmedor.Acmp.App.Converter
             return string.IsNullOrEmpty(text) ? TextResources.ResourceManager.GetString("Choose") : text;
         }
 
+        /// <summary>
+        /// The field only shows a choice made elsewhere: nothing is written back.
+        /// </summary>
         public object ConvertBack(object value, Type targetType, object parameter, CultureInfo culture)
         {
-            throw new NotImplementedException();
+            return Binding.DoNothing;
         }
     }
 }

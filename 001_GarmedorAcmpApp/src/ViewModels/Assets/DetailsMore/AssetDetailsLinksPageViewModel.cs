@@ -74,7 +74,7 @@ namespace Garmedor.Acmp.App.ViewModels.Assets.DetailsMore
         {
             // A null criteria or an empty Guid both count as empty, so no search runs until an
             // asset id has arrived.
-            return criteria?.AssetId == default;
+            return (criteria?.AssetId ?? default) == default;
         }
 
         protected override bool ShouldSearch(TicketAssetSearchCriteria searchCriteria)
