@@ -154,7 +154,9 @@ namespace Garmedor.Tests.Jobs
         {
             var page = On(Search("-", "INV-00004"), "tap", "toolbar: InitiateSelectCommand");
             On(On(page, "tap", "item: Printer Floor 1"), "tap", "toolbar: Lend assets");
-            After(session.WaitFor("Please choose a contact."), "Lend to", "tap");
+            On(session.WaitFor("Please choose a contact."), "tap", "toolbar: SaveCommand");
+            session.WaitFor("Mandatory fields missing");
+            After(session.Run("answer OK"), "Lend to", "tap");
             On(session.WaitFor("== Select a contact =="), "tap", "item: Carl Customer");
             On(session.WaitFor("button: Carl Customer"), "tap", "toolbar: SaveCommand");
             Assert.Contains("Printer Floor 1 | Printer | INV-00003 | Lent", session.WaitFor("INV-00003 | Lent"));
@@ -163,6 +165,15 @@ namespace Garmedor.Tests.Jobs
             On(session.WaitFor("== Return"), "tap", "toolbar: SaveCommand");
             page = Search("Printer", "INV-00003");
             Assert.DoesNotContain("Lent", page);
+        }
+
+        [Fact]
+        public void Lending_a_single_asset_that_is_lent_already_is_refused()
+        {
+            var page = On(Search("-", "INV-00004"), "tap", "toolbar: InitiateSelectCommand");
+            On(On(page, "tap", "item: Laptop Pool 1"), "tap", "toolbar: Lend assets");
+            Assert.Contains("The asset is already lent and cannot be lent again.", session.WaitFor("-- alert: Asset already lent --"));
+            session.Run("answer OK");
         }
 
         [Fact]
