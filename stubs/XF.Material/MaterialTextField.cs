@@ -96,7 +96,6 @@ namespace XF.Material.Forms.UI
             {
                 case MaterialTextFieldInputType.Choice:
                 case MaterialTextFieldInputType.SingleImmediateChoice:
-                case MaterialTextFieldInputType.Select:
                 case MaterialTextFieldInputType.Dropdown:
                     var picker = new Picker { ItemDisplayBinding = ChoicesBindingName, HorizontalOptions = LayoutOptions.FillAndExpand };
                     picker.SetBinding(Picker.TitleProperty, Bind(nameof(ChoicesTitle)));
@@ -106,6 +105,7 @@ namespace XF.Material.Forms.UI
                     input = picker;
                     break;
                 case MaterialTextFieldInputType.CommandChoice:
+                case MaterialTextFieldInputType.Select:
                 case MaterialTextFieldInputType.Command:
                 case MaterialTextFieldInputType.Custom:
                     var button = new Button { HorizontalOptions = LayoutOptions.FillAndExpand };

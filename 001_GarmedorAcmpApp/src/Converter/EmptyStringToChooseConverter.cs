@@ -18,7 +18,9 @@ namespace Garmedor.Acmp.App.Converter
 
         public object ConvertBack(object value, Type targetType, object parameter, CultureInfo culture)
         {
-            throw new NotImplementedException();
+            // Bindings write the shown text back; the "Choose" placeholder goes back as an empty text.
+            var text = value as string;
+            return text == TextResources.ResourceManager.GetString("Choose") ? string.Empty : text;
         }
     }
 }

@@ -62,7 +62,7 @@ namespace Garmedor.Acmp.App.ViewModels
                 Action handled = null;
                 handled = () =>
                 {
-                    RaisePropertyChanged();
+                    RaisePropertyChanged(nameof(Item));
                     context.Handled -= handled;
                 };
                 context.Handled += handled;
@@ -77,7 +77,7 @@ namespace Garmedor.Acmp.App.ViewModels
             DeleteCommand = new DelegateCommand<DeleteContext>(context =>
             {
                 context.Handle();
-                RaisePropertyChanged();
+                RaisePropertyChanged(nameof(Item));
             });
         }
 

@@ -1,0 +1,105 @@
+using System;
+using System.IO;
+using System.Linq;
+using System.Net;
+using System.Net.Security;
+using System.Text.RegularExpressions;
+using Garmedor.Tests.Sics;
+using Host;
+using Xunit;
+
+namespace Garmedor.Tests.Jobs
+{
+    /// <summary>
+    /// Master-data jobs (contacts, locations, related records) used through the host against the stand-in server.
+    /// </summary>
+    [Collection(AcmpServerCollection.Name)]
+    public sealed class MasterDataTests : IDisposable
+    {
+        private readonly RemoteCertificateValidationCallback fixtureCheck = ServicePointManager.ServerCertificateValidationCallback;
+        private readonly string dataFolder = Path.Combine(Path.GetTempPath(), "garmedor-host-" + Guid.NewGuid());
+        private readonly HostSession session = new HostSession();
+
+        public MasterDataTests(AcmpServerFixture fixture)
+        {
+            ServicePointManager.ServerCertificateValidationCallback = AcmpServerFixture.AppCheck;
+            session.Start(dataFolder);
+            On(session.WaitFor("== Privacy policy =="), "tap", "button: Accept");
+            On(session.WaitFor("== First steps =="), "tap", "link: Skip");
+            var page = session.WaitFor("== Log in ==");
+            On(page, "type", "entry Server address:", "127.0.0.1");
+            On(page, "type", "entry Port:", fixture.Server.Port.ToString());
+            On(page, "type", "entry User:", "admin");
+            On(page, "type", "entry Password:", "admin");
+            On(page, "tap", "button: Log in");
+            session.WaitFor("-- alert: Unknown certificate --");
+            session.Run("answer Yes");
+            session.WaitFor("== Dashboard ==");
+        }
+
+        public void Dispose()
+        {
+            ServicePointManager.ServerCertificateValidationCallback = fixtureCheck;
+            Directory.Delete(dataFolder, true);
+        }
+
+        /// <summary>Runs a command on the first element of the page whose line holds the text.</summary>
+        private string On(string page, string command, string line, string value = null)
+        {
+            var number = Regex.Match(page.Split('\n').First(l => l.Contains(line)), @"^\[(\d+)\]").Groups[1].Value;
+            return session.Run($"{command} {number}{(value == null ? "" : " " + value)}");
+        }
+
+        private string OpenFromMenu(string entry, string title)
+        {
+            On(session.Run("tap 1"), "tap", "item: " + entry);
+            return session.WaitFor($"== {title} ==");
+        }
+
+        [Fact]
+        public void A_new_contact_takes_a_picked_location_is_saved_and_deleted_again()
+        {
+            On(OpenFromMenu("Contacts", "Contacts"), "tap", "toolbar: AddItemCommand");
+            var page = session.WaitFor("entry First name:");
+            On(page, "type", "entry First name:", "Paula");
+            On(page, "type", "entry Last name:", "Picked");
+            On(page, "tap", "button: Choose");
+            On(session.WaitFor("== Select a location =="), "tap", "item: Room 101");
+
+            // The picked location shows in its field once back on the form.
+            page = session.WaitFor("entry First name: Paula");
+            Assert.Contains("button: Room 101", page);
+            On(page, "tap", "toolbar: SaveCommand");
+
+            On(session.WaitFor("item: Paula Picked"), "tap", "item: Paula Picked");
+            page = session.WaitFor("== Paula Picked ==");
+            Assert.Contains("link: Room 101", page);
+            On(page, "tap", "toolbar: DeleteItemCommand");
+            session.WaitFor("-- alert: Confirmation needed --");
+            session.Run("answer Yes");
+            session.WaitFor("== Contacts ==");
+            // The list cache asks the server for changes at most every 5 s (CacheListService); after that the
+            // contact is gone.
+            System.Threading.Thread.Sleep(5000);
+            OpenFromMenu("Companies", "Companies");
+            Assert.DoesNotContain("Paula Picked", OpenFromMenu("Contacts", "Contacts"));
+            Assert.Empty(session.Errors);
+        }
+
+        [Fact]
+        public void Editing_a_contact_fills_the_form_and_a_location_lists_its_contact_persons()
+        {
+            OpenFromMenu("Contacts", "Contacts");
+            On(session.WaitFor("item: Carl Customer"), "tap", "item: Carl Customer");
+            On(session.WaitFor("== Carl Customer =="), "tap", "toolbar: EditItemCommand");
+            var page = session.WaitFor("entry First name: Carl");
+            Assert.Contains("button: Example Services GmbH", page);
+            Assert.Empty(session.Errors);
+
+            session.Run("back");
+            On(OpenFromMenu("Locations", "Locations"), "tap", "item: Room 101");
+            On(session.WaitFor("button: Contact persons (1)"), "tap", "button: Contact persons");
+            Assert.Contains("item: Anna Admin | Room owner", session.WaitFor("== Contact persons =="));
+        }
+    }
+}
