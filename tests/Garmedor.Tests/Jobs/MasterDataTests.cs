@@ -87,7 +87,7 @@ namespace Garmedor.Tests.Jobs
         }
 
         [Fact]
-        public void Editing_a_contact_fills_the_form_and_a_location_lists_its_contact_persons()
+        public void Editing_a_contact_fills_the_form_a_location_lists_its_contact_persons_and_a_contract_is_read_only()
         {
             OpenFromMenu("Contacts", "Contacts");
             On(session.WaitFor("item: Carl Customer"), "tap", "item: Carl Customer");
@@ -100,6 +100,9 @@ namespace Garmedor.Tests.Jobs
             On(OpenFromMenu("Locations", "Locations"), "tap", "item: Room 101");
             On(session.WaitFor("button: Contact persons (1)"), "tap", "button: Contact persons");
             Assert.Contains("item: Anna Admin | Room owner", session.WaitFor("== Contact persons =="));
+
+            On(OpenFromMenu("Contracts", "Contracts"), "tap", "item: Printer maintenance");
+            Assert.DoesNotContain("toolbar: DeleteItemCommand", session.WaitFor("Yearly printer service"));
         }
     }
 }

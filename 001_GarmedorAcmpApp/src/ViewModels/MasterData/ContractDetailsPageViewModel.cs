@@ -55,6 +55,9 @@ namespace Garmedor.Acmp.App.ViewModels.MasterData
                                                     async item => await ExecuteSubItemTappedCommandAsync(item));
         }
 
+        // Contracts are read only: no data store deletes them.
+        protected override bool CanDeleteItemCommand() => false;
+
         protected async Task ExecuteSubItemTappedCommandAsync(ContractInfo item)
         {
             using(Logger.TrackMethod())
