@@ -104,5 +104,23 @@ namespace Garmedor.Tests.Jobs
             On(OpenFromMenu("Contracts", "Contracts"), "tap", "item: Printer maintenance");
             Assert.DoesNotContain("toolbar: DeleteItemCommand", session.WaitFor("Yearly printer service"));
         }
+
+        [Fact]
+        public void A_document_of_an_asset_downloads_and_offers_no_delete()
+        {
+            OpenFromMenu("Contacts", "Contacts");
+            On(session.WaitFor("item: Anna Admin"), "tap", "item: Anna Admin");
+            On(session.WaitFor("tab: Assets"), "tap", "tab: Assets");
+            On(session.WaitFor("item: PC-001"), "tap", "item: PC-001");
+            On(session.WaitFor("tab: More"), "tap", "tab: More");
+            On(session.WaitFor("item: Documents"), "tap", "item: Documents");
+            On(session.WaitFor("item: Invoice PC-001"), "tap", "item: Invoice PC-001");
+
+            var page = session.WaitFor("button: Download");
+            Assert.DoesNotContain("toolbar: DeleteItemCommand", page);
+            On(page, "tap", "button: Download");
+            session.WaitFor("button: Share");
+            Assert.Empty(session.Errors);
+        }
     }
 }

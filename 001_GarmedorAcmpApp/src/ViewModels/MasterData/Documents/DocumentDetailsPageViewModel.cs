@@ -208,6 +208,9 @@ namespace Garmedor.Acmp.App.ViewModels.MasterData.Documents
         {
         }
 
+        // No data store deletes documents, and no delete right is kept for them.
+        protected override bool CanDeleteItemCommand() => false;
+
         protected override async Task SetItem(Document item)
         {
             // The link info is fetched again on every item load, before the base class publishes
