@@ -106,7 +106,7 @@ namespace Garmedor.Tests.Jobs
         }
 
         [Fact]
-        public void A_document_of_an_asset_downloads_and_offers_no_delete()
+        public void A_document_of_an_asset_downloads_takes_a_new_file_and_offers_no_delete()
         {
             OpenFromMenu("Contacts", "Contacts");
             On(session.WaitFor("item: Anna Admin"), "tap", "item: Anna Admin");
@@ -119,7 +119,20 @@ namespace Garmedor.Tests.Jobs
             var page = session.WaitFor("button: Download");
             Assert.DoesNotContain("toolbar: DeleteItemCommand", page);
             On(page, "tap", "button: Download");
-            session.WaitFor("button: Share");
+            page = session.WaitFor("button: Replace file");
+
+            // The same file again, so the server's document stays as seeded for other tests.
+            var ask = global::Xamarin.Essentials.StandIn.AskFilePath;
+            global::Xamarin.Essentials.StandIn.AskFilePath = _ => System.Threading.Tasks.Task.FromResult(Path.Combine(AppContext.BaseDirectory, "Data", "Documents", "invoice-pc-001.txt"));
+            try
+            {
+                On(page, "tap", "button: Replace file");
+                Assert.DoesNotContain("-- alert:", session.Render());
+            }
+            finally
+            {
+                global::Xamarin.Essentials.StandIn.AskFilePath = ask;
+            }
             Assert.Empty(session.Errors);
         }
     }
