@@ -64,7 +64,7 @@ namespace Garmedor.Tests.Jobs
             On(page, "type", "entry First name:", "Paula");
             On(page, "type", "entry Last name:", "Picked");
             On(page, "tap", "button: Choose");
-            On(session.WaitFor("== Select a location =="), "tap", "item: Room 101");
+            On(session.WaitFor("item: Room 101"), "tap", "item: Room 101");
 
             // The picked location shows in its field once back on the form.
             page = session.WaitFor("entry First name: Paula");
@@ -97,11 +97,13 @@ namespace Garmedor.Tests.Jobs
             Assert.Empty(session.Errors);
 
             session.Run("back");
-            On(OpenFromMenu("Locations", "Locations"), "tap", "item: Room 101");
+            OpenFromMenu("Locations", "Locations");
+            On(session.WaitFor("item: Room 101"), "tap", "item: Room 101");
             On(session.WaitFor("button: Contact persons (1)"), "tap", "button: Contact persons");
             Assert.Contains("item: Anna Admin | Room owner", session.WaitFor("== Contact persons =="));
 
-            On(OpenFromMenu("Contracts", "Contracts"), "tap", "item: Printer maintenance");
+            OpenFromMenu("Contracts", "Contracts");
+            On(session.WaitFor("item: Printer maintenance"), "tap", "item: Printer maintenance");
             Assert.DoesNotContain("toolbar: DeleteItemCommand", session.WaitFor("Yearly printer service"));
         }
 
