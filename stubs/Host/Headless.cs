@@ -277,6 +277,8 @@ namespace Host
         {
             if (element is VisualElement visual)
                 visual.IsPlatformEnabled = true;
+            if (element is WebView webView)
+                WebEditor.Attach(webView);
             foreach (var child in ((IElementController)element)?.LogicalChildren ?? Enumerable.Empty<Element>())
                 Enable(child);
         }

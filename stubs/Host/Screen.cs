@@ -281,6 +281,9 @@ namespace Host
                 case ZXingScannerView scanner:
                     Line(scanner.IsScanning ? "camera: scanning (scan TEXT gives it a code)" : "camera: off");
                     return;
+                case WebView web when WebEditor.Content(web) is string content:
+                    Number("web editor: " + content, null, value => WebEditor.Type(web, value));
+                    return;
                 case WebView web:
                     Line("web page: " + ((web.Source as UrlWebViewSource)?.Url ?? Shorten((web.Source as HtmlWebViewSource)?.Html)));
                     return;
@@ -405,10 +408,10 @@ namespace Host
             Walk(view, true);
         }
 
-        /// <summary>The view an item template makes for an item, kept while the list shows it.</summary>
+        /// <summary>The view an item template makes for an item (that object, not an equal one reloaded), kept while the list shows it.</summary>
         private View ItemView(ItemsView items, object item, DataTemplate template)
         {
-            var views = itemViews.GetOrCreateValue(items);
+            var views = itemViews.GetValue(items, _ => new Dictionary<object, View>(ReferenceEqualityComparer.Instance));
             if (!views.TryGetValue(item, out var view))
             {
                 if (template is DataTemplateSelector selector)

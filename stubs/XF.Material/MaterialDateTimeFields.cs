@@ -15,7 +15,8 @@ namespace XF.Material.Forms.UI
 
         public MaterialDateField()
         {
-            picker.DateSelected += (s, e) => Date = e.NewDate;
+            // Only a date picked is written back, not the bound value's day that the picker shows.
+            picker.DateSelected += (s, e) => { if (Date?.Date != e.NewDate) Date = e.NewDate; };
             var clear = new Button { Text = "clear", Command = new Command(() => Date = null) };
             clear.SetBinding(IsVisibleProperty, Bind(nameof(ClearIconIsVisible)));
             SetInput(picker, clear);

@@ -160,7 +160,7 @@ namespace Garmedor.Acmp.App.Extensions
                 foreach (var a in newAttachments)
                 {
                     //Delete file if local only exists
-                    if (result)
+                    if (result && TicketAttachmentHelper.ExistsLocally(acmpService, Guid.Empty, a.FileName))
                         TicketAttachmentHelper.DeleteFromLocalCache(acmpService, Guid.Empty, a.FileName);
                 }
 

@@ -363,8 +363,9 @@ namespace Garmedor.Acmp.App.ViewModels
 			}
 
 			// Runs after the busy block is disposed, so the tap handler sees the idle state it
-			// requires. A single result opens directly unless the caller prevented navigation.
-			if (Items.Count == 1 && !preventNavigation)
+			// requires. A single result opens directly unless the caller prevented navigation or
+			// only refreshed the list (else coming back to it would open the item again).
+			if (Items.Count == 1 && !preventNavigation && !isRefreshing)
 			{
 				await ExecuteItemTappedCommand(Items[0]);
 			}

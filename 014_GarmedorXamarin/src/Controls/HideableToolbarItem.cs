@@ -57,25 +57,22 @@ namespace Garmedor.Xamarin.Controls
             var view = bindable as HideableToolbarItem;
             if (view.internalParent?.ToolbarItems is null) return;
             IList<ToolbarItem> items = view.internalParent.ToolbarItems;
-            if (newValue is bool boolNewValue)
+            if (newValue is bool)
             {
-                // The Contains checks keep the item from being added twice or removed when it is
-                // absent.
-                if (boolNewValue && !items.Contains(view))
+                // The collection is changed on the main thread, later: the Contains checks and
+                // the visibility then current keep the item from being added twice or removed
+                // when it is absent, also after several changes in a row.
+                Device.BeginInvokeOnMainThread(() =>
                 {
-                    // The collection is changed on the main thread, later than the check above.
-                    Device.BeginInvokeOnMainThread(() =>
+                    if (view.IsVisible && !items.Contains(view))
                     {
                         items.Add(view);
-                    });
-                }
-                else if (!boolNewValue && items.Contains(view))
-                {
-                    Device.BeginInvokeOnMainThread(() =>
+                    }
+                    else if (!view.IsVisible && items.Contains(view))
                     {
                         items.Remove(view);
-                    });
-                }
+                    }
+                });
             }
         }
     }

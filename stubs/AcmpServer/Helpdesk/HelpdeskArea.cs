@@ -18,6 +18,8 @@ namespace AcmpServer.Helpdesk
     public partial class HelpdeskArea : IArea
     {
         private const string NoResolution = "NO_RESOLUTION";
+        // The server's empty date: a ticket without a resubmission has it as the expiration date.
+        private static readonly DateTime NoDate = new DateTime(1899, 12, 30);
         private static readonly Guid SettingsKey = Guid.Parse("{35889059-A080-46C3-9EF2-291003102AEB}");
         private static readonly Guid QueriesKey = Guid.Parse("{AD69BECD-DAD4-400F-ACF4-77EFF74F10E2}");
         private static readonly Guid AssigneesKey = Guid.Parse("{608B5454-6708-4E35-8C65-E2518B362B3F}");
@@ -110,7 +112,7 @@ namespace AcmpServer.Helpdesk
         {
             var result = Copy<TTicket_V4>(ticket);
             result.Escalation ??= new TTicketEscalation_V1 { Id = new AcmpGuid((Guid?)null) };
-            result.Resubmission ??= new TTicketResubmission_V1();
+            result.Resubmission ??= new TTicketResubmission_V1 { ExpirationDate = NoDate };
             result.CustomFieldValues ??= new List<TCustomFieldValue_V1>();
             result.ResolutionId ??= NoResolution;
             result.TotalWorkingTimeMinutes = (int)data.WorkingTimes.Where(w => Same(w.TicketId, ticket.ID)).Sum(w => (w.EndDate - w.StartDate).TotalMinutes);
@@ -178,7 +180,7 @@ namespace AcmpServer.Helpdesk
 
         private int Saved(HdTicket ticket)
         {
-            // The client sends an empty requester, assignee or resubmission for none.
+            // The client sends an empty requester, assignee or resubmission (or its empty date) for none.
             if (ticket.Requester?.ID?.IsNull != false)
             {
                 ticket.Requester = null;
@@ -187,7 +189,7 @@ namespace AcmpServer.Helpdesk
             {
                 ticket.Assignee = null;
             }
-            if ((ticket.Resubmission?.ExpirationDate ?? default) == default)
+            if ((ticket.Resubmission?.ExpirationDate ?? default) is var date && (date == default || date == NoDate))
             {
                 (ticket.Resubmission, ticket.ScheduledForResubmission) = (null, false);
             }

@@ -1,11 +1,13 @@
 // Stands in for Prism: shows a registered dialog view, with its view model, as a modal page over the
 // current page. The view model is told when the dialog opens; when it asks to close and CanCloseDialog
-// allows it, the page goes, OnDialogClosed is called and the caller gets the result parameters.
+// allows it, the page goes, the page under it gets OnNavigatedTo, OnDialogClosed is called and the caller
+// gets the result parameters.
 using System;
 using System.Collections.Concurrent;
 using System.Collections.Generic;
 using System.Linq;
 using Prism.Ioc;
+using Prism.Navigation;
 using Prism.Navigation.Xaml;
 using Xamarin.Forms;
 
@@ -49,6 +51,8 @@ namespace Prism.Services.Dialogs
                         dialog.RequestClose -= requestClose;
                         if (PageTree.AppNavigation.ModalStack.LastOrDefault() == page)
                             await PageTree.Pop(() => PageTree.AppNavigation.PopModalAsync(false));
+                        // As on the phone, the page under the dialog is navigated to again (before the caller hears).
+                        PageTree.Invoke<INavigatedAware>(PageTree.Top(), a => a.OnNavigatedTo(new NavigationParameters()));
                         dialog.OnDialogClosed();
                         callback?.Invoke(new DialogResult { Parameters = result });
                     }

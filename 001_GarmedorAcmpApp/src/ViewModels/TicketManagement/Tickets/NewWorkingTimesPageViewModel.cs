@@ -275,7 +275,7 @@ namespace Garmedor.Acmp.App.ViewModels.TicketManagement.Tickets
                 WorkingTime = (TicketWorkingTime)item.Clone();
             }
 
-            RaisePropertyChanged();
+            RaisePropertyChanged(string.Empty);
         }
         #endregion
     }
