@@ -284,6 +284,9 @@ namespace Host
                 case ZXingBarcodeImageView barcode:
                     Line($"{barcode.BarcodeFormat} code: {barcode.BarcodeValue}");
                     return;
+                case WebView web when WebEditor.Content(web) is string content:
+                    Number("web editor: " + content, null, value => WebEditor.Type(web, value));
+                    return;
                 case WebView web:
                     Line("web page: " + ((web.Source as UrlWebViewSource)?.Url ?? Shorten((web.Source as HtmlWebViewSource)?.Html)));
                     return;
@@ -423,10 +426,10 @@ namespace Host
             Walk(view, true);
         }
 
-        /// <summary>The view an item template makes for an item, kept while the list shows it.</summary>
+        /// <summary>The view an item template makes for an item (that object, not an equal one reloaded), kept while the list shows it.</summary>
         private View ItemView(ItemsView items, object item, DataTemplate template)
         {
-            var views = itemViews.GetValue(items, _ => new Dictionary<object, View>(ReferenceEqualityComparer.Instance)); // items may equal by id: a reloaded one gets its own view
+            var views = itemViews.GetValue(items, _ => new Dictionary<object, View>(ReferenceEqualityComparer.Instance));
             if (!views.TryGetValue(item, out var view))
             {
                 if (template is DataTemplateSelector selector)
