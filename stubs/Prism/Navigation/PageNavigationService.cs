@@ -21,6 +21,8 @@ namespace Prism.Navigation
     internal class PageNavigationService : INavigationService, IPageAware
     {
         private readonly IContainerProvider container;
+        // The application whose container made this service: its navigation from the root sets that one's main page.
+        private readonly Application application = Application.Current;
 
         public Page Page { get; set; }
 
@@ -83,7 +85,6 @@ namespace Prism.Navigation
         {
             var root = await CreateChain(segments, parameters, shown);
             var left = PageTree.Top();
-            var application = Application.Current;
             while (application.MainPage?.Navigation.ModalStack.Count > 0)
                 await PageTree.Pop(() => application.MainPage.Navigation.PopModalAsync(false));
             application.MainPage = root;

@@ -112,6 +112,7 @@ namespace Garmedor.Tests.Jobs
             var page = session.WaitFor("== New asset ==");
             On(page, "type", "entry Name:", "NB-900");
             After(session.Render(), "Asset collection", "tap");
+            On(session.WaitFor("== Select an asset collection =="), "tap", "item: Workplace 101");
             page = session.WaitFor("button: Workplace 101");
             Assert.Matches(@"\] Location\n\[\d+\] button: Room 101\n", page);
             On(On(page, "tap", "tab: Custom fields"), "type", "entry Asset tag colour", "green");
@@ -213,7 +214,8 @@ namespace Garmedor.Tests.Jobs
         [Fact]
         public void Asset_collection_is_lent_and_returned_as_a_whole()
         {
-            On(Menu("Asset collections", "Workplace 101"), "tap", "toolbar: Lend collection");
+            On(Menu("Asset collections", "Asset collections"), "tap", "item: Workplace 101");
+            On(session.WaitFor("== Workplace 101 =="), "tap", "toolbar: Lend collection");
             After(session.WaitFor("Please choose a contact."), "Lend to", "tap");
             On(session.WaitFor("== Select a contact =="), "tap", "item: Carl Customer");
             On(session.WaitFor("button: Carl Customer"), "tap", "toolbar: SaveCommand");
