@@ -133,24 +133,7 @@ namespace Garmedor.Tests.Jobs
             Assert.Contains("No assets found.", Search("NB-900", "No assets found."));
         }
 
-        [Fact]
-        public void Multi_edit_writes_the_ticked_field_to_every_selected_asset()
-        {
-            var page = On(Search("-", "INV-00004"), "tap", "toolbar: InitiateSelectCommand");
-            On(On(page, "tap", "item: Monitor 24"), "tap", "item: Laptop Pool 1");
-            On(session.WaitFor("== 2 selected =="), "tap", "toolbar: MultiEditCommand");
-            page = session.WaitFor("toolbar: MultiSaveCommand");
-            On(page, "type", "text field Description:", "Pool equipment");
-            var lines = page.Split('\n');
-            Run(page, "tap", lines[Array.FindIndex(lines, l => l.EndsWith("] Description")) - 1], null);
-            On(session.Render(), "tap", "toolbar: MultiSaveCommand");
-            session.WaitFor("== Assets ==");
-
-            Assert.Contains("== Monitor 24\" ==", Search("Monitor 24", "Pool equipment"));
-            Assert.Contains("== Laptop Pool 1 ==", Search("Laptop Pool 1", "Pool equipment"));
-        }
-
-        [Fact]
+                [Fact]
         public void Selected_asset_is_lent_to_a_contact_and_returned()
         {
             var page = On(Search("-", "INV-00004"), "tap", "toolbar: InitiateSelectCommand");

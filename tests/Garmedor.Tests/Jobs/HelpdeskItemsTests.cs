@@ -80,7 +80,8 @@ namespace Garmedor.Tests.Jobs
         public void Dispose()
         {
             ServicePointManager.ServerCertificateValidationCallback = fixtureCheck;
-            Server.Stop();
+            // The server runs on with the process: stopped, it would send the app still signed in to it to its
+            // login page while the next test class starts its own app.
             Directory.Delete(dataFolder, true);
         }
     }
