@@ -133,7 +133,7 @@ namespace Garmedor.Tests.Jobs
             Assert.Contains("No assets found.", Search("NB-900", "No assets found."));
         }
 
-                [Fact]
+        [Fact]
         public void Selected_asset_is_lent_to_a_contact_and_returned()
         {
             var page = On(Search("-", "INV-00004"), "tap", "toolbar: InitiateSelectCommand");
