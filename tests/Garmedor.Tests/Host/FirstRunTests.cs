@@ -37,10 +37,7 @@ namespace Garmedor.Tests.Host
 
         /// <summary>Runs a command on the element of the page whose line holds the text.</summary>
         private string On(string page, string command, string line, string value = null, HostSession on = null)
-        {
-            var number = Regex.Match(page.Split('\n').First(l => l.Contains(line)), @"^\[(\d+)\]").Groups[1].Value;
-            return (on ?? session).Run($"{command} {number}{(value == null ? "" : " " + value)}");
-        }
+            => (on ?? session).On(page, command, line, value);
 
         /// <summary>Accepts the privacy policy, skips the scan-login and signs in with the password, trusting the server.</summary>
         private void SignIn(string password)

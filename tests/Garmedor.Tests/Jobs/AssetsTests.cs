@@ -47,12 +47,12 @@ namespace Garmedor.Tests.Jobs
 
         /// <summary>Runs a command on the first element of the page whose line holds the text.</summary>
         private static string On(string page, string command, string line, string value = null)
-            => Run(page, command, page.Split('\n').First(l => l.Contains(line)), value);
+            => session.On(page, command, line, value);
 
         /// <summary>Runs a command on the element shown right after the label.</summary>
         private static string After(string page, string label, string command, string value = null)
         {
-            var lines = page.Split('\n');
+            var lines = (page.Contains("] " + label + "\n") ? page : session.WaitFor("] " + label + "\n")).Split('\n');
             return Run(page, command, lines[Array.FindIndex(lines, l => l.EndsWith("] " + label)) + 1], value);
         }
 
@@ -131,6 +131,23 @@ namespace Garmedor.Tests.Jobs
             session.WaitFor("Do you really want to delete NB-900?");
             session.Run("answer Yes");
             Assert.Contains("No assets found.", Search("NB-900", "No assets found."));
+        }
+
+        [Fact]
+        public void Multi_edit_writes_the_ticked_field_to_every_selected_asset()
+        {
+            var page = On(Search("-", "INV-00004"), "tap", "toolbar: InitiateSelectCommand");
+            On(On(page, "tap", "item: Monitor 24"), "tap", "item: Laptop Pool 1");
+            On(session.WaitFor("== 2 selected =="), "tap", "toolbar: MultiEditCommand");
+            page = session.WaitFor("toolbar: MultiSaveCommand");
+            On(page, "type", "text field Description:", "Pool equipment");
+            var lines = page.Split('\n');
+            Run(page, "tap", lines[Array.FindIndex(lines, l => l.EndsWith("] Description")) - 1], null);
+            On(session.Render(), "tap", "toolbar: MultiSaveCommand");
+            session.WaitFor("== Assets ==");
+
+            Assert.Contains("== Monitor 24\" ==", Search("Monitor 24", "Pool equipment"));
+            Assert.Contains("== Laptop Pool 1 ==", Search("Laptop Pool 1", "Pool equipment"));
         }
 
         [Fact]

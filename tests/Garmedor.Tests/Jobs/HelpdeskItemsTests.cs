@@ -43,22 +43,11 @@ namespace Garmedor.Tests.Jobs
 
         /// <summary>Runs a command on the element of the page whose line holds the text.</summary>
         public string On(string page, string command, string line, string value = null)
-        {
-            var number = Regex.Match(page.Split('\n').First(l => l.Contains(line)), @"^\[(\d+)\]").Groups[1].Value;
-            return Session.Run($"{command} {number}{(value == null ? "" : " " + value)}");
-        }
+            => Session.On(page, command, line, value);
 
-        /// <summary>Waits for the line, then runs the command on it, again while the host refuses it (still disabled).</summary>
+        /// <summary>Waits for the line, then runs the command on it.</summary>
         public string When(string line, string command = "tap", string value = null)
-        {
-            for (var tries = 0; ; tries++)
-            {
-                var page = On(Session.WaitFor(line), command, line, value);
-                if (!page.StartsWith("! ") || tries == 50)
-                    return page;
-                Thread.Sleep(200);
-            }
-        }
+            => On(Session.WaitFor(line), command, line, value);
 
         /// <summary>Opens a menu entry.</summary>
         public string Menu(string entry)
@@ -164,6 +153,8 @@ namespace Garmedor.Tests.Jobs
             app.When("item: Tickets");
             app.Session.WaitFor("item: 1002 - Toner low on the floor 1 printer");
             app.Session.Run("back");
+            // The ticket reloads on coming back; the tab's items answer once it is idle.
+            app.Session.WaitFor("toolbar: Working time");
             app.When("item: Assets");
             app.Session.WaitFor("item: Printer Floor 1");
         }
@@ -206,6 +197,7 @@ namespace Garmedor.Tests.Jobs
             app.When("web editor:", "type", "<p>Toner is empty.</p>");
             app.When("toolbar: AddTextModuleCommand");
             app.When("item: Restart");
+            app.Session.WaitFor("Please restart the device and try again.");
             app.When("toolbar: AddCommand");
             app.Session.WaitFor("web editor: <p>Toner is empty.</p>Please restart the device and try again.");
             app.When("toolbar: SaveCommand");

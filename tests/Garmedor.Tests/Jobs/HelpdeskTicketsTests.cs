@@ -67,10 +67,7 @@ namespace Garmedor.Tests.Jobs
 
         /// <summary>Runs a command on the element of the page whose line holds the text.</summary>
         private string On(string page, string command, string line, string value = null)
-        {
-            var number = Regex.Match(page.Split('\n').First(l => l.Contains(line)), @"^\[(\d+)\]").Groups[1].Value;
-            return session.Run($"{command} {number}{(value == null ? "" : " " + value)}");
-        }
+            => session.On(page, command, line, value);
 
         private string Menu(string item) => On(On(session.Render(), "tap", "menu (opens it)"), "tap", "item: " + item);
 
