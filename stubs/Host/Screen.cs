@@ -198,7 +198,7 @@ namespace Host
                     RenderPage(navigation.CurrentPage, toolbar.Concat(navigation.ToolbarItems).ToList());
                     break;
                 case TabbedPage tabbed:
-                    Line($"== {tabbed.Title} ==");
+                    Line($"== {tabbed.Title} =={(tabbed.IsBusy ? " (busy)" : "")}");
                     foreach (var tab in tabbed.Children)
                         Number($"tab: {tab.Title}{(tab == tabbed.CurrentPage ? " (shown)" : "")}", () => tabbed.CurrentPage = tab);
                     RenderPage(tabbed.CurrentPage, toolbar.Concat(tabbed.ToolbarItems).ToList());
@@ -290,6 +290,9 @@ namespace Host
                 case WebView web:
                     Line("web page: " + ((web.Source as UrlWebViewSource)?.Url ?? Shorten((web.Source as HtmlWebViewSource)?.Html)));
                     return;
+                case RefreshView refresh when refresh.IsRefreshing:
+                    Line("(busy)");
+                    break;
             }
             if (tap != null)
                 Number("tap: " + Summary(element), tap);

@@ -137,17 +137,18 @@ namespace Garmedor.Tests.Jobs
         public void Multi_edit_writes_the_ticked_field_to_every_selected_asset()
         {
             var page = On(Search("-", "INV-00004"), "tap", "toolbar: InitiateSelectCommand");
-            On(On(page, "tap", "item: Monitor 24"), "tap", "item: Laptop Pool 1");
+            On(On(page, "tap", "item: PC-001"), "tap", "item: Laptop Pool 1");
             On(session.WaitFor("== 2 selected =="), "tap", "toolbar: MultiEditCommand");
-            page = session.WaitFor("toolbar: MultiSaveCommand");
-            On(page, "type", "text field Description:", "Pool equipment");
+            // The custom fields of the type both assets share show once the assets have loaded.
+            On(session.WaitFor("toolbar: MultiSaveCommand"), "tap", "tab: Custom fields");
+            page = On(On(session.WaitFor("Asset tag colour"), "tap", "tab: General"), "type", "text field Description:", "Workplace equipment");
             var lines = page.Split('\n');
             Run(page, "tap", lines[Array.FindIndex(lines, l => l.EndsWith("] Description")) - 1], null);
             On(session.Render(), "tap", "toolbar: MultiSaveCommand");
             session.WaitFor("== Assets ==");
 
-            Assert.Contains("== Monitor 24\" ==", Search("Monitor 24", "Pool equipment"));
-            Assert.Contains("== Laptop Pool 1 ==", Search("Laptop Pool 1", "Pool equipment"));
+            Assert.Contains("== PC-001 ==", Search("PC-001", "Workplace equipment"));
+            Assert.Contains("== Laptop Pool 1 ==", Search("Laptop Pool 1", "Workplace equipment"));
         }
 
         [Fact]
