@@ -226,12 +226,16 @@ namespace Garmedor.Acmp.App
         public bool HandleOpenUrlFromBackground(string url)
         {
             // A link arriving while the app runs is accepted only when a connection exists and the
-            // parse yields a non-empty navigation path. Otherwise false is returned and the link
-            // is ignored.
+            // parse yields a non-empty navigation path; its page then opens with its operation and
+            // query, as after the login. Otherwise false is returned and the link is ignored.
             if (Container.Resolve<IAcmpService>().IsConnected)
             {
                 if (appLinkService.TryParse(url) && !string.IsNullOrEmpty(appLinkService.NavigationPath))
                 {
+                    var parameters = new NavigationParameters();
+                    if (!string.IsNullOrEmpty(appLinkService.Operation))
+                        parameters.Add(appLinkService.Operation, appLinkService.Query);
+                    Device.BeginInvokeOnMainThread(async () => await NavigationService.NavigateAsync(appLinkService.NavigationPath, parameters));
                     return true;
                 }
             }

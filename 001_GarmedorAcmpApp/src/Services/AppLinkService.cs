@@ -68,7 +68,7 @@ namespace Garmedor.Acmp.App.Services
                 // The pattern matches from the first key on; group 5 keeps the rest of the string,
                 // so "s=foo&x=1" gives the query "foo&x=1".
                 var queryResult = Regex.Match(uri.Query.Substring(1), @"((([a-zA-z]+)=)((.+)(&|)))");
-                Query = queryResult.Groups[QueryGroup].Value;
+                Query = Uri.UnescapeDataString(queryResult.Groups[QueryGroup].Value);
 
                 string operationResult;
                 // An unknown key such as "q" makes the whole link invalid instead of being

@@ -194,5 +194,14 @@ namespace Garmedor.Tests.Jobs
             // The search finds one asset, whose details open.
             session.WaitFor("== PC-001 ==");
         }
+
+        [Fact]
+        public void An_app_link_opened_while_signed_in_opens_its_page()
+        {
+            SignIn(fixture.Server.Port);
+            // The id as the server writes it, in braces.
+            session.Run("open acmp://contacts?id={A5000000-0000-4000-8000-000000000003}");
+            session.WaitFor("== Carl Customer ==");
+        }
     }
 }
