@@ -30,7 +30,7 @@ namespace Garmedor.Tests.Controls
             var node = new StringNodeViewModelFactory(Validators).Create(new SchemaString());
             node.Require();
 
-            Assert.Equal("erforderlich", ErrorOf(node));
+            Assert.Equal("required", ErrorOf(node));
             Assert.False(node.Valid);
 
             node.Value = "PC-042";
@@ -44,6 +44,8 @@ namespace Garmedor.Tests.Controls
             var node = new IntegerNodeViewModelFactory(Validators).Create(new SchemaInteger { Minimum = 0, Maximum = 10 });
 
             node.NumberValue = "42";
+            Assert.Equal("Value should be between 0 and 10. Current value: 42", ErrorOf(node));
+            CultureInfo.CurrentUICulture = CultureInfo.GetCultureInfo("de");
             Assert.Equal("Wert sollte zwischen 0 und 10 liegen. Aktueller Wert: 42", ErrorOf(node));
 
             node.NumberValue = "7";
@@ -59,7 +61,7 @@ namespace Garmedor.Tests.Controls
 
             node.NumberValue = "5a";
 
-            Assert.Equal("Kein gültiger Wert", ErrorOf(node));
+            Assert.Equal("Not a valid value", ErrorOf(node));
             Assert.Equal("5", node.NumberValue);
         }
 
@@ -69,7 +71,7 @@ namespace Garmedor.Tests.Controls
             var node = new IpAddressV4NodeViewModel(Validators.Create(), false);
 
             node.Value = "192.168.1.300";
-            Assert.Equal("Die eingegebene IP-Adresse ist ungültig.", ErrorOf(node));
+            Assert.Equal("The IP address entered is invalid.", ErrorOf(node));
 
             Assert.True(node.TryParseAcmpData("192168001010"));
             Assert.Equal("192.168.1.10", node.Value);
@@ -80,7 +82,7 @@ namespace Garmedor.Tests.Controls
         public void A_currency_value_is_rounded_to_cents_and_no_value_is_out_of_range()
         {
             var node = new CurrencyNodeViewModel("EUR", Validators.Create(), false, 0m, 1000m);
-            Assert.Equal("Wert sollte zwischen 0 und 1000 liegen. Aktueller Wert: ", ErrorOf(node));
+            Assert.Equal("Value should be between 0 and 1000. Current value: ", ErrorOf(node));
 
             node.NumberValue = "12.345";
 
