@@ -12,7 +12,7 @@ namespace Garmedor.Xamarin.Prism.ControlsGenerator.Nodes.Templates
 	public partial class EditableEnumTemplate : DataTemplate
 	{
       /// <summary>
-      /// Bound item must expose IsEditable, Source, SelectedIndex, Value and StringValue.
+      /// Bound item must expose IsEditable, Source, SelectedIndex and Value.
       /// </summary>
       public EditableEnumTemplate()
 		{

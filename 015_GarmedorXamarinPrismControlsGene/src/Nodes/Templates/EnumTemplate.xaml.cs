@@ -7,7 +7,7 @@ namespace Garmedor.Xamarin.Prism.ControlsGenerator.Nodes.Templates
     public partial class EnumTemplate : DataTemplate
     {
         /// <summary>
-        /// Bound item: an EnumNodeViewModel (Source, SelectedIndex, StringValue).
+        /// Bound item: an EnumNodeViewModel (Source, SelectedIndex, Value).
         /// </summary>
         public EnumTemplate()
         {
