@@ -86,14 +86,14 @@ namespace Garmedor.Acmp.App.ViewModels.Settings
             // its second argument.
             var observable = new ObservableCollection<NodeViewModel>();
             observable.Add(new BoolNodeViewModel(propertyValidatorFactory.Create(), false) { Value = true, Name = "Bool" });
-            observable.Add(new CurrencyNodeViewModel(acmpSettingsProvider.CurrencyCode, propertyValidatorFactory.Create(), false, decimal.MinValue, decimal.MaxValue) { Name = "Currency", Value = 20.4M });
+            observable.Add(new CurrencyNodeViewModel(acmpSettingsProvider.CurrencyCode, propertyValidatorFactory.Create(), false, decimal.MinValue, decimal.MaxValue) { Name = "Currency", NumberValue = "20.40" });
             observable.Add(new DateNodeViewModel(propertyValidatorFactory.Create(), false) { Name = "Date Only", Value = DateTime.Now });
             observable.Add(new DateTimeNodeViewModel(propertyValidatorFactory.Create(), false) { Name = "Date and Time", Date = DateTime.Now, Time = DateTime.Now.TimeOfDay });
             observable.Add(new EnumNodeViewModel(new[] { "Value1", "Value2", "Value3", "Value4" }, propertyValidatorFactory.Create(), false) { Name = "Enumeration" });
             observable.Add(new HyperlinkNodeViewModel(propertyValidatorFactory.Create(), hyperlinkService, false, null) { Name = "Hyperlink", Value = "https://google.com" });
             observable.Add(new IpAddressV4NodeViewModel(propertyValidatorFactory.Create(), false, null) { Name = "IPv4" });
             observable.Add(new IpAddressV6NodeViewModel(propertyValidatorFactory.Create(), false, null) { Name = "IPv6", Value = "::1" });
-            observable.Add(new MemoryNodeViewModel(propertyValidatorFactory.Create(), false) { Name = "Memory", Value = 20L, SelectedIndex = 2 });
+            observable.Add(new MemoryNodeViewModel(propertyValidatorFactory.Create(), false) { Name = "Memory", NumberValue = "20", SelectedIndex = 2 });
             // NumberValue is set as a string, so the sample value goes through the same text
             // parsing as user input.
             observable.Add(new IntegerNodeViewModel(propertyValidatorFactory.Create(), false, 0,200) { Name = "Integer number (0-200)", NumberValue = "100" });
