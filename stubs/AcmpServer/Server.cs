@@ -1,4 +1,4 @@
-// Stands in for the router and the management server: a WebSocket/HTTPS server on 127.0.0.1 with a certificate made at start.
+// Stands in for the router and the management server: a WebSocket/HTTPS server on 127.0.0.1 with certificates kept in a file beside the data file.
 using System;
 using System.IO;
 using System.Linq;
@@ -42,7 +42,8 @@ namespace AcmpServer
         public string SicsVersion { get; set; } = "1.7";
 
         /// <summary>
-        /// The CA that signed the server certificate (made at start, kept in memory only).
+        /// The CA that signed the server certificate (made at the first start on a port, then read from the
+        /// certificate file).
         /// </summary>
         public X509Certificate2 CaCertificate { get; private set; }
 
@@ -50,17 +51,22 @@ namespace AcmpServer
 
         private X509Certificate2 certificate;
 
+        private string certificateFile;
+
         /// <summary>
         /// Starts listening on 127.0.0.1 (port 0 takes a free one, see Port); dataFile defaults to
-        /// users.json beside the program.
+        /// users.json beside the program. The certificates for a given port are kept in certificates-PORT.pfx
+        /// beside the data file; a free port is not the same at the next start, so it keeps none.
         /// </summary>
         public void Start(int port, string dataFile = null)
         {
-            Users = UserStore.Load(dataFile ?? Path.Combine(AppContext.BaseDirectory, "users.json"));
+            dataFile ??= Path.Combine(AppContext.BaseDirectory, "users.json");
+            Users = UserStore.Load(dataFile);
+            certificateFile = port == 0 ? null : Path.Combine(Path.GetDirectoryName(Path.GetFullPath(dataFile)), $"certificates-{port}.pfx");
             Api = new PublicApi(Icql, new Store(Path.Combine(AppContext.BaseDirectory, "Data")));
             var builder = WebApplication.CreateBuilder(new WebApplicationOptions { ContentRootPath = AppContext.BaseDirectory });
             builder.Logging.ClearProviders();
-            builder.WebHost.ConfigureKestrel(kestrel => kestrel.Listen(IPAddress.Loopback, port, listen => listen.UseHttps(new HttpsConnectionAdapterOptions { ServerCertificateSelector = (connection, name) => certificate ??= CreateCertificates() })));
+            builder.WebHost.ConfigureKestrel(kestrel => kestrel.Listen(IPAddress.Loopback, port, listen => listen.UseHttps(new HttpsConnectionAdapterOptions { ServerCertificateSelector = (connection, name) => certificate ??= KeptCertificates() })));
             app = builder.Build();
             app.UseWebSockets();
             app.Map("/", async context =>
@@ -110,13 +116,13 @@ namespace AcmpServer
             var address = app.Services.GetRequiredService<IServer>().Features.Get<IServerAddressesFeature>().Addresses.First();
             Port = new Uri(address).Port;
             // A restart of this server keeps its certificates, as a router keeps its own.
-            certificate ??= CreateCertificates();
+            certificate ??= KeptCertificates();
         }
 
         /// <summary>
-        /// Blocks until Ctrl+C or SIGTERM.
+        /// Blocks until Ctrl+C or SIGTERM; Stop() then ends the server at once.
         /// </summary>
-        public void WaitForShutdown() => app.WaitForShutdownAsync().GetAwaiter().GetResult();
+        public void WaitForShutdown() => app.Lifetime.ApplicationStopping.WaitHandle.WaitOne();
 
         public void Stop()
         {
@@ -127,10 +133,21 @@ namespace AcmpServer
         }
 
         /// <summary>
-        /// A CA and a server certificate for localhost and 127.0.0.1 signed by it, whose authority
-        /// information access names where the CA's certificate can be fetched.
+        /// The server certificate from the certificate file, made (and written there) when there is none;
+        /// sets CaCertificate.
         /// </summary>
-        private X509Certificate2 CreateCertificates()
+        private X509Certificate2 KeptCertificates()
+        {
+            var certificates = X509CertificateLoader.LoadPkcs12Collection(File.Exists(certificateFile) ? File.ReadAllBytes(certificateFile) : CreateCertificates(), null);
+            CaCertificate = certificates.First(kept => kept.Subject == kept.Issuer);
+            return certificates.First(kept => kept.Subject != kept.Issuer);
+        }
+
+        /// <summary>
+        /// A CA and a server certificate for localhost and 127.0.0.1 signed by it, whose authority
+        /// information access names where the CA's certificate can be fetched, as PKCS#12.
+        /// </summary>
+        private byte[] CreateCertificates()
         {
             var now = DateTimeOffset.UtcNow;
             var caKey = ECDsa.Create(ECCurve.NamedCurves.nistP256);
@@ -150,7 +167,12 @@ namespace AcmpServer
             request.CertificateExtensions.Add(new X509AuthorityInformationAccessExtension(null, new[] { $"https://127.0.0.1:{Port}/ca.cer" }));
             using (var certificate = request.Create(CaCertificate, now.AddDays(-1), now.AddDays(90), Guid.NewGuid().ToByteArray()).CopyWithPrivateKey(key))
             {
-                return X509CertificateLoader.LoadPkcs12(certificate.Export(X509ContentType.Pkcs12), null);
+                var pkcs12 = new X509Certificate2Collection { CaCertificate, certificate }.Export(X509ContentType.Pkcs12);
+                if (certificateFile != null)
+                {
+                    File.WriteAllBytes(certificateFile, pkcs12);
+                }
+                return pkcs12;
             }
         }
     }
