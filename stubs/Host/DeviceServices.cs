@@ -1,6 +1,6 @@
 // Stands in for the Android project's device services (002 HardwareNavigationService, OrientationService,
-// DeviceSecurityService, ImageConversionService) and the toast and status bar a device has: each prints what
-// the phone would do.
+// DeviceSecurityService, ImageConversionService, ToastService, StatusBarService): each prints what the phone
+// would do.
 using System;
 using System.Drawing;
 using System.IO;

@@ -1,5 +1,5 @@
-// Stands in for the Android project's AndroidInitializer (002 MainActivity.cs:78), which 002 names but does not
-// hold: the platform's services, registered after Prism's own types and before the app's.
+// Stands in for the Android project's AndroidInitializer (002 AndroidInitializer.cs): the platform's services,
+// registered after Prism's own types and before the app's.
 using Garmedor.Acmp.App.Services;
 using Garmedor.Xamarin.DeviceServices;
 using Prism;
