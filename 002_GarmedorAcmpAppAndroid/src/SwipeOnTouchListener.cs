@@ -15,8 +15,7 @@ namespace Garmedor.Acmp.App.Android
         private GestureDetector? gestureDetector;
 
         /// <summary>
-        /// Assumes gestureDetector was assigned before the first touch, because the null-forgiving
-        /// call throws otherwise.
+        /// gestureDetector is set by the constructor (SwipeOnTouchListener.Gestures.cs).
         /// </summary>
         public bool OnTouch(View? v, MotionEvent? e)
         {
