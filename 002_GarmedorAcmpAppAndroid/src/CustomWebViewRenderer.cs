@@ -3,6 +3,8 @@ using Android.Content;
 using Xamarin.Forms;
 using Xamarin.Forms.Platform.Android;
 
+[assembly: ExportRenderer(typeof(WebView), typeof(Garmedor.Acmp.App.Android.CustomWebViewRenderer))]
+
 namespace Garmedor.Acmp.App.Android
 {
     public class CustomWebViewRenderer : WebViewRenderer

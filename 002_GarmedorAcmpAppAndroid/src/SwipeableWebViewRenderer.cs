@@ -6,6 +6,8 @@ using Android.Views;
 using Xamarin.Forms;
 using Xamarin.Forms.Platform.Android;
 
+[assembly: ExportRenderer(typeof(SwipeableWebView), typeof(Garmedor.Acmp.App.Android.SwipeableWebViewRenderer))]
+
 namespace Garmedor.Acmp.App.Android
 {
     /// <summary>
