@@ -32,10 +32,10 @@ namespace XF.Material.Forms.UI
             propertyChanged: (b, o, n) => ((MaterialTextField)b).Build());
         public static readonly BindableProperty ReturnTypeProperty = BindableProperty.Create(nameof(ReturnType), typeof(ReturnType), typeof(MaterialTextField), ReturnType.Default);
         public static readonly BindableProperty MaxLengthProperty = BindableProperty.Create(nameof(MaxLength), typeof(int), typeof(MaterialTextField), int.MaxValue);
-        // A new list of choices resets the picker's selection; the chosen value is kept where the new list holds it.
+        // A new list of choices resets the picker's selection; the chosen value is kept as it is.
         public static readonly BindableProperty ChoicesProperty = BindableProperty.Create(nameof(Choices), typeof(IList), typeof(MaterialTextField),
             propertyChanging: (b, o, n) => ((MaterialTextField)b).keptChoice = ((MaterialTextField)b).SelectedChoice,
-            propertyChanged: (b, o, n) => { if (n is IList choices && choices.Contains(((MaterialTextField)b).keptChoice)) ((MaterialTextField)b).SelectedChoice = ((MaterialTextField)b).keptChoice; });
+            propertyChanged: (b, o, n) => ((MaterialTextField)b).SelectedChoice = ((MaterialTextField)b).keptChoice);
         public static readonly BindableProperty SelectedChoiceProperty = BindableProperty.Create(nameof(SelectedChoice), typeof(object), typeof(MaterialTextField), null, BindingMode.TwoWay);
         public static readonly BindableProperty SelectedIndexProperty = BindableProperty.Create(nameof(SelectedIndex), typeof(int), typeof(MaterialTextField), -1, BindingMode.TwoWay);
         public static readonly BindableProperty ChoicesTitleProperty = BindableProperty.Create(nameof(ChoicesTitle), typeof(string), typeof(MaterialTextField));

@@ -163,11 +163,16 @@ namespace Garmedor.Tests.Jobs
             var page = Search("toner", "== Toner low on the floor 1 printer ==");
             page = On(page, "tap", "toolbar: EditItemCommand");
             page = session.WaitFor("entry Title: Toner low");
+            On(page, "tap", "button: 1st Level Support"); // back from the picker, the pick lists are built anew
+            On(session.WaitFor("item: viewer"), "tap", "item: viewer");
+            page = session.WaitFor("button: viewer");
             On(page, "type", "entry Title:", "Toner empty");
             On(page, "pick", "picker Select a state:", "Waiting");
             On(page, "tap", "toolbar: SaveCommand");
 
-            Assert.Contains("] Waiting\n", session.WaitFor("== Toner empty =="));
+            page = session.WaitFor("== Toner empty ==");
+            Assert.Contains("] Waiting\n", page);
+            Assert.Contains("] viewer\n", page);
         }
 
         [Fact]
