@@ -100,7 +100,7 @@ namespace AcmpServer.Helpdesk
         private TContactInfo_V1 Me(SicsSession session)
         {
             var assignee = data.Assignees.FirstOrDefault(a => string.Equals(a.Username, session.Username, StringComparison.OrdinalIgnoreCase));
-            return new TContactInfo_V1 { ID = assignee?.Id ?? AcmpGuid.HashToAcmpGuid(session.Username), Name = assignee?.Name ?? session.Username, FullName = assignee?.Name ?? session.Username, IsUser = true };
+            return new TContactInfo_V1 { ID = assignee?.Id ?? AcmpGuid.HashToAcmpGuid(session.Username), Name = assignee?.FullName ?? session.Username, FullName = assignee?.FullName ?? session.Username, IsUser = true };
         }
 
         /// <summary>

@@ -41,12 +41,15 @@ namespace AcmpServer.Helpdesk
     }
 
     /// <summary>
-    /// An assignee; a user's entry names the login it belongs to.
+    /// An assignee; a user's entry names the login it belongs to and the user's full name.
     /// </summary>
     public class HdAssignee : TAssigneeInfo_V1
     {
         [XmlAttribute]
         public string Username { get; set; }
+
+        [XmlAttribute]
+        public string FullName { get; set; }
     }
 
     /// <summary>
