@@ -29,7 +29,7 @@ namespace AcmpServer.Helpdesk
             api.Handle<TGetTicketCommentRequest_V2>((request, session) =>
             {
                 var comment = data.Comments.FirstOrDefault(c => Same(c.ID, request.CommentId));
-                return comment == null ? NotFound<TGetTicketCommentResponse_V2>() : new TGetTicketCommentResponse_V2 { Comment = comment };
+                return comment == null ? NotFound<TGetTicketCommentResponse_V2>() : new TGetTicketCommentResponse_V2 { Comment = WithRecipients(comment) };
             });
             api.Handle<TSaveTicketCommentRequest_V2>((request, session) =>
             {
@@ -134,6 +134,20 @@ namespace AcmpServer.Helpdesk
             var info = Copy<TTicketCommentInfo_V1>(comment);
             (info.PreviewText, info.PreviewTextIsTruncated) = (text.Length > PreviewLength ? text.Substring(0, PreviewLength) : text, text.Length > PreviewLength);
             return info;
+        }
+
+        /// <summary>
+        /// The comment as the server records it: a recipient field it never got holds empty text.
+        /// </summary>
+        private static TTicketComment_V3 WithRecipients(TTicketComment_V3 comment)
+        {
+            comment.ExternalMail ??= string.Empty;
+            comment.ExternalRecepient ??= string.Empty;
+            comment.ExternalCC ??= string.Empty;
+            comment.PublicRecipient ??= string.Empty;
+            comment.PublicCC ??= string.Empty;
+            comment.PublicBCC ??= string.Empty;
+            return comment;
         }
 
         /// <summary>
