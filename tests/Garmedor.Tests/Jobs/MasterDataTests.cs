@@ -105,6 +105,29 @@ namespace Garmedor.Tests.Jobs
         }
 
         [Fact]
+        public void A_contact_person_added_on_a_company_edit_form_keeps_its_responsibility()
+        {
+            OpenFromMenu("Companies", "Companies");
+            On(session.WaitFor("item: Example Hardware Ltd"), "tap", "item: Example Hardware Ltd");
+            On(session.WaitFor("== Example Hardware Ltd =="), "tap", "toolbar: EditItemCommand");
+            On(session.WaitFor("entry Name: Example Hardware Ltd"), "tap", "button: Contact persons (0)");
+            On(session.WaitFor("toolbar: AddItemCommand"), "tap", "toolbar: AddItemCommand");
+            On(session.WaitFor("item: Anna Admin |"), "tap", "item: Anna Admin");
+            On(session.WaitFor("toolbar: SaveCommand"), "tap", "item: Anna Admin");
+            On(session.WaitFor("entry Responsibility:"), "type", "entry Responsibility:", "Purchasing");
+            On(session.WaitFor("entry Responsibility: Purchasing"), "tap", "button: Save");
+            On(session.WaitFor("toolbar: AddItemCommand"), "tap", "toolbar: SaveCommand");
+            On(session.WaitFor("entry Name: Example Hardware Ltd"), "tap", "toolbar: SaveCommand");
+
+            // Reopened, the company shows the contact person the server kept.
+            session.WaitFor("toolbar: EditItemCommand");
+            On(OpenFromMenu("Companies", "Companies"), "tap", "item: Example Hardware Ltd");
+            On(session.WaitFor("button: Contact persons (1)"), "tap", "button: Contact persons");
+            Assert.Contains("item: Anna Admin | Purchasing", session.WaitFor("== Contact persons =="));
+            Assert.Empty(session.Errors);
+        }
+
+        [Fact]
         public void A_document_of_an_asset_downloads_takes_a_new_file_and_offers_no_delete()
         {
             OpenFromMenu("Contacts", "Contacts");
