@@ -59,7 +59,10 @@ namespace Garmedor.Tests.Jobs
             On(OpenFromMenu("Contacts", "Contacts"), "tap", "toolbar: AddItemCommand");
             var page = session.WaitFor("entry First name:");
             On(page, "type", "entry First name:", "Paula");
-            On(page, "type", "entry Last name:", "Picked");
+            // Without a last name the form refuses the contact with the mandatory-field text.
+            On(session.WaitFor("entry First name: Paula"), "tap", "toolbar: SaveCommand");
+            Assert.Contains("This field is mandatory.", session.WaitFor("-- alert: Error --"));
+            page = On(session.Run("answer OK"), "type", "entry Last name:", "Picked");
             On(page, "tap", "button: Choose");
             On(session.WaitFor("item: Room 101"), "tap", "item: Room 101");
 
