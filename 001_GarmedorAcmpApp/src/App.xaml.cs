@@ -227,7 +227,8 @@ namespace Garmedor.Acmp.App
         {
             // A link arriving while the app runs is accepted only when a connection exists and the
             // parse yields a non-empty navigation path; its page then opens with its operation and
-            // query, as after the login. Otherwise false is returned and the link is ignored.
+            // query, as after the login, and the link is taken: a later login opens the dashboard.
+            // Otherwise false is returned and the link is ignored.
             if (Container.Resolve<IAcmpService>().IsConnected)
             {
                 if (appLinkService.TryParse(url) && !string.IsNullOrEmpty(appLinkService.NavigationPath))
@@ -235,7 +236,9 @@ namespace Garmedor.Acmp.App
                     var parameters = new NavigationParameters();
                     if (!string.IsNullOrEmpty(appLinkService.Operation))
                         parameters.Add(appLinkService.Operation, appLinkService.Query);
-                    Device.BeginInvokeOnMainThread(async () => await NavigationService.NavigateAsync(appLinkService.NavigationPath, parameters));
+                    var path = appLinkService.NavigationPath;
+                    appLinkService.TryParse(null);
+                    Device.BeginInvokeOnMainThread(async () => await NavigationService.NavigateAsync(path, parameters));
                     return true;
                 }
             }

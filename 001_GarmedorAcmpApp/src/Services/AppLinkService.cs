@@ -39,7 +39,8 @@ namespace Garmedor.Acmp.App.Services
         public bool TryParse(string url)
         {
             // IsValid is reset first, so a failed parse never leaves an earlier success visible.
-            // NavigationPath, Operation and Query keep their earlier values on failure.
+            // NavigationPath, Operation and Query keep their earlier values on failure; a link
+            // without a query has no operation and no query.
             IsValid = false;
             if (string.IsNullOrEmpty(url))
             {
@@ -86,6 +87,11 @@ namespace Garmedor.Acmp.App.Services
                 {
                     return false;
                 }
+            }
+            else
+            {
+                Operation = null;
+                Query = null;
             }
 
             NavigationPath = "/Menu/Nav/" + page + (queryPage != string.Empty ? "/" + queryPage : string.Empty);

@@ -218,10 +218,13 @@ namespace Garmedor.Acmp.App.ViewModels
             }
             else
             {
-                // An app link's query (a search text or an id) goes to its page.
+                // An app link's query (a search text or an id) goes to its page. The link is taken
+                // once: parsing no link leaves none valid, so a later login opens the dashboard.
                 if (appLinkService.IsValid && !string.IsNullOrEmpty(appLinkService.Operation))
                     parameters.Add(appLinkService.Operation, appLinkService.Query);
-                await NavigateAsync(appLinkService.IsValid && !string.IsNullOrEmpty(appLinkService.NavigationPath) ? appLinkService.NavigationPath : "/Menu/Nav/Dashboard", parameters);
+                var path = appLinkService.IsValid && !string.IsNullOrEmpty(appLinkService.NavigationPath) ? appLinkService.NavigationPath : "/Menu/Nav/Dashboard";
+                appLinkService.TryParse(null);
+                await NavigateAsync(path, parameters);
             }
         }
 

@@ -202,6 +202,17 @@ namespace Garmedor.Tests.Jobs
             // The id as the server writes it, in braces.
             session.Run("open acmp://contacts?id={A5000000-0000-4000-8000-000000000003}");
             session.WaitFor("== Carl Customer ==");
+
+            // A link without a query opens its list unfiltered, not with the search of the link before it.
+            session.Run("open acmp://locations?s=Building");
+            session.WaitFor("search Filter: Building");
+            session.Run("open acmp://contacts");
+            var page = session.WaitFor("item: Anna Admin");
+            Assert.Contains("search Filter: \n", page);
+
+            // The link was taken once: the next login opens the dashboard.
+            On(session.Run("tap 1"), "tap", "button: Log out");
+            LogIn(fixture.Server.Port, trust: false);
         }
     }
 }
