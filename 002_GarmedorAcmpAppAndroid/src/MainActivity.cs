@@ -15,7 +15,6 @@ using Garmedor.Xamarin;
 using Garmedor.Xamarin.DeviceServices;
 using Garmedor.Xamarin.Events;
 using Garmedor.Xamarin.Helpers;
-using Garmedor.Xamarin.Services;
 
 using Android.App;
 using Android.Content;
