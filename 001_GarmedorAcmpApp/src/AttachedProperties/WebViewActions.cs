@@ -61,7 +61,7 @@ namespace Garmedor.Acmp.App.AttachedProperties
 #pragma warning disable CA1416 // Validate platform compatibility
 #pragma warning disable RCS1186 // Use constant instead of field.
             if (bindable is WebView webView)
-                return new Func<string, Task>(async (text) => await webView.EvaluateJavaScriptAsync("insertText('" + EscapeScriptString(text).Replace("\n", "<br/>") + "');").ConfigureAwait(false));
+                return new Func<string, Task>(async (text) => await webView.EvaluateJavaScriptAsync("insertText('" + EscapeScriptString(text).Replace("\r", "").Replace("\n", "<br/>") + "');").ConfigureAwait(false));
 #pragma warning restore RCS1186 // Use constant instead of field.
 #pragma warning restore CA1416 // Validate platform compatibility
 
@@ -90,7 +90,7 @@ namespace Garmedor.Acmp.App.AttachedProperties
         private static object CreateDefaultInsertContent(BindableObject bindable)
         {
             if (bindable is WebView webView)
-                return new Action<string>((text) => webView.Eval("insertContent('" + EscapeScriptString(text) + "');"));
+                return new Action<string>((text) => webView.Eval("insertContent('" + EscapeScriptString(text)?.Replace("\r", "\\r").Replace("\n", "\\n") + "');"));
             else
                 return null;
         }
