@@ -178,13 +178,13 @@ namespace Garmedor.Acmp.App
             // Transient: a new AcmpItemKindsService is made on each resolve.
             registry.Register<IAcmpItemKindsService, AcmpItemKindsService>();
             
-            // This registration is bound to the interface. The next line resolves the concrete
-            // LoginCachingService type.
+            // This registration is bound to the interface. The next line resolves that same
+            // interface singleton.
             registry.RegisterSingleton<ILoginCachingService, LoginCachingService>();
-            // Resolves LoginCachingService immediately and adds it as an IClearableCache named
-            // after the type's full name, so a cache-clearing service can find every named
-            // IClearableCache.
-            registry.RegisterClearableCache<LoginCachingService>(provider);
+            // Resolves the ILoginCachingService singleton immediately and adds it as an
+            // IClearableCache named after LoginCachingService's full name, so a cache-clearing
+            // service can find every named IClearableCache.
+            registry.RegisterClearableCache<ILoginCachingService, LoginCachingService>(provider);
             
             registry.RegisterSingleton<IThemeService, ThemeService>();
             registry.RegisterSingleton<IDevice, Libs.Services.Device>();
@@ -209,9 +209,9 @@ namespace Garmedor.Acmp.App
             registry.RegisterSingleton<IHelpdeskSettings, HelpdeskSettings>();
             registry.RegisterSingleton<IMasterDataSettingsService, MasterDataSettingsService>();
             
-            // Like the login cache: HelpdeskSettings is resolved now and added as a named
-            // IClearableCache. Its own dependencies must be registered before this line.
-            registry.RegisterClearableCache<HelpdeskSettings>(provider);
+            // Like the login cache: the IHelpdeskSettings singleton is resolved now and added as a
+            // named IClearableCache. Its own dependencies must be registered before this line.
+            registry.RegisterClearableCache<IHelpdeskSettings, HelpdeskSettings>(provider);
             registry.RegisterSingleton<ICommandVersionService, CommandVersionService>();
 
             // Storage that, going by its name, is not meant to survive an app restart.
@@ -369,12 +369,13 @@ namespace Garmedor.Acmp.App
         }
 
         /// <summary>
-        /// Resolves T now and adds it as an IClearableCache named by typeof(T).FullName. The name
-        /// keeps different caches from clashing, so each type can appear only once.
+        /// Resolves the TService singleton now and adds it as an IClearableCache named by
+        /// typeof(T).FullName. The name keeps different caches from clashing, so each type can
+        /// appear only once.
         /// </summary>
-        private static void RegisterClearableCache<T>(this IContainerRegistry registry, IContainerProvider provider) where T: IClearableCache
+        private static void RegisterClearableCache<TService, T>(this IContainerRegistry registry, IContainerProvider provider) where T: TService, IClearableCache
         {
-            registry.RegisterInstance<IClearableCache>(provider.Resolve<T>(), typeof(T).FullName);
+            registry.RegisterInstance<IClearableCache>((IClearableCache)provider.Resolve<TService>(), typeof(T).FullName);
         }
 
         /// <summary>
