@@ -230,15 +230,15 @@ namespace Garmedor.Acmp.App.Controls
 
         private async Task UpdateContent()
         {
-            string html = await EvaluateJavaScriptAsync("getResult();").ConfigureAwait(false);
+            string html = await EvaluateJavaScriptAsync("getResult();");
 
             html = SanitizeBodyForAcmp(html);
 
             var htmlDoc = new HtmlDocument();
             htmlDoc.LoadHtml(html);
-            // Only the body's direct children are read. Paragraphs and list items each end a line,
-            // a ul contributes nothing of its own, and any other node's text is appended without a
-            // break.
+            // Only the body's direct children and the items of its ul lists are read. Paragraphs and
+            // list items each end a line, a ul contributes only its li items, and any other node's
+            // text is appended without a break.
             var nodes = htmlDoc.DocumentNode.SelectSingleNode("//body").ChildNodes;
 
             StringBuilder plainContent = new StringBuilder();
@@ -248,7 +248,17 @@ namespace Garmedor.Acmp.App.Controls
                 {
                     plainContent.AppendLine(node.InnerText);
                 }
-                else if (node.Name != "ul")
+                else if (node.Name == "ul")
+                {
+                    foreach (var item in node.ChildNodes)
+                    {
+                        if (item.Name == "li")
+                        {
+                            plainContent.AppendLine(item.InnerText);
+                        }
+                    }
+                }
+                else
                 {
                     plainContent.Append(node.InnerText);
                 }
