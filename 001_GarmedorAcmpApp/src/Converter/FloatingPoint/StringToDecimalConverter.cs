@@ -24,7 +24,7 @@ namespace Garmedor.Acmp.App.Converter.FloatingPoint
             if (value == null)
                 return string.Empty;
 
-            return value.ToString();
+            return System.Convert.ToString(value, CultureInfo.InvariantCulture);
         }
 
         #endregion
