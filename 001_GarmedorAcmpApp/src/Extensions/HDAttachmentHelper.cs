@@ -39,10 +39,10 @@ namespace Garmedor.Acmp.App.Extensions
             {
                 // Capture is offered only where the device reports camera support; picking from
                 // the gallery is always offered.
-                actionSheetConfig.Add(TextResources.Capture, async () => tcs.SetResult(await MediaPicker.CapturePhotoAsync()), "camera.png");
+                actionSheetConfig.Add(TextResources.Capture, async () => { try { tcs.TrySetResult(await MediaPicker.CapturePhotoAsync()); } catch (Exception ex) { showError.Invoke(ex.Message); tcs.TrySetResult(null); } }, "camera.png");
             }
 
-            actionSheetConfig.Add(TextResources.Select, async () => tcs.SetResult(await MediaPicker.PickPhotoAsync()), "attach.png");
+            actionSheetConfig.Add(TextResources.Select, async () => { try { tcs.TrySetResult(await MediaPicker.PickPhotoAsync()); } catch (Exception ex) { showError.Invoke(ex.Message); tcs.TrySetResult(null); } }, "attach.png");
 
             userDialogs.ActionSheet(actionSheetConfig);
 
@@ -52,7 +52,7 @@ namespace Garmedor.Acmp.App.Extensions
             {
                 // MaxAttachementSize is in kilobytes, so 512 allows files up to 524288 bytes; a
                 // file exactly at the limit is accepted.
-                if(await image.GetSizeAsync().ConfigureAwait(false) > helpdeskSettings.MaxAttachementSize * 1024)
+                if(await image.GetSizeAsync() > helpdeskSettings.MaxAttachementSize * 1024)
                 {
                     // A short pause before showing the error, after the action sheet has closed.
                     await Task.Delay(100);
