@@ -24,7 +24,7 @@ namespace Garmedor.Acmp.App.Extensions
         {
             // Unmapped codes return an untranslated fallback text instead of throwing; a null code
             // gives the fallback with nothing appended.
-            return ErrorMessages.TryGetValue(code, out var msgFunc) ? msgFunc.Invoke() : "Unkown Schema Error Code " + code?.ToString();
+            return code is not null && ErrorMessages.TryGetValue(code, out var msgFunc) ? msgFunc.Invoke() : "Unkown Schema Error Code " + code?.ToString();
         }
     }
 }
