@@ -31,6 +31,7 @@ namespace Garmedor.Acmp.App.ViewModels.Assets
         private bool? importAssetCollections;
         private List<AssetInfo> assetInfos;
         private bool assetsLoaded;
+        private bool assetsLoadFailed;
 
         public ObservableCollection<AssetInfo> AssetsList { get; internal set; } = new ObservableCollection<AssetInfo>();
         public ObservableCollection<AssetInfo> DisabledItems { get; internal set; } = new ObservableCollection<AssetInfo>();
@@ -100,7 +101,16 @@ namespace Garmedor.Acmp.App.ViewModels.Assets
                 {
                     Title = ItemsTitle;
                     assetInfos = parameters.GetValue<List<AssetInfo>>("Items");
+                    if (!EnsureMandatoryIsLent(assetInfos))
+                    {
+                        await NavigationService.GoBackAsync();
+                        return;
+                    }
                     await HandleRawAssets();
+                    if (assetsLoadFailed)
+                    {
+                        return;
+                    }
                 }
                 else if (parameters.ContainsKey("Collection"))
                 {
@@ -180,18 +190,26 @@ namespace Garmedor.Acmp.App.ViewModels.Assets
                         if (result.Item1.IsSuccessful)
                         {
                             await AddAssetCollection(result.Item2);
+                            if (assetsLoadFailed)
+                            {
+                                return;
+                            }
                         }
                         else
                         {
                             ShowDialog(result.Item1.ToLocalizedString(), TextResources.Error, TextResources.OK);
                             Logger.LogError($"Error occured getting {nameof(Asset)} from {nameof(AssetInfo)} (ID: {assetInfo.Id}) from Navigate: {result.Item1.ToLocalizedString()}({result.Item1.Value})");
+                            assetsLoadFailed = true;
                             await NavigationService.GoBackAsync();
+                            return;
                         }
                     }
                     catch (Exception ex)
                     {
                         Logger.LogException(ex, $"Error while importing asset collection for Asset '{assetInfo.Id}' in Asset Rental");
+                        assetsLoadFailed = true;
                         await NavigationService.GoBackAsync();
+                        return;
                     }
                 }
             }
@@ -239,6 +257,7 @@ namespace Garmedor.Acmp.App.ViewModels.Assets
                     // ones never enter the list.
                     if (EnsureMandatoryIsLent(value.LinkedAssets) == false)
                     {
+                        assetsLoadFailed = true;
                         await NavigationService.GoBackAsync();
                         return;
                     }
@@ -254,6 +273,7 @@ namespace Garmedor.Acmp.App.ViewModels.Assets
                     {
                         ShowDialog(errorCode.ToLocalizedString(), TextResources.Error, TextResources.OK);
                         Logger.LogError($"Error occured getting Collection for {nameof(Asset)} (ID: {asset.Id}): {errorCode.ToLocalizedString()}({errorCode.Value})");
+                        assetsLoadFailed = true;
                         await NavigationService.GoBackAsync();
                     }
                 }
