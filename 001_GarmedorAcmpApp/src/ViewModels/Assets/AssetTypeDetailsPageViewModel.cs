@@ -213,10 +213,10 @@ namespace Garmedor.Acmp.App.ViewModels.Assets
 			if (DateTime.TryParse(settings.DefaultValue, out var parsedDate))
 			{
 				if (field.InputMethod == InputMethod.Date)
-					return new AssetTypeOrdinatedFieldInfo { Caption = caption, IsMandatory = settings.IsMandatory, DefaultValue = parsedDate.ToUniversalTime().ToString(CultureInfo.CurrentUICulture.DateTimeFormat) };
+					return new AssetTypeOrdinatedFieldInfo { Caption = caption, IsMandatory = settings.IsMandatory, DefaultValue = parsedDate.ToString(CultureInfo.CurrentUICulture.DateTimeFormat) };
 				if (field.InputMethod == InputMethod.Time)
 					return new AssetTypeOrdinatedFieldInfo { Caption = caption, IsMandatory = settings.IsMandatory, DefaultValue = parsedDate.ToLongTimeString() };
-				return new AssetTypeOrdinatedFieldInfo { Caption = caption, IsMandatory = settings.IsMandatory, DefaultValue = parsedDate.ToUniversalTime().ToString(CultureInfo.CurrentUICulture.DateTimeFormat.ShortDatePattern) };
+				return new AssetTypeOrdinatedFieldInfo { Caption = caption, IsMandatory = settings.IsMandatory, DefaultValue = parsedDate.ToString(CultureInfo.CurrentUICulture.DateTimeFormat.ShortDatePattern) };
 			}
 
 			return new AssetTypeOrdinatedFieldInfo { Caption = caption, IsMandatory = settings.IsMandatory, DefaultValue = settings.DefaultValue };
