@@ -192,13 +192,24 @@ namespace Garmedor.Acmp.App.ViewModels.Assets
 
         protected virtual void OnSelectedAssetTypeChanged(AssetType newValue)
         {
-            // Runs without being awaited, so exceptions from ProcessCustomFields go unobserved. A
-            // custom field with no FieldId throws NotSupportedException while the values are being
-            // enumerated.
-            Task.Run(async () => await ProcessCustomFields(newValue.CustomFields.Select(x => new CustomFieldValue() {
-                FieldId = x.FieldId ?? throw new NotSupportedException(),
-                Value = x.DefaultValue }),
-                newValue, false));
+            // Runs on the main thread without being awaited; exceptions from ProcessCustomFields are
+            // logged and shown. A custom field with no FieldId throws NotSupportedException while the
+            // values are being enumerated.
+            Device.BeginInvokeOnMainThread(async () =>
+            {
+                try
+                {
+                    await ProcessCustomFields(newValue.CustomFields.Select(x => new CustomFieldValue() {
+                        FieldId = x.FieldId ?? throw new NotSupportedException(),
+                        Value = x.DefaultValue }),
+                        newValue, false);
+                }
+                catch (Exception e)
+                {
+                    Logger.LogException(e, "Processing custom fields failed");
+                    ShowDialog(e.Message, Error, OK);
+                }
+            });
         }
 
         public override void OnNavigatedTo(INavigationParameters parameters)
@@ -306,11 +317,14 @@ namespace Garmedor.Acmp.App.ViewModels.Assets
             using (ActivityState.BusyBlock(nameof(UpdateDefaultValues)))
             {
                 // Defaults are applied only to fields that have no value yet, so values the user
-                // already entered survive a type change. The indexer throws if a field ID has no
-                // context.
+                // already entered survive a type change. Fields whose ID has no context are
+                // skipped.
                 foreach (var mandatoryBasicField in Item.AssetType.BasicFields.Where(f => f.FieldId != null))
                 {
-                    var context = BasicFieldContexts.ContextsById[(Guid)mandatoryBasicField.FieldId];
+                    if (!BasicFieldContexts.ContextsById.TryGetValue((Guid)mandatoryBasicField.FieldId, out var context))
+                    {
+                        continue;
+                    }
 
                     if (!BasicFieldContexts.IsBasicFieldPropertySet((Guid)mandatoryBasicField.FieldId, false))
                     {
@@ -352,7 +366,7 @@ namespace Garmedor.Acmp.App.ViewModels.Assets
             // against the current BasicFieldContexts.
             var mandatoryBasicFields = Item.AssetType.BasicFields.Where(f => f.IsMandatory && f.FieldId.HasValue);
             var unsupportedMandatoryBasicFields = mandatoryBasicFields.Where(f => !BasicFieldContexts.ContextsById.ContainsKey(f.FieldId.Value));
-            var mandatoryBasicFieldsWithInvalidValues = mandatoryBasicFields.Where(f => !BasicFieldContexts.IsBasicFieldPropertySet(f.FieldId.Value, AutogenerateInventoryNumber));
+            var mandatoryBasicFieldsWithInvalidValues = mandatoryBasicFields.Where(f => BasicFieldContexts.ContextsById.ContainsKey(f.FieldId.Value) && !BasicFieldContexts.IsBasicFieldPropertySet(f.FieldId.Value, AutogenerateInventoryNumber));
 
             // Unsupported mandatory fields only produce a notice and a log entry. Validation does
             // not fail on them alone; it continues to the missing-value check below.
@@ -367,9 +381,8 @@ namespace Garmedor.Acmp.App.ViewModels.Assets
             }
             if (mandatoryBasicFieldsWithInvalidValues.Any())
             {
-                // Runs only when no mandatory field was unsupported. An unsupported ID would make
-                // this ContextsById lookup throw, so the earlier check does not stop that case
-                // from reaching here.
+                // Unsupported IDs are excluded from mandatoryBasicFieldsWithInvalidValues, so
+                // this ContextsById lookup finds every field.
                 var notSetMandatoryBasicFieldNames = string.Join(", ", mandatoryBasicFieldsWithInvalidValues.Select(f => BasicFieldContexts.ContextsById[f.FieldId.Value].DisplayTextResource));
                 var text = string.Format(MandatoryFieldsMissingValue, notSetMandatoryBasicFieldNames);
                 ShowDialog(text, BasicFieldInformation_Title, OK);
