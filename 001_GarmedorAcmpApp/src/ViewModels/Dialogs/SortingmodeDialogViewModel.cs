@@ -87,9 +87,11 @@ namespace Garmedor.Acmp.App.ViewModels.Dialogs
         private void ExecuteCloseCommand()
         {
             var parameters = new DialogParameters();
-            // Throws when no item is checked, since FirstOrDefault then returns null and Value is
-            // read from it.
-            parameters.Add("SelectedItem", Items.FirstOrDefault(x => x.IsChecked).Value);
+            // With no item checked, SelectedItem is left out, so callers keep their sort as on a
+            // dismissed dialog.
+            var selectedItem = Items.FirstOrDefault(x => x.IsChecked);
+            if (selectedItem != null)
+                parameters.Add("SelectedItem", selectedItem.Value);
             parameters.Add("Invert", IsSortingInverted);
 
             RequestClose?.Invoke(parameters);
