@@ -85,11 +85,17 @@ namespace Garmedor.Acmp.App.ViewModels
             ActionsVisible = false;
             ButtonText = TextResources.Cancel;
 
-            cancellationTokenSource = new CancellationTokenSource();
+            var cts = new CancellationTokenSource();
+            cancellationTokenSource = cts;
             // The progress callback gets a whole percentage. For example, 45 becomes 0.45 for
             // Progress.
-            downloadTask = this.startDownload(cancellationTokenSource.Token, (p) => Progress = p / 100f).ContinueWith((t) =>
+            downloadTask = this.startDownload(cts.Token, (p) => Progress = p / 100f).ContinueWith((t) =>
             {
+                // A continuation of a download that has since been replaced leaves the state alone.
+                if (cancellationTokenSource != null && cancellationTokenSource != cts)
+                {
+                    return;
+                }
                 // The continuation runs on completion, failure or cancellation. It resets the
                 // state through CancelDownload and then re-reads the file state.
                 CancelDownload();
