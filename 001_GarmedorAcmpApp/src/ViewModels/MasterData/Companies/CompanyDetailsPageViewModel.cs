@@ -189,7 +189,7 @@ namespace Garmedor.Acmp.App.ViewModels.MasterData.Companies
                     return;
                 using (ActivityState.BusyBlock())
                 {
-                    if (!RightGuard.Check(RightIds.AddRights[typeof(Contact)]))
+                    if (!RightGuard.Check(RightIds.AddRights[typeof(Company)]))
                     {
                         ShowDialog(TextResources.NoRight);
                         return;
@@ -208,7 +208,7 @@ namespace Garmedor.Acmp.App.ViewModels.MasterData.Companies
                     return;
                 using (ActivityState.BusyBlock())
                 {
-                    if (!RightGuard.Check(RightIds.EditRights[typeof(Contact)]))
+                    if (!RightGuard.Check(RightIds.EditRights[typeof(Company)]))
                     {
                         ShowDialog(TextResources.NoRight);
                         return;
