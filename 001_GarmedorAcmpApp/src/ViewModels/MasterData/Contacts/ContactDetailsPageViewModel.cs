@@ -111,12 +111,14 @@ namespace Garmedor.Acmp.App.ViewModels.MasterData.Contacts
       // subscription is never removed here.
       eventAggregator.GetEvent<AssetChangedEvent>().Subscribe(_ => AssetsList.InitializeCommand.Execute(null));
 
-      // Any contact deletion clears the shown item, whatever id is published, because the handler
-      // ignores the id it is given.
+      // Deleting the contact on screen clears the shown item; other deletions are ignored.
       contactDeletedEventToken = this.eventAggregator.GetEvent<ContactDeletedEvent>().Subscribe(id =>
       {
-        Item = null;
-        Id = null;
+        if (Id != null && Id == id)
+        {
+          Item = null;
+          Id = null;
+        }
       });
 
       contactChangedEventToken = this.eventAggregator.GetEvent<ContactChangedEvent>().Subscribe(id =>
