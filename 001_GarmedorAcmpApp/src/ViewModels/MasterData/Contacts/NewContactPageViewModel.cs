@@ -202,6 +202,7 @@ namespace Garmedor.Acmp.App.ViewModels.MasterData.Contacts
                 if (Item != null && Item.PreferredContactMethod != value)
                 {
                     Item.PreferredContactMethod = value;
+                    Item.SingleFieldValues = this.contactCustomFieldService.ComposeValues(this.customFieldNodes).ToList();
                     RaisePropertyChanged(nameof(PreferredContactMethod));
                     RaisePropertyChanged(nameof(Item));
                     OnItemChanged();
@@ -481,9 +482,8 @@ namespace Garmedor.Acmp.App.ViewModels.MasterData.Contacts
                 // BeforeValidation never composes from a half-built set.
                 this.customFieldNodes = customFieldNodes;
                 this.CustomFieldsNodes = customFieldsNodesResult;
-                // Called without a name from inside this method, so the notification carries
-                // ProcessCustomFields rather than CustomFieldsNodes.
-                RaisePropertyChanged();
+                // Notifies the view that the CustomFieldsNodes collection was replaced.
+                RaisePropertyChanged(nameof(CustomFieldsNodes));
                 return;
             }
         }
