@@ -51,11 +51,11 @@ namespace Garmedor.Acmp.App.ViewModels.MasterData.CostCenters
             var createCostCenterSchema = acmpSchemaService.GetSchema<SaveAssetsSchema>("SaveAssets_V1");
 
             // Either lookup can give null, leaving validateName null; the registered validator
-            // calls it without a check.
+            // then treats the name as valid.
             var validateName = createCostCenterSchema?.GetApiSchemaElement<string>(nameof(CostCenterInfo.Name))?.GetValidationPredicate();
             propertyValidator.Register(nameof(CostCenter.Name), value =>
             {
-                var error = validateName((string)value);
+                var error = validateName?.Invoke((string)value) ?? SchemaErrorCode.Ok;
                 // A null result means the name is valid; any other code becomes a localized
                 // message.
                 return error == SchemaErrorCode.Ok ? null : error.ToLocalizedString();
