@@ -154,7 +154,7 @@ namespace Garmedor.Acmp.App.ViewModels.MasterData.Documents
             {
                 // MaxDocumentSize is in KiB, so a setting of 2048 allows files up to 2,097,152
                 // bytes.
-                if (await file.GetSizeAsync().ConfigureAwait(false) > masterDataSettingsService.MasterDataSettings.MaxDocumentSize * 1024)
+                if (await file.GetSizeAsync() > masterDataSettingsService.MasterDataSettings.MaxDocumentSize * 1024)
                 {
                     // The short delay lets the picker close before the dialog is shown.
                     await Task.Delay(100);
