@@ -78,7 +78,7 @@ namespace Garmedor.Acmp.App.ViewModels.MasterData.Documents
             var file = await global::Xamarin.Essentials.FilePicker.PickAsync();
             if(file != null)
             {
-                var fileSize = await file.GetSizeAsync().ConfigureAwait(false);
+                var fileSize = await file.GetSizeAsync();
                 // MaxDocumentSize is in KiB; files above it are refused and none of the fields
                 // change.
                 if (fileSize > masterDataSettingsService.MasterDataSettings.MaxDocumentSize * 1024)
@@ -111,7 +111,7 @@ namespace Garmedor.Acmp.App.ViewModels.MasterData.Documents
             var file = await global::Xamarin.Essentials.MediaPicker.CapturePhotoAsync();
             if (file != null)
             {
-                var fileSize = await file.GetSizeAsync().ConfigureAwait(false);
+                var fileSize = await file.GetSizeAsync();
                 if (fileSize > masterDataSettingsService.MasterDataSettings.MaxDocumentSize * 1024)
                 {
                     await Task.Delay(100);
