@@ -260,7 +260,7 @@ namespace Garmedor.Acmp.App.ViewModels.MasterData.Handlers
 
             // The saved value is an index into SortMethods; if the list shrank and the index is
             // out of range, the first method is used instead.
-            if (sortMethod != null && SortMethods.Count > sortMethod.SortMethodId)
+            if (sortMethod != null && sortMethod.SortMethodId >= 0 && SortMethods.Count > sortMethod.SortMethodId)
             {
                 // Setting the method before the flag means two reorders; the second uses the
                 // restored direction.
