@@ -81,6 +81,10 @@ namespace Garmedor.Acmp.App.ViewModels.MasterData.Locations
 			var validationPredicate = AcmpSchemaService.GetSchema<SaveLocationsSchema>("SaveLocations_V1")?.GetApiSchemaElement<string>(nameof(Location.Name))?.GetValidationPredicate();
 			propertyValidator.Register(nameof(Name), value =>
 			{
+				if (validationPredicate == null)
+				{
+					return null;
+				}
 				var localizedErrorCode = validationPredicate((string)value);
 				// Ok maps to null, meaning no error; any other code becomes its localized message.
 				return localizedErrorCode == Garmedor.Acmp.App.Libs.Services.PublicApiSchema.SchemaErrorCode.Ok ? null : localizedErrorCode.ToLocalizedString();
