@@ -78,9 +78,8 @@ namespace Garmedor.Acmp.App.ViewModels
                             ? GetLastFolderFromPath(item.FullPath.Substring(0, item.FullPath.Length - item.Name.Length - 1))
                             : item.Name;
 
-                        // A root item with no parent is keyed by its own Id, but later lookups
-                        // compare against ParentId.
-                        section = new CollectionItemGroup<TInfo>(path, item.ParentId ?? item.Id, new List<T>());
+                        // A section is keyed by the ParentId that later lookups compare against.
+                        section = new CollectionItemGroup<TInfo>(path, item.ParentId, new List<T>());
 
                         groupedList.Add(section);
                     }
