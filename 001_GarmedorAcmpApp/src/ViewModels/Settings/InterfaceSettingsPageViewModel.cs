@@ -50,9 +50,9 @@ namespace Garmedor.Acmp.App.ViewModels.Settings
 
                                 ShowDialog(TextResources.ReloginLanguageChange);
 
-                                // Blocks on navigation to reload the current path so texts in the
-                                // new culture show; this setter waits until navigation ends.
-                                this.NavigateAsync(this.NavigationService.GetNavigationUriPath()).Wait();
+                                // Starts navigation to reload the current path so texts in the
+                                // new culture show; this setter does not wait until navigation ends.
+                                _ = this.NavigateAsync(this.NavigationService.GetNavigationUriPath());
                             }
                         }
                     }
