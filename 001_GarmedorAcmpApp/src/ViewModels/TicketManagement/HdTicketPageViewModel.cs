@@ -129,6 +129,7 @@ namespace Garmedor.Acmp.App.ViewModels.TicketManagement
             // shrinks when the escalation sort is hidden, so an out-of-range index falls back to
             // the first method.
             if (savedSortMethod != null
+                && savedSortMethod.SortMethodId >= 0
                 && SortMethods.Count > savedSortMethod.SortMethodId)
             {
                 SelectedSortMethod = SortMethods[savedSortMethod.SortMethodId];
