@@ -60,15 +60,15 @@ namespace Garmedor.Acmp.App.ViewModels.TicketManagement.TicketComments
             var doc = new HtmlDocument();
             doc.LoadHtml(htmlDescription);
 
-            // Only direct children of body are walked; nested block elements inside them
-            // contribute only their inner text.
+            // Direct children of body are walked, plus the li children of a body-level ul; other
+            // nested block elements contribute only their inner text.
             var plainText = doc.DocumentNode.SelectSingleNode("//body").ChildNodes;
             var plainTextBuilder = new StringBuilder();
 
             foreach (var htmlNode in plainText)
             {
-                // Paragraphs and list items end with a line break; ul itself is skipped because
-                // its li children are handled by tag only when at body level.
+                // Paragraphs and list items end with a line break; a ul contributes one line per
+                // li child.
                 if (htmlNode.Name == "p" || htmlNode.Name == "li")
                 {
                     plainTextBuilder.AppendLine(htmlNode.InnerText);
@@ -76,6 +76,16 @@ namespace Garmedor.Acmp.App.ViewModels.TicketManagement.TicketComments
                 else if (htmlNode.Name != "ul")
                 {
                     plainTextBuilder.Append(htmlNode.InnerText);
+                }
+                else
+                {
+                    foreach (var listItem in htmlNode.ChildNodes)
+                    {
+                        if (listItem.Name == "li")
+                        {
+                            plainTextBuilder.AppendLine(listItem.InnerText);
+                        }
+                    }
                 }
             }
 
