@@ -102,12 +102,12 @@ namespace Garmedor.Acmp.App.ViewModels.TicketManagement.TicketComments
 			ShowInSelfServiceCommand = new DelegateCommand(
 				async () => await ExecuteShowInSelfServiceCommand(),
 				() => ActivityState.IsIdle && !IsTicketClosed)
-				.ObservesCanExecute(() => ActivityState.IsIdle);
+				.ObservesProperty(() => ActivityState.IsIdle);
 
 			HideInSelfServiceCommand = new DelegateCommand(
 				async () => await ExecuteHideInSelfServiceCommand(),
 				() => ActivityState.IsIdle && !IsTicketClosed)
-				.ObservesCanExecute(() => ActivityState.IsIdle);
+				.ObservesProperty(() => ActivityState.IsIdle);
 
 			// Left moves to the previous id in the list, any other value to the next. Nothing
 			// happens at either end of the list or while busy. The list must be set by navigation
