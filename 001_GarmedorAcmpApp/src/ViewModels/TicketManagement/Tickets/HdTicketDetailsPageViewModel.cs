@@ -311,22 +311,22 @@ namespace Garmedor.Acmp.App.ViewModels.TicketManagement.Tickets
 			AddResubmissionCommand = new DelegateCommand(async () =>
 			{
 				await ExecuteAddResubmissionCommand();
-			}, () => ActivityState.IsIdle && !IsTicketClosed).ObservesCanExecute(() => ActivityState.IsIdle);
+			}, () => ActivityState.IsIdle && !IsTicketClosed).ObservesProperty(() => ActivityState.IsIdle);
 
 			EditResubmissionCommand = new DelegateCommand(async () =>
 			{
 				await ExecuteEditResubmissionCommand();
-			}, () => ActivityState.IsIdle && !IsTicketClosed).ObservesCanExecute(() => ActivityState.IsIdle);
+			}, () => ActivityState.IsIdle && !IsTicketClosed).ObservesProperty(() => ActivityState.IsIdle);
 
 			DeleteResubmissionCommand = new DelegateCommand(async () =>
 			{
 				await ExecuteDeleteResubmissionCommand();
-			}, () => ActivityState.IsIdle && !IsTicketClosed).ObservesCanExecute(() => ActivityState.IsIdle);
+			}, () => ActivityState.IsIdle && !IsTicketClosed).ObservesProperty(() => ActivityState.IsIdle);
 
 			MergeTicketCommand = new DelegateCommand(async () =>
 			{
 				await ExecuteMergeTicketCommand();
-			}, () => ActivityState.IsIdle && !IsTicketClosed).ObservesCanExecute(() => ActivityState.IsIdle);
+			}, () => ActivityState.IsIdle && !IsTicketClosed).ObservesProperty(() => ActivityState.IsIdle);
 
 			CloseTicketCommand = new DelegateCommand(async () =>
 			{
