@@ -242,8 +242,9 @@ namespace Garmedor.Acmp.App.ViewModels.TicketManagement.Tickets
             var doc = new HtmlDocument();
             doc.LoadHtml(htmlContent);
 
-            // Plain text is built from the top-level body children only: p and li end with a line
-            // break, ul contributes nothing itself, and any other node's text is appended inline.
+            // Plain text is built from the top-level body children and the li items of a ul: p and
+            // li end with a line break, ul contributes nothing itself, and any other node's text is
+            // appended inline.
             var nodes = doc.DocumentNode.SelectSingleNode("//body").ChildNodes;
             var descriptionBuilder = new StringBuilder();
 
@@ -253,7 +254,13 @@ namespace Garmedor.Acmp.App.ViewModels.TicketManagement.Tickets
                 {
                     descriptionBuilder.AppendLine(node.InnerText);
                 }
-                else if (node.Name != "ul")
+                else if (node.Name == "ul")
+                {
+                    foreach (var item in node.ChildNodes)
+                        if (item.Name == "li")
+                            descriptionBuilder.AppendLine(item.InnerText);
+                }
+                else
                 {
                     descriptionBuilder.Append(node.InnerText);
                 }
