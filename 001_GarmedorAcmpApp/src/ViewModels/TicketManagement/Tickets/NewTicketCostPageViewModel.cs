@@ -209,7 +209,7 @@ namespace Garmedor.Acmp.App.ViewModels.TicketManagement.Tickets
 				// A clone is edited so the caller's item stays unchanged unless the save succeeds.
 				Item = (TicketCost)workItem.Clone();
 
-				UnitPriceString = Item.UnitPrice.ToString("N2");
+				UnitPriceString = Item.UnitPrice.ToString("N2", CultureInfo.CurrentUICulture);
 				AmountString = Item.Amount.ToString();
 				// A null name raises change notifications for every property.
 				RaisePropertyChanged(null);
