@@ -106,12 +106,12 @@ namespace Garmedor.Acmp.App.ViewModels.TicketManagement.Tickets
                 ?.GetApiSchemaElement<string>("Title")
                 ?.GetValidationPredicate();
 
-            // The schema lookup can yield null, and then calling the predicate throws; the schema
-            // check passing is not enough, because an empty title still returns the mandatory
-            // message.
+            // The schema lookup can yield null, and then the schema check is treated as passed; the
+            // schema check passing is not enough, because an empty title still returns the
+            // mandatory message.
             propertyValidator.Register(nameof(TicketTitle), (value) =>
             {
-                var validation = titlePropertyPredicate((string)value);
+                var validation = titlePropertyPredicate?.Invoke((string)value) ?? SchemaErrorCode.Ok;
 
                 if (validation == SchemaErrorCode.Ok)
                 {
@@ -138,7 +138,7 @@ namespace Garmedor.Acmp.App.ViewModels.TicketManagement.Tickets
 
             propertyValidator.Register(nameof(Keywords), (value) =>
             {
-                var validation = keywordsPropertyPredicate((string)value);
+                var validation = keywordsPropertyPredicate?.Invoke((string)value) ?? SchemaErrorCode.Ok;
 
                 if (validation == SchemaErrorCode.Ok)
                 {
@@ -345,10 +345,9 @@ namespace Garmedor.Acmp.App.ViewModels.TicketManagement.Tickets
 
             using (ActivityState.BusyBlock())
             {
-                // ConfigureAwait(false) means the code after the busy block may continue off the
-                // UI thread, including the collection assignments and property change
-                // notifications below.
-                var error = await helpdeskSettings.LoadAsync().ConfigureAwait(false);
+                // The await resumes on the calling UI thread, so the collection assignments and
+                // property change notifications below run there.
+                var error = await helpdeskSettings.LoadAsync();
 
                 if (error.IsError)
                 {
