@@ -94,6 +94,7 @@ public class TicketWorkingTimeDetailsPageViewModel : DetailsViewModel<TicketWork
         // No parent or a parent in the closed state both count as closed.
         this.isTicketClosed = this.ticket is null || this.ticket.State?.Id == TicketStatus.TicketClosedId;
         this.DeleteItemCommand?.RaiseCanExecuteChanged();
+        this.EditItemCommand?.RaiseCanExecuteChanged();
         this.RaisePropertyChanged(nameof(this.OnNavigatedTo));
     }
 
