@@ -19,7 +19,7 @@ namespace Garmedor.Acmp.App.Libs.Models.Search
         /// <summary>
         /// Hashes the same two values Equals compares, so equal criteria always hash alike.
         /// </summary>
-        public override int GetHashCode () => QueryId.GetHashCode () ^ Text.GetHashCode ();
+        public override int GetHashCode () => QueryId.GetHashCode () ^ ( Text?.GetHashCode () ?? 0 );
 
         public static bool operator == ( QuerySearchCriteria first, QuerySearchCriteria second )
         {
