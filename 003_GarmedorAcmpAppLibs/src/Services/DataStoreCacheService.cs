@@ -124,8 +124,8 @@ namespace Garmedor.Acmp.App.Libs.Services
                     // Only one key is requested, so the first returned version belongs to this
                     // item. A mismatch evicts the entry and the caller falls through to the
                     // server.
-                    var dataVersion = (Guid)response.Response.DataVersions.FirstOrDefault().Version;
-                    if (entry.dataVersion != dataVersion)
+                    var dataVersion = response.Response.DataVersions.Select(v => v.Version).FirstOrDefault();
+                    if (dataVersion == null || entry.dataVersion != (Guid)dataVersion)
                     {
                         cache.TryRemove(item, out _);
                     }
