@@ -38,8 +38,8 @@ namespace Garmedor.Acmp.App.Libs.Services.MasterData {
                     // A document type is looked up only when the response carries one.
                     if (!response.Document.DocumentType.IsNull) {
                         if (masterDataSettingsService.IsLoaded) {
-                            // First throws if the settings list no type with this id.
-                            result.DocumentType = masterDataSettingsService.MasterDataSettings.DocumentTypes.First(dt => dt.Id == response.Document.DocumentType);
+                            // The type stays empty if the settings list no type with this id.
+                            result.DocumentType = masterDataSettingsService.MasterDataSettings.DocumentTypes.FirstOrDefault(dt => dt.Id == response.Document.DocumentType);
                         } else {
                             // When the settings are not loaded yet, the document is still returned
                             // with Ok and no document type.
