@@ -36,14 +36,13 @@ namespace Garmedor.Acmp.App.Libs.Services.PublicApiSchema
         }
 
         /// <summary>
-        /// Either side null gives false from both == and !=, so x == null and x != null are both
-        /// false; test for null with ReferenceEquals or "is null".
+        /// A null code equals only another null, and != is always the negation of ==.
         /// </summary>
         public static bool operator ==(SchemaErrorCode errorCode, SchemaErrorCode errorCode2)
         {
             if (ReferenceEquals(errorCode, null))
             {
-                return false;
+                return ReferenceEquals(errorCode2, null);
             }
 
             if (ReferenceEquals(errorCode2, null))
@@ -58,12 +57,12 @@ namespace Garmedor.Acmp.App.Libs.Services.PublicApiSchema
         {
             if (ReferenceEquals(errorCode, null))
             {
-                return false;
+                return !ReferenceEquals(errorCode2, null);
             }
 
             if (ReferenceEquals(errorCode2, null))
             {
-                return false;
+                return true;
             }
 
             return !errorCode.Equals(errorCode2);
