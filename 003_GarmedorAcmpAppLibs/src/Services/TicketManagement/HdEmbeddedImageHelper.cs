@@ -5,6 +5,7 @@ using Garmedor.Logging;
 using System;
 using System.Collections.Generic;
 using System.Linq;
+using System.Text.RegularExpressions;
 
 namespace Garmedor.Acmp.App.Libs.Services.TicketManagement
 {
@@ -49,7 +50,7 @@ namespace Garmedor.Acmp.App.Libs.Services.TicketManagement
                         // The form with the refresh suffix is replaced first. Doing the plain form
                         // first would leave "?loaded=" and its value trailing the server path.
                         text = text?
-                            .ReplaceIgnoreCase($"{HDAttachmentUriScheme}://{attachment.DocumentId}/{attachment.FileName}{HDAttachmentRefreshSuffix}", AcmpEmbeddedImagePrefix + attachment.ContentId)
+                            .ReplaceWithRefreshIgnoreCase($"{HDAttachmentUriScheme}://{attachment.DocumentId}/{attachment.FileName}", AcmpEmbeddedImagePrefix + attachment.ContentId)
                                 .ReplaceIgnoreCase($"{HDAttachmentUriScheme}://{attachment.DocumentId}/{attachment.FileName}", AcmpEmbeddedImagePrefix + attachment.ContentId);
                     }
                 }
@@ -62,7 +63,7 @@ namespace Garmedor.Acmp.App.Libs.Services.TicketManagement
                                 // keyed by an all-zero GUID and the file name. Two temporary files
                                 // with the same name cannot be told apart.
                                 text = text?
-                                    .ReplaceIgnoreCase($"{HDAttachmentUriScheme}://{Guid.Empty.ToString()}/{tmpAttachment.FileName}{HDAttachmentRefreshSuffix}", AcmpEmbeddedImagePrefix + tmpAttachment.ContentId)
+                                    .ReplaceWithRefreshIgnoreCase($"{HDAttachmentUriScheme}://{Guid.Empty.ToString()}/{tmpAttachment.FileName}", AcmpEmbeddedImagePrefix + tmpAttachment.ContentId)
                                         .ReplaceIgnoreCase($"{HDAttachmentUriScheme}://{Guid.Empty.ToString()}/{tmpAttachment.FileName}", AcmpEmbeddedImagePrefix + tmpAttachment.ContentId);
                     }
                 }
@@ -110,6 +111,11 @@ namespace Garmedor.Acmp.App.Libs.Services.TicketManagement
                     }
                 }
             }
+        }
+
+        private static string ReplaceWithRefreshIgnoreCase(this string input, string oldValue, string newValue)
+        {
+            return Regex.Replace(input, Regex.Escape(oldValue + HDAttachmentRefreshSuffix) + "[^\"'\\s<>]*", newValue.Replace("$", "$$"), RegexOptions.IgnoreCase | RegexOptions.CultureInvariant);
         }
 
         private static string ReplaceIgnoreCase(this string input, string oldValue, string newValue)
