@@ -124,11 +124,13 @@ namespace Garmedor.Acmp.App.Libs.Services.TicketManagement
                                                   }
                                                   
                                                   // "NO_RESOLUTION" maps to the NoResolution entry.
-                                                  // Any other value is parsed as a Guid, and
-                                                  // Guid.Parse throws if it is not one. An unknown
-                                                  // Guid falls back to the resolution flagged as
-                                                  // default, or null if none is.
-                                                  result.Resolution = response.Ticket.ResolutionId.Equals("NO_RESOLUTION")
+                                                  // Any other non-empty value is parsed as a Guid, and
+                                                  // Guid.Parse throws if it is not one. An empty value
+                                                  // or unknown Guid falls back to the resolution
+                                                  // flagged as default, or null if none is.
+                                                  result.Resolution = string.IsNullOrEmpty(response.Ticket.ResolutionId)
+                                                    ? helpdeskSettings.Resolutions.FirstOrDefault(x => x.IsDefaultResolution)
+                                                    : response.Ticket.ResolutionId.Equals("NO_RESOLUTION")
                                                     ? TicketResolution.NoResolution
                                                     : helpdeskSettings
                                                       .Resolutions
