@@ -44,7 +44,7 @@ namespace Garmedor.Acmp.Data
             {
                 // The id is copied before the field is stored, keeping AssetTypeId in step with
                 // the assigned type.
-                AssetTypeId = value.Id;
+                AssetTypeId = value?.Id ?? Guid.Empty;
                 assetType = value;
             }
         }
