@@ -61,7 +61,7 @@ namespace Garmedor.Acmp.PublicApi.Data
                 ContactId = right.Contact?.ID,
                 Department = right.Department?.Name ?? string.Empty,
                 DepartmentId = right.Department?.Id,
-                LinkedAssets = right.LinkedAssets.Select(x => (Garmedor.Acmp.Data.AssetInfo)x).ToList(),
+                LinkedAssets = (right.LinkedAssets ?? new System.Collections.Generic.List<TAssetInfo_V1>()).Select(x => (Garmedor.Acmp.Data.AssetInfo)x).ToList(),
                 AssetCount = 0
             };
         }
@@ -104,7 +104,7 @@ namespace Garmedor.Acmp.PublicApi.Data
                 ContactId = right.Contact?.ID,
                 Department = right.Department?.Name ?? string.Empty,
                 DepartmentId = right.Department?.Id,
-                LinkedAssets = right.LinkedAssets.Select(x => (Garmedor.Acmp.Data.AssetInfo)x).ToList(),
+                LinkedAssets = (right.LinkedAssets ?? new System.Collections.Generic.List<TAssetInfo_V2>()).Select(x => (Garmedor.Acmp.Data.AssetInfo)x).ToList(),
                 AssetCount = 0
             };
         }
