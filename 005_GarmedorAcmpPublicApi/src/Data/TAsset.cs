@@ -28,8 +28,8 @@ namespace Garmedor.Acmp.PublicApi.Data
         /// </returns>
 		public static implicit operator Asset(TAsset_V1 right)
 		{
-			// The SingleFieldValues, AssetLinks and DocumentLinks lists are read here without null
-			// checks, so an incoming V1 record must carry all three, even if empty.
+			// The SingleFieldValues, AssetLinks and DocumentLinks lists are treated as empty here
+			// when they are null, so an incoming V1 record may omit any of them.
 			// SingleFieldValues is handed on as a lazy sequence; the two link lists are copied at
 			// once with ToList.
 			var result = new Asset
@@ -81,9 +81,9 @@ namespace Garmedor.Acmp.PublicApi.Data
 				
 				Finance = right.Finance,
 				
-				SingleFieldValues = right.SingleFieldValues.Select(x => (CustomFieldValue) x),
-                AssetLinks = right.AssetLinks.Select(x => (AssetLink) x).ToList(),
-                DocumentLinks = right.DocumentLinks.Select(x => (AssetDocumentLinkInfo) (AssetDocumentLink) x).ToList(),
+				SingleFieldValues = right.SingleFieldValues?.Select(x => (CustomFieldValue) x) ?? Enumerable.Empty<CustomFieldValue>(),
+                AssetLinks = right.AssetLinks?.Select(x => (AssetLink) x).ToList() ?? new List<AssetLink>(),
+                DocumentLinks = right.DocumentLinks?.Select(x => (AssetDocumentLinkInfo) (AssetDocumentLink) x).ToList() ?? new List<AssetDocumentLinkInfo>(),
                 IsLent = right.IsLent
             };
 
@@ -275,21 +275,21 @@ namespace Garmedor.Acmp.PublicApi.Data
         public TFinance_V1 Finance { get; set; }
 
         /// <summary>
-        /// The conversion to Asset reads this without a null check. Output from Asset always sets
+        /// The conversion to Asset treats null as an empty list. Output from Asset always sets
         /// it, as an empty list when there are no values.
         /// </summary>
         [DataMember]
 		public List<TCustomFieldValue_V1> SingleFieldValues { get; set; }
         
 		/// <summary>
-		/// The conversion to Asset reads this without a null check. Output may leave it null.
+		/// The conversion to Asset treats null as an empty list. Output may leave it null.
 		/// </summary>
 		[DataMember]
 		public List<TAssetLink_V1> AssetLinks { get; set; }
 
 		/// <summary>
 		/// Each entry is converted through AssetDocumentLink in both directions. The conversion to
-		/// Asset needs it to be non-null.
+		/// Asset treats null as an empty list.
 		/// </summary>
 		[DataMember]
 		public List<TDocumentLink_V1> DocumentLinks { get; set; }
@@ -332,7 +332,7 @@ namespace Garmedor.Acmp.PublicApi.Data
 		public static implicit operator Asset(TAsset_V2 right)
 		{
 			// Lending data is read only from Rental. IsLent becomes false when Rental is null. The
-			// three lists must be non-null, as in the V1 conversion.
+			// three lists are treated as empty when null, as in the V1 conversion.
 			var result = new Asset
 			{
 				Id = right.Id,
@@ -383,9 +383,9 @@ namespace Garmedor.Acmp.PublicApi.Data
 				
 				Finance = right.Finance,
 				
-				SingleFieldValues = right.SingleFieldValues.Select(x => (CustomFieldValue) x),
-                AssetLinks = right.AssetLinks.Select(x => (AssetLink) x).ToList(),
-                DocumentLinks = right.DocumentLinks.Select(x => (AssetDocumentLinkInfo) (AssetDocumentLink) x).ToList(),
+				SingleFieldValues = right.SingleFieldValues?.Select(x => (CustomFieldValue) x) ?? Enumerable.Empty<CustomFieldValue>(),
+                AssetLinks = right.AssetLinks?.Select(x => (AssetLink) x).ToList() ?? new List<AssetLink>(),
+                DocumentLinks = right.DocumentLinks?.Select(x => (AssetDocumentLinkInfo) (AssetDocumentLink) x).ToList() ?? new List<AssetDocumentLinkInfo>(),
 				RentalInfo = right.Rental,
 				IsLent = right.Rental?.IsLent ?? default(bool)
 			};
