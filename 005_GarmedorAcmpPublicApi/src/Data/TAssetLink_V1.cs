@@ -51,14 +51,19 @@ namespace Garmedor.Acmp.PublicApi.Data
         }
 
         /// <summary>
-        /// Only AssetId and the link kind are returned; Id, Name, InventoryNumber and AssetTypeId
-        /// stay unset.
+        /// AssetId, the link kind, Id, Name, ParentId, InventoryNumber and AssetTypeId
+        /// are copied from the internal link.
         /// </summary>
         public static implicit operator TAssetLink_V2(Garmedor.Acmp.Data.AssetLink right)
         {
             return new TAssetLink_V2
             {
                 AssetId = right.AssetId,
+                AssetTypeId = right.AssetTypeId,
+                Id = right.Id,
+                InventoryNumber = right.InventoryNumber,
+                Name = right.Name,
+                ParentId = right.ParentId,
                 AssetLinkKind = right.AssetLinkKind.ToTAssetLinkKind_V1(),
             };
         }
