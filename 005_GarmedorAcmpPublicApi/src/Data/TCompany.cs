@@ -12,8 +12,8 @@ namespace Garmedor.Acmp.PublicApi.Data
     public class TCompany_V1 : TCompanyInfo_V1
     {
         /// <summary>
-        /// Both link collections are read without a null check, so a request that omits either list
-        /// throws here; the V2 record tolerates missing lists.
+        /// A request that omits either link list yields a company without those links, as the V2
+        /// record does.
         /// </summary>
         public static implicit operator Company(TCompany_V1 right) => new Company
         {
@@ -24,13 +24,13 @@ namespace Garmedor.Acmp.PublicApi.Data
             CompanyKinds =
                 right.CompanyKinds.Select(x => CompanyKindConversion.ToCompanyKind(x)).ToArray(),
             Id = right.Id,
-            ContactLinkCollection = right.ContactLinkCollection.Select(x => (ContactInfo) x).ToList(),
-            MemberLinkCollection = right.MemberLinkCollection.Select(x => (ContactInfo) x).ToList()
+            ContactLinkCollection = right.ContactLinkCollection?.Select(x => (ContactInfo) x).ToList(),
+            MemberLinkCollection = right.MemberLinkCollection?.Select(x => (ContactInfo) x).ToList()
         };
 
         /// <summary>
-        /// Only this direction leaves ContactLinkCollection and MemberLinkCollection unset, so they
-        /// come out null even when the source company has links.
+        /// ContactLinkCollection and MemberLinkCollection are copied from the source company, and
+        /// stay null only when the source has no such list.
         /// </summary>
         public static implicit operator TCompany_V1(Company right) => new TCompany_V1
         {
@@ -45,7 +45,9 @@ namespace Garmedor.Acmp.PublicApi.Data
             Street = right.Address.Street,
             IsManufacturer = right.CompanyKinds.Contains(CompanyKind.Manufacturer),
             IsServicePartner = right.CompanyKinds.Contains(CompanyKind.ServicePartner),
-            IsVendor = right.CompanyKinds.Contains(CompanyKind.Vendor)
+            IsVendor = right.CompanyKinds.Contains(CompanyKind.Vendor),
+            ContactLinkCollection = right.ContactLinkCollection?.Select(x => (TContactInfo_V1) x).ToList(),
+            MemberLinkCollection = right.MemberLinkCollection?.Select(x => (TContactInfo_V1) x).ToList()
         };
 
         public string PostalCode { get; set; }
