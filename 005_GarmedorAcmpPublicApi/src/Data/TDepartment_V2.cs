@@ -18,8 +18,8 @@ namespace Garmedor.Acmp.PublicApi.Data
     /// <returns>The result of the conversion.</returns>
     public static implicit operator Department(TDepartment_V2 right)
     {
-      // Both link lists are enumerated without a null check, so omitting MemberLinkCollection or
-      // ContactLinkCollection makes the conversion throw, while an empty list gives an empty list.
+      // An omitted MemberLinkCollection or ContactLinkCollection is treated like an empty list and
+      // gives an empty list.
       return new Department
       {
         ParentId = right.ParentId,
@@ -30,8 +30,8 @@ namespace Garmedor.Acmp.PublicApi.Data
         FullPath = right.FullPath,
         Path = right.Path,
         AssetCount = right.AssetCount,
-        ContactPersons = right.ContactLinkCollection.Select(x => (MasterDataContactLink)x).ToList(),
-        Members = right.MemberLinkCollection.Select(x => (ContactInfo) x).ToList(),
+        ContactPersons = (right.ContactLinkCollection ?? new List<TMasterDataContactLink_V1>()).Select(x => (MasterDataContactLink)x).ToList(),
+        Members = (right.MemberLinkCollection ?? new List<TContactInfo_V1>()).Select(x => (ContactInfo) x).ToList(),
       };
     }
 
