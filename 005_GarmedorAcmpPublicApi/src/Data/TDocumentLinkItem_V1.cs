@@ -15,15 +15,15 @@ namespace Garmedor.Acmp.PublicApi.Data
     /// <returns>The result of the conversion.</returns>
     public static implicit operator DocumentLinkItem(TDocumentLinkItem_V1 right)
     {
-      // CreationDate is read through .Value, so a link sent without a creation date throws
-      // InvalidOperationException here.
+      // CreationDate falls back to the default value when a link is sent without a creation
+      // date.
       return new DocumentLinkItem()
       {
         Id = right.Id,
         Name = right.Name,
         DocumentId = right.DocumentId,
         ItemId = right.ItemId,
-        CreationDate = right.CreationDate.Value,
+        CreationDate = right.CreationDate.GetValueOrDefault(),
         Creator = right.Creator,
         ItemKind = LinkItemKindConversion.ToAssetDocumentLinkKind(right.ItemKind),
       };
