@@ -9,8 +9,8 @@ namespace Garmedor.Acmp.PublicApi.Data
   {
     #region Implicit operators 
     /// <summary>
-    /// DocumentSource is read through .Value, so a link sent without it throws
-    /// InvalidOperationException. ParentId is always cleared.
+    /// DocumentSource is only converted when it is set; otherwise it stays unset
+    /// on the model. ParentId is always cleared.
     /// </summary>
     public static implicit operator AssetDocumentLink(TDocumentLink_V2 right)
     {
@@ -23,7 +23,7 @@ namespace Garmedor.Acmp.PublicApi.Data
         ItemId = right.ItemId,
         ItemKind = LinkItemKindConversion.ToAssetDocumentLinkKind(right.ItemKind),
         Name = right.Name,
-        DocumentSource = DocumentSourceConversion.ToDocumentSource(right.DocumentSource.Value),
+        DocumentSource = right.DocumentSource.HasValue ? DocumentSourceConversion.ToDocumentSource(right.DocumentSource.Value) : null,
         ParentId = null,
         Description = right.LinkDescription,
       };
@@ -99,8 +99,7 @@ namespace Garmedor.Acmp.PublicApi.Data
     public long? FileSize { get; set; }
 
     /// <summary>
-    /// This value must be set for the conversion to the model to succeed, even though the type
-    /// allows null.
+    /// Gets or sets the document source. When null, the source stays unset on the model.
     /// </summary>
     public TDocumentSource_V1? DocumentSource { get; set; }
 
