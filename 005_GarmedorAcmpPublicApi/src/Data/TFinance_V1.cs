@@ -26,7 +26,7 @@ namespace Garmedor.Acmp.PublicApi.Data
     /// The contract's dates are not nullable, so the DateTime default stands for "unset" and is
     /// turned back into null here; an actual date of 0001-01-01 is lost the same way.
     /// </summary>
-    public static implicit operator Garmedor.Acmp.Data.Finance( TFinance_V1 right ) => new Garmedor.Acmp.Data.Finance()
+    public static implicit operator Garmedor.Acmp.Data.Finance( TFinance_V1 right ) => right == null ? null : new Garmedor.Acmp.Data.Finance()
     {
       AcquisitionKind = AcquisitionKindConversion.ToAcquisitionKind( right.AcquisitionKind ),
       AdditionalCosts = right.AdditionalCosts ?? 0,
