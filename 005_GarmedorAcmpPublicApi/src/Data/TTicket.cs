@@ -61,7 +61,7 @@ namespace Garmedor.Acmp.PublicApi.Data
                 CreationDate = right.CreationDate ?? default,
                 Creator = right.Creator, // acmp user or client contac or virtual contact (eg. sent by email)
                 CreatorType = right.CreatorType.ToTicketCreator(),
-                CustomFieldValues = right.CustomFieldValues.Select(x => (Garmedor.Acmp.Data.CustomFieldValue)x),
+                CustomFieldValues = (right.CustomFieldValues ?? new List<TCustomFieldValue_V1>()).Select(x => (Garmedor.Acmp.Data.CustomFieldValue)x),
                 HtmlDescription = right.HtmlDescription,
                 Keywords = right.Keywords,
                 Resubmission = right.Resubmission,
@@ -72,8 +72,8 @@ namespace Garmedor.Acmp.PublicApi.Data
         }
 
         /// <summary>
-        /// Outbound conversion: Resolution and Priority are dereferenced without a null check, so a
-        /// Ticket lacking either throws here.
+        /// Outbound conversion: Resolution is dereferenced without a null check, so a Ticket
+        /// lacking it throws here; a missing priority is sent as 0.
         /// </summary>
         public static implicit operator TTicket_V2(Garmedor.Acmp.Data.Ticket right)
         {
@@ -92,7 +92,7 @@ namespace Garmedor.Acmp.PublicApi.Data
                 IntTicketId = right.IntTicketId,
                 LastModified = right.LastModified,
                 Title = right.Name,
-                PriorityId = right.Priority.Id,
+                PriorityId = right.Priority?.Id ?? 0,
                 CreationDate = right.CreationDate,
                 Creator = right.Creator == null ? null : right.Creator, // user or contact or virtual contact (eg. sent by email)
                 CreatorType = right.CreatorType.ToTTicketCreator_V1(),  // user or contact or empty
@@ -107,8 +107,7 @@ namespace Garmedor.Acmp.PublicApi.Data
     }
 
     /// <summary>
-    /// Same mapping as TTicket_V2, adding working time, costs and template; outbound it tolerates a
-    /// missing priority by sending 0.
+    /// Same mapping as TTicket_V2, adding working time, costs and template.
     /// </summary>
     public class TTicket_V4
     {
@@ -138,8 +137,8 @@ namespace Garmedor.Acmp.PublicApi.Data
         public AcmpGuid TemplateId { get; set; }
 
         /// <summary>
-        /// Unlike V2, Creator is dropped when it has no ID. CustomFieldValues is still enumerated
-        /// without a null check, so a null list throws.
+        /// Unlike V2, Creator is dropped when it has no ID. A null CustomFieldValues list is
+        /// treated as empty.
         /// </summary>
         public static implicit operator Garmedor.Acmp.Data.Ticket(TTicket_V4 right)
         {
@@ -155,7 +154,7 @@ namespace Garmedor.Acmp.PublicApi.Data
                 CreationDate = right.CreationDate ?? default,
                 Creator = right.Creator?.ID != null ? right.Creator : null, // acmp user or client contac or virtual contact (eg. sent by email)
                 CreatorType = right.CreatorType.ToTicketCreator(),
-                CustomFieldValues = right.CustomFieldValues.Select(x => (Garmedor.Acmp.Data.CustomFieldValue)x),
+                CustomFieldValues = (right.CustomFieldValues ?? new List<TCustomFieldValue_V1>()).Select(x => (Garmedor.Acmp.Data.CustomFieldValue)x),
                 HtmlDescription = right.HtmlDescription,
                 Keywords = right.Keywords,
                 Resubmission = right.Resubmission,
