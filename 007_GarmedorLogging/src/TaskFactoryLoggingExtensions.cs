@@ -23,12 +23,13 @@ namespace Garmedor.Logging
             [CallerFilePath] string file = LoggerConstants.CallerFilePathNotFound, [CallerLineNumber] int line = LoggerConstants.CallerLineNumberNotFound)
         {
             // The returned task is the continuation, not the action, so it completes normally
-            // after a fault is logged and is canceled when the action succeeds.
+            // after a fault is logged and also when the action succeeds.
             return taskFactory.StartNew(action).ContinueWith(t =>
             {
                 // t.Exception is an AggregateException that wraps the original exceptions.
-                LogException(logger, t.Exception, file, line);
-            }, TaskContinuationOptions.OnlyOnFaulted);
+                if (t.IsFaulted)
+                    LogException(logger, t.Exception, file, line);
+            }, TaskContinuationOptions.None);
         }
 
         /// <summary>
@@ -49,8 +50,9 @@ namespace Garmedor.Logging
             // only.
             return taskFactory.StartNew(action, taskCreationOptions).ContinueWith(t =>
             {
-                LogException(logger, t.Exception, file, line);
-            }, TaskContinuationOptions.OnlyOnFaulted);
+                if (t.IsFaulted)
+                    LogException(logger, t.Exception, file, line);
+            }, TaskContinuationOptions.None);
         }
 
 
@@ -67,12 +69,13 @@ namespace Garmedor.Logging
         public static Task StartNew(this TaskFactory taskFactory, Action action, CancellationToken cancellationToken, ILogger logger,
             [CallerFilePath] string file = LoggerConstants.CallerFilePathNotFound, [CallerLineNumber] int line = LoggerConstants.CallerLineNumberNotFound)
         {
-            // If the token cancels the action, the continuation does not run, because it only runs
-            // on a fault.
+            // If the token cancels the action, the continuation does not run, so the returned task
+            // is canceled too.
             return taskFactory.StartNew(action, cancellationToken).ContinueWith(t =>
             {
-                LogException(logger, t.Exception, file, line);
-            }, TaskContinuationOptions.OnlyOnFaulted);
+                if (t.IsFaulted)
+                    LogException(logger, t.Exception, file, line);
+            }, TaskContinuationOptions.NotOnCanceled);
         }
 
         private static void LogException(ILogger logger, Exception ex, [CallerFilePath] string file = LoggerConstants.CallerFilePathNotFound, [CallerLineNumber] int line = LoggerConstants.CallerLineNumberNotFound)
