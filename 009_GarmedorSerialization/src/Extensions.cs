@@ -35,8 +35,8 @@ namespace Garmedor.Serialization
             // Only assembly and type name. Should improve deserialization when 
             // new assembly versions are available.
             return
-                string.Join(",",
-                    type.AssemblyQualifiedName.Split(',').Take(2));
+                string.Join(", ",
+                    type.FullName, type.Assembly.GetName().Name);
         }
     }
 }
