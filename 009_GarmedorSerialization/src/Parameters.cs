@@ -53,6 +53,7 @@ namespace Garmedor.Serialization
                 {
                     // Parsing goes into a separate instance so a partly filled dictionary is never
                     // handed out when an exception is thrown part-way.
+                    reader.MoveToContent();
                     par.ReadXml(reader);
                     parameters = par;
 
