@@ -1,4 +1,6 @@
 using System;
+using System.Collections.Concurrent;
+using System.Globalization;
 using System.IO;
 using System.Linq;
 using System.Reflection;
@@ -19,6 +21,9 @@ namespace Garmedor.Serialization
         private static readonly XmlWriterSettings XmlSerializeToStringXmlWriterSettings;
         private static readonly XmlWriterSettings XmlSerializeToStringIndentXmlWriterSettings;
         private static readonly XmlWriterSettings BeautifyXmlWriterSettings;
+
+        private static readonly ConcurrentDictionary<string, XmlSerializer> SerializerCache =
+            new ConcurrentDictionary<string, XmlSerializer>();
 
         /// <summary>
         /// One buffer per thread, reused by the string methods; each call clears it first and reads
@@ -95,7 +100,8 @@ namespace Garmedor.Serialization
         {
             var serializer = extraTypes.Length == 0 ?
                 new XmlSerializer(objectInstance.GetType(), string.Empty) :
-                new XmlSerializer(objectInstance.GetType(), null, extraTypes, null, string.Empty);
+                SerializerCache.GetOrAdd("S|" + objectInstance.GetType().AssemblyQualifiedName + "|" + string.Join("|", extraTypes.Select(t => t.AssemblyQualifiedName)),
+                    k => new XmlSerializer(objectInstance.GetType(), null, extraTypes, null, string.Empty));
 
             // The returned string is a copy, so it stays correct after the buffer is cleared by a
             // later call on the same thread.
@@ -139,10 +145,11 @@ namespace Garmedor.Serialization
 
             // The root element takes the name of the wrapped object's type, while the wrapper
             // writes the content; always indented.
-            var serializer = new XmlSerializer(commentWrapper.GetType(), new XmlRootAttribute(objectInstance.GetType().Name)
+            var serializer = SerializerCache.GetOrAdd("C|" + objectInstance.GetType().AssemblyQualifiedName,
+                k => new XmlSerializer(commentWrapper.GetType(), new XmlRootAttribute(objectInstance.GetType().Name)
             {
                 Namespace = string.Empty
-            });
+            }));
 
             var buffer = Buffer.Value;
             buffer.Clear();
@@ -183,7 +190,8 @@ namespace Garmedor.Serialization
             // Default namespace here, not string.Empty, unlike the serialize methods.
             var serializer = extraTypes.Length == 0 ?
                 new XmlSerializer(type) :
-                new XmlSerializer(type, extraTypes);
+                SerializerCache.GetOrAdd("D|" + type.AssemblyQualifiedName + "|" + string.Join("|", extraTypes.Select(t => t.AssemblyQualifiedName)),
+                    k => new XmlSerializer(type, extraTypes));
 
             using (TextReader reader = new StringReader(objectData))
             {
@@ -323,6 +331,9 @@ namespace Garmedor.Serialization
     {
         internal object ObjectToSerialize { get; set; }
 
+        private static readonly ConcurrentDictionary<string, XmlSerializer> PropertySerializerCache =
+            new ConcurrentDictionary<string, XmlSerializer>();
+
         public XmlSerializeWithCommentsWrapper()
         { }
 
@@ -376,9 +387,13 @@ namespace Garmedor.Serialization
                 }
                 else if (propertyInfo.PropertyType.IsValueType)
                 {
-                    // Other value types use ToString(), which depends on the current culture, for
-                    // example decimal separators.
-                    writer.WriteElementString(propertyInfo.Name, propertyValue.ToString());
+                    // Other value types are written with invariant formatting, DateTime and double
+                    // in the XML schema format.
+                    writer.WriteElementString(propertyInfo.Name, propertyValue is DateTime
+                        ? XmlConvert.ToString((DateTime)propertyValue, XmlDateTimeSerializationMode.RoundtripKind)
+                        : propertyValue is double
+                            ? XmlConvert.ToString((double)propertyValue)
+                            : Convert.ToString(propertyValue, CultureInfo.InvariantCulture));
                 }
                 else
                 {
@@ -387,7 +402,8 @@ namespace Garmedor.Serialization
 
                     // The serializer is built from the declared property type, so a derived
                     // runtime value may fail unless that type is known.
-                    var complexSerializer = new XmlSerializer(propertyInfo.PropertyType, new XmlAttributeOverrides(), new Type[0], rootAttribute, string.Empty);
+                    var complexSerializer = PropertySerializerCache.GetOrAdd(propertyInfo.PropertyType.AssemblyQualifiedName + "|" + propertyInfo.Name,
+                        k => new XmlSerializer(propertyInfo.PropertyType, new XmlAttributeOverrides(), new Type[0], rootAttribute, string.Empty));
 
                     complexSerializer.Serialize(writer, propertyValue, SerializationHelper.XmlSerializerNamespaces);
                 }
