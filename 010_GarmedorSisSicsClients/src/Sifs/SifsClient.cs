@@ -187,7 +187,9 @@ namespace Garmedor.Sis.Sics.Clients.Sifs
             {
                 // Creates missing parent folders; FileMode.Create then truncates any existing file
                 // at the path.
-                System.IO.Directory.CreateDirectory(Path.GetDirectoryName(destinationPath));
+                var destinationDirectory = Path.GetDirectoryName(destinationPath);
+                if (!string.IsNullOrEmpty(destinationDirectory))
+                    System.IO.Directory.CreateDirectory(destinationDirectory);
                 destinationStream = File.Open(destinationPath, FileMode.Create, FileAccess.ReadWrite);
             }
             catch (UnauthorizedAccessException ex)
@@ -287,6 +289,8 @@ namespace Garmedor.Sis.Sics.Clients.Sifs
                     else
                     {
                         opData.State = DownloadState.Finished;
+
+                        DeallocateOperationData(opData);
                     }
                 }
                 else
