@@ -56,6 +56,7 @@ namespace Garmedor.Sis.Tools.SmartCryptTools
                     System.Console.WriteLine("CRYPTO WARNING -------> {0}, {1}", ex.Message, ex.Source);
                     System.Console.WriteLine("CRYPTO !! WARNING -------> {0}",
                         new FormatException(string.Empty, ex));
+                    throw;
                 }
                 return memoryStream.ToArray();
             }
