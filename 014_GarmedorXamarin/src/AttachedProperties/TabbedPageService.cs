@@ -34,7 +34,7 @@ namespace Garmedor.Xamarin.AttachedProperties
 
                     void ChildAdded(object sender, ElementEventArgs e)
                     {
-                        if (tabbedPage.Children.Count > newIndex)
+                        if (tabbedPage.Children.Count > newIndex && newIndex >= 0)
                         {
                             // Unhooked once the index fits, so the deferred selection runs only
                             // once.
