@@ -44,6 +44,32 @@ namespace Garmedor.Xamarin.Behavior
             set => SetValue(PropertyNamesProperty, value);
         }
 
+        private EventHandler bindingContextChangedHandler;
+        private INotifyPropertyChanged subscribedViewModel;
+        private PropertyChangedEventHandler propertyChangedHandler;
+
+        /// <inheritdoc/>
+        protected override void OnDetachingFrom(View bindable)
+        {
+            if (bindingContextChangedHandler != null)
+            {
+                bindable.BindingContextChanged -= bindingContextChangedHandler;
+                bindingContextChangedHandler = null;
+            }
+            UnsubscribeViewModel();
+            base.OnDetachingFrom(bindable);
+        }
+
+        private void UnsubscribeViewModel()
+        {
+            if (subscribedViewModel != null)
+            {
+                subscribedViewModel.PropertyChanged -= propertyChangedHandler;
+            }
+            subscribedViewModel = null;
+            propertyChangedHandler = null;
+        }
+
         /// <inheritdoc/>
         protected override void OnAttachedTo(View bindable)
         {
@@ -51,15 +77,17 @@ namespace Garmedor.Xamarin.Behavior
             if (bindable is MaterialTextField materialTextField || bindable is Label || bindable is MaterialDateField ||
                 bindable is MaterialTimeField || bindable is MaterialTextArea)
             {
-                bindable.BindingContextChanged += (sender, e) =>
+                bindable.BindingContextChanged += bindingContextChangedHandler = (sender, e) =>
                 {
+                    UnsubscribeViewModel();
                     var vm = bindable.BindingContext;
 
                     if (bindable.BindingContext is IDataErrorInfo dataErrorInfo)
                     {
                         if (vm is INotifyPropertyChanged npc)
                         {
-                            npc.PropertyChanged += (sender2, eventArgs) =>
+                            subscribedViewModel = npc;
+                            npc.PropertyChanged += propertyChangedHandler = (sender2, eventArgs) =>
                             {
                                 // A change to PropertyName also triggers a refresh, but when
                                 // PropertyNames is non-empty the text is built from PropertyNames
