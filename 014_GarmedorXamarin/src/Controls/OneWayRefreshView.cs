@@ -9,7 +9,7 @@ namespace Garmedor.Xamarin.Controls
     /// </summary>
     public class OneWayRefreshView : RefreshView
     {
-        public static readonly BindableProperty IsRefreshingOneWayProperty = BindableProperty.Create(nameof(IsRefreshingOneWayProperty), typeof(bool), typeof(OneWayRefreshView), false, BindingMode.TwoWay, null, OnIsRefreshingPropertyChanged, null, OnIsRefreshingPropertyCoerced);
+        public static readonly BindableProperty IsRefreshingOneWayProperty = BindableProperty.Create(nameof(IsRefreshingOneWayProperty), typeof(bool), typeof(OneWayRefreshView), false, BindingMode.OneWay, null, OnIsRefreshingPropertyChanged, null, OnIsRefreshingPropertyCoerced);
 
         /// <summary>
         /// This implmentation disables the command while setting the IsRefreshing
