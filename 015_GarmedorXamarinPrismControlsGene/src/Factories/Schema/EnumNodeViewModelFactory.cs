@@ -17,14 +17,13 @@ namespace Garmedor.Xamarin.Prism.ControlsGenerator.Factories.Schema
 
         public EnumNodeViewModel Create(SchemaEnum type)
         {
-            // Choices are ordered by their numeric value, so list position matches the enum's
-            // value only when values run 0, 1, 2 without gaps. Example: values 0, 1, 2 give
-            // Default 2 the third key.
+            // Choices are ordered by their numeric value; the default key is looked up by value,
+            // not by list position. Example: values 0, 5, 9 give Default 5 the second key.
             var enumValues = type.AllowedValues.OrderBy(x => x.Value).Select(x => x.Key).ToList();
 
             var result = new EnumNodeViewModel(enumValues, propertyValidatorFactory.Create(), false);
-            // Indexing throws when the default's value is at or past the number of choices.
-            result.TryParseAcmpData(enumValues[(int)type.Default]);
+            // The key whose value equals the default is chosen; none when no value equals it.
+            result.TryParseAcmpData(type.AllowedValues.FirstOrDefault(x => x.Value == type.Default).Key);
 
             return result;
         }
