@@ -21,7 +21,7 @@ namespace Garmedor.Xamarin.Prism.ControlsGenerator.Nodes.ViewModels
         /// </summary>
         internal override bool IsNotInRange(decimal parsedValue, string rawNumberValue)
         {
-            if (string.IsNullOrEmpty(rawNumberValue) || !decimal.TryParse(rawNumberValue, out _))
+            if (string.IsNullOrEmpty(rawNumberValue) || !decimal.TryParse(rawNumberValue, NumberStyles.Number, CultureInfo.CurrentUICulture, out _))
             {
                 return true;
             }
