@@ -32,7 +32,8 @@ namespace Garmedor.Xamarin.Prism.ControlsGenerator.Nodes.ViewModels
                     // set from that thread.
                     var input = await dialogs.PromptAsync( new PromptConfigExtended { Text = Value?.Trim(), Title = TextResources.EditValue, MultiLine = true } ).ConfigureAwait( false );
 
-                    this.Value = input.Value;
+                    if( input.Ok )
+                        this.Value = input.Value;
                 }
             } );
 
