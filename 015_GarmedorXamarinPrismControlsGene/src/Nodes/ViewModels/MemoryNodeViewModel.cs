@@ -91,8 +91,16 @@ namespace Garmedor.Xamarin.Prism.ControlsGenerator.Nodes.ViewModels
             {
                 // Typed text is in the selected unit and is stored in KiB, for example 1.5 with
                 // MiB gives 1536.
-                result = GetSizeByUnitFromUnit( sum, this.SelectedIndex, 0 );
-                return true;
+                try
+                {
+                    result = GetSizeByUnitFromUnit( sum, this.SelectedIndex, 0 );
+                    return true;
+                }
+                catch( OverflowException )
+                {
+                    result = 0;
+                    return false;
+                }
             }
 
             result = 0;
@@ -131,9 +139,9 @@ namespace Garmedor.Xamarin.Prism.ControlsGenerator.Nodes.ViewModels
             int sizeIndex = 0;
             decimal valueInKilo = value;
 
-            // Picks the largest unit that keeps the number above 1024, stopping at TiB; for
-            // example 3145728 KiB shows as 3.000 GiB.
-            for( ; valueInKilo > ConversionNumber && sizeIndex < this.Sizes.Count - 1; valueInKilo /= ConversionNumber, sizeIndex++ ) ;
+            // Picks the largest unit that divides the number exactly and keeps it above 1024,
+            // stopping at TiB; for example 3145728 KiB shows as 3.000 GiB.
+            for( ; valueInKilo > ConversionNumber && valueInKilo % ConversionNumber == 0 && sizeIndex < this.Sizes.Count - 1; valueInKilo /= ConversionNumber, sizeIndex++ ) ;
 
             this.SelectedIndex = sizeIndex;
             // The index is set first because NumberValue is read in that unit.
