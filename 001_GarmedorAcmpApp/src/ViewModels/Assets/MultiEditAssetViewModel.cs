@@ -505,9 +505,20 @@ namespace Garmedor.Acmp.App.ViewModels.Assets
 
         protected override void OnSelectedAssetTypeChanged(AssetType newValue)
         {
-            // Runs on a worker task and is not awaited; each new type's custom fields start with
-            // their default values. A field without an id throws inside that task.
-            System.Threading.Tasks.Task.Run(async () => await this.ProcessCustomFields(newValue.CustomFields.Select(x => new CustomFieldValue() { FieldId = x.FieldId ?? throw new NotSupportedException(), Value = x.DefaultValue }), newValue, true));
+            // Runs on the main thread and is not awaited; each new type's custom fields start with
+            // their default values. A field without an id throws, which is logged and shown.
+            global::Xamarin.Forms.Device.BeginInvokeOnMainThread(async () =>
+            {
+                try
+                {
+                    await this.ProcessCustomFields(newValue.CustomFields.Select(x => new CustomFieldValue() { FieldId = x.FieldId ?? throw new NotSupportedException(), Value = x.DefaultValue }), newValue, true);
+                }
+                catch (Exception e)
+                {
+                    this.Logger.LogException(e, "Processing custom fields failed");
+                    this.ShowDialog(e.Message, TextResources.Error, TextResources.OK);
+                }
+            });
         }
 
         private async Task ExecuteMultiSaveCommand()
@@ -695,7 +706,7 @@ namespace Garmedor.Acmp.App.ViewModels.Assets
                 var notSupportedMandatoryBasicFieldsWhichWouldValidateToTrue = mandatoryBasicFields.Where(f => !this.BasicFieldContexts.ContextsById.ContainsKey(f.FieldId.Value));
                 // A mandatory basic field only fails when it is empty and its property is also
                 // ticked for copying.
-                var notAlwaysSetPropertiesSetAvtiveState = mandatoryBasicFields.Where(f => !this.BasicFieldContexts.IsBasicFieldPropertySet(f.FieldId.Value, ignoreInventoryNumber: true) && this.GetPropertyActiveStateInfo(this.GetWithSetPropertyBasicFieldPropertyName(f.FieldId.Value)).IsActive);
+                var notAlwaysSetPropertiesSetAvtiveState = mandatoryBasicFields.Where(f => this.BasicFieldContexts.ContextsById.ContainsKey(f.FieldId.Value) && !this.BasicFieldContexts.IsBasicFieldPropertySet(f.FieldId.Value, ignoreInventoryNumber: true) && this.GetPropertyActiveStateInfo(this.GetWithSetPropertyBasicFieldPropertyName(f.FieldId.Value)).IsActive);
 
                 if (notSupportedMandatoryBasicFieldsWhichWouldValidateToTrue.Any())
                 {
