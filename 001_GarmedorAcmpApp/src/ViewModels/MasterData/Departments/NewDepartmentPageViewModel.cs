@@ -113,11 +113,11 @@ namespace Garmedor.Acmp.App.ViewModels.MasterData.Departments
 			 ) : base(navigationService, options, eventAggregator, acmpSettings, propertyValidator, permissionService, acmpSchemaService)
 		{
 			// The name rule comes from the server schema SaveDepartments_V1. If the schema or
-			// element is missing, predicate is null and calling it in the validator throws.
+			// element is missing, predicate is null and the validator treats the name as valid.
 			var predicate = (AcmpSchemaService.GetSchema<SaveDepartmentsSchema>("SaveDepartments_V1") as PublicApiSchema)?.GetApiSchemaElement<string>(nameof(Name))?.GetValidationPredicate();
 			propertyValidator.Register(nameof(Name), value =>
 			{
-				var result = predicate((string)value);
+				var result = predicate?.Invoke((string)value) ?? SchemaErrorCode.Ok;
 
 				// Null means valid. Any other code is shown as localized text.
 				return (result == SchemaErrorCode.Ok ? null : result.ToLocalizedString());
