@@ -342,15 +342,15 @@ namespace Garmedor.Acmp.App.ViewModels.Assets
             //pre-complie property predicates
             var namePropertyPredicate = acmpSchemaService.GetSchema<SaveAssetsSchema>("SaveAssets_V1")?.GetApiSchemaElement<string>("Name")?.GetValidationPredicate();
             // If the schema or the element is missing, the predicate is null and the registered
-            // rule throws when it is first run.
+            // rule accepts every value.
             var modelPropertyPredicate = acmpSchemaService.GetSchema<SaveAssetsSchema>("SaveAssets_V1")?.GetApiSchemaElement<string>("Model")?.GetValidationPredicate();
             var serialNumberPropertyPredicate = acmpSchemaService.GetSchema<SaveAssetsSchema>("SaveAssets_V1")?.GetApiSchemaElement<string>("SerialNumber")?.GetValidationPredicate();
 
             // A rule returns null when the schema reports Ok, otherwise the localized error text.
             // The predicate runs twice on failure.
-            propertyValidator.Register(GetFullName(nameof(Name)), value => namePropertyPredicate((string)value) == Libs.Services.PublicApiSchema.SchemaErrorCode.Ok ? null : namePropertyPredicate((string)value).ToLocalizedString());
-            propertyValidator.Register(GetFullName(nameof(Model)), value => modelPropertyPredicate((string)value) == Libs.Services.PublicApiSchema.SchemaErrorCode.Ok ? null : modelPropertyPredicate((string)value).ToLocalizedString());
-            propertyValidator.Register(GetFullName(nameof(SerialNumber)), value => serialNumberPropertyPredicate((string)value) == Libs.Services.PublicApiSchema.SchemaErrorCode.Ok ? null : serialNumberPropertyPredicate((string)value).ToLocalizedString());
+            propertyValidator.Register(GetFullName(nameof(Name)), value => namePropertyPredicate == null || namePropertyPredicate((string)value) == Libs.Services.PublicApiSchema.SchemaErrorCode.Ok ? null : namePropertyPredicate((string)value).ToLocalizedString());
+            propertyValidator.Register(GetFullName(nameof(Model)), value => modelPropertyPredicate == null || modelPropertyPredicate((string)value) == Libs.Services.PublicApiSchema.SchemaErrorCode.Ok ? null : modelPropertyPredicate((string)value).ToLocalizedString());
+            propertyValidator.Register(GetFullName(nameof(SerialNumber)), value => serialNumberPropertyPredicate == null || serialNumberPropertyPredicate((string)value) == Libs.Services.PublicApiSchema.SchemaErrorCode.Ok ? null : serialNumberPropertyPredicate((string)value).ToLocalizedString());
             // Only a non-null type is required; the type itself is not checked further.
             propertyValidator.Register(GetFullName(nameof(SelectedAssetType)), value => (AssetType)value != null, TextResources.Mandatory);
         }
