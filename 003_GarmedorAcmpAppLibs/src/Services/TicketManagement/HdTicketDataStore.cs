@@ -78,11 +78,13 @@ namespace Garmedor.Acmp.App.Libs.Services.TicketManagement
                                 ticket.State = this.helpdeskSettings.States.FirstOrDefault(x => ((Guid) x.Id).Equals((Guid)response.Ticket.StateId));
                             }
 
-                            // "NO_RESOLUTION" maps to NoResolution. Any other value is parsed as a
-                            // Guid. An id not found in the settings falls back to the resolution
-                            // marked as default, or null if none is marked.
+                            // "NO_RESOLUTION" maps to NoResolution. Any other non-empty value is
+                            // parsed as a Guid. An empty value or an id not found in the settings
+                            // falls back to the resolution marked as default, or null if none is marked.
                             ticket.Resolution =
-                                response.Ticket.ResolutionId.Equals("NO_RESOLUTION")
+                                string.IsNullOrEmpty(response.Ticket.ResolutionId)
+                                    ? this.helpdeskSettings.Resolutions.FirstOrDefault(x => x.IsDefaultResolution)
+                                    : response.Ticket.ResolutionId.Equals("NO_RESOLUTION")
                                     ? TicketResolution.NoResolution
                                     : this.helpdeskSettings.Resolutions.FirstOrDefault(x => ((Guid) x.Id).Equals(Guid.Parse(response.Ticket.ResolutionId))) ?? this.helpdeskSettings.Resolutions.FirstOrDefault(x => x.IsDefaultResolution);
 
