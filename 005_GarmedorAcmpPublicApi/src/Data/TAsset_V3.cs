@@ -15,9 +15,8 @@ namespace Garmedor.Acmp.PublicApi.Data
         public static implicit operator Asset(TAsset_V3 right)
         {
             // Converts to the internal model. SingleFieldValues, AssetLinks and DocumentLinks are
-            // enumerated without null checks, so each list must be set (an empty list is fine) or
-            // this conversion throws. AssetType text is not carried over; only AssetTypeId reaches
-            // the Asset.
+            // treated as empty when null. AssetType text is not carried over; only AssetTypeId
+            // reaches the Asset.
             Asset result = new Asset()
             {
                 Id = right.Id,
@@ -58,9 +57,9 @@ namespace Garmedor.Acmp.PublicApi.Data
 
                 Finance = right.Finance,
 
-                SingleFieldValues = right.SingleFieldValues.Select(x => (CustomFieldValue)x),
-                AssetLinks = right.AssetLinks.Select(x => (AssetLink)x).ToList(),
-                DocumentLinks = right.DocumentLinks.Select<TDocumentLink_V1, AssetDocumentLinkInfo>(x => (AssetDocumentLink)x).ToList(),
+                SingleFieldValues = right.SingleFieldValues?.Select(x => (CustomFieldValue)x) ?? Enumerable.Empty<CustomFieldValue>(),
+                AssetLinks = right.AssetLinks?.Select(x => (AssetLink)x).ToList() ?? new List<AssetLink>(),
+                DocumentLinks = right.DocumentLinks?.Select<TDocumentLink_V1, AssetDocumentLinkInfo>(x => (AssetDocumentLink)x).ToList() ?? new List<AssetDocumentLinkInfo>(),
 
                 RentalInfo = right.Rental,
                 IsLent = right.Rental?.IsLent ?? false,
