@@ -14,9 +14,9 @@ namespace Garmedor.Acmp.PublicApi.Data
         public static implicit operator Asset(TAsset_V4 right)
         {
             // Same mapping as the version 3 container, except that DocumentLinks hold
-            // TDocumentLink_V2. SingleFieldValues, AssetLinks and DocumentLinks must not be null
-            // here, because they are enumerated without checks. State is built only when
-            // AssetStateId is set and not IsNull; otherwise it is left null.
+            // TDocumentLink_V2. SingleFieldValues, AssetLinks and DocumentLinks are treated as
+            // empty when null. State is built only when AssetStateId is set and not IsNull;
+            // otherwise it is left null.
             Asset result = new Asset()
             {
                 Id = right.Id,
@@ -57,9 +57,9 @@ namespace Garmedor.Acmp.PublicApi.Data
 
                 Finance = right.Finance,
 
-                SingleFieldValues = right.SingleFieldValues.Select(x => (CustomFieldValue)x),
-                AssetLinks = right.AssetLinks.Select(x => (AssetLink)x).ToList(),
-                DocumentLinks = right.DocumentLinks.Select<TDocumentLink_V2, AssetDocumentLinkInfo>(x => (AssetDocumentLink)x).ToList(),
+                SingleFieldValues = right.SingleFieldValues?.Select(x => (CustomFieldValue)x) ?? Enumerable.Empty<CustomFieldValue>(),
+                AssetLinks = right.AssetLinks?.Select(x => (AssetLink)x).ToList() ?? new List<AssetLink>(),
+                DocumentLinks = right.DocumentLinks?.Select<TDocumentLink_V2, AssetDocumentLinkInfo>(x => (AssetDocumentLink)x).ToList() ?? new List<AssetDocumentLinkInfo>(),
 
                 RentalInfo = right.Rental,
                 IsLent = right.Rental?.IsLent ?? false,
