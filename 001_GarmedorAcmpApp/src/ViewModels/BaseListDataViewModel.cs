@@ -173,7 +173,7 @@ namespace Garmedor.Acmp.App.ViewModels
 			SelectedSortInfo selectedSortInfo = SortMethodService.GetSortMethod(typeof(TInfo).FullName);
 			// A saved index outside the current method list falls back to the first method. The
 			// saved direction is then ignored.
-			if (selectedSortInfo != null && SortMethods.Count > selectedSortInfo.SortMethodId)
+			if (selectedSortInfo != null && selectedSortInfo.SortMethodId >= 0 && SortMethods.Count > selectedSortInfo.SortMethodId)
 			{
 				SelectedSortMethod = SortMethods[selectedSortInfo.SortMethodId];
 				SortInverted = selectedSortInfo.IsInverted;
