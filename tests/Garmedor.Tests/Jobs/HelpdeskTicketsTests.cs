@@ -122,8 +122,11 @@ namespace Garmedor.Tests.Jobs
         [Fact]
         public void A_closed_ticket_is_reopened_from_its_details()
         {
-            var page = Search("office suite", "== Install the office suite on the new laptop ==");
+            Search("office suite", "== Install the office suite on the new laptop ==");
+            var page = session.WaitFor("toolbar: Reopen ticket");
             Assert.Contains("] Closed\n", page);
+            Assert.DoesNotContain("toolbar: Merge ticket", page); // not offered on a closed ticket
+            Assert.DoesNotContain("toolbar: New resubmission", page);
 
             On(page, "tap", "toolbar: Reopen ticket");
             Assert.Contains("] New\n", session.WaitFor("] New\n"));

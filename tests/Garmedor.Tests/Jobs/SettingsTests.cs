@@ -174,6 +174,16 @@ namespace Garmedor.Tests.Jobs
             On(session.WaitFor("item: Developer settings"), "tap", "item: Developer settings");
             On(session.WaitFor("== Developer / Tester =="), "tap", "button: Missing version");
             session.WaitFor("The server does not offer all commands the app uses.");
+            session.Run("answer OK");
+
+            // A memo whose edit is cancelled keeps its text.
+            On(session.Render(), "tap", "tab: Inputs");
+            On(session.WaitFor("button: Toggle Edit"), "tap", "button: Toggle Edit");
+            On(session.WaitFor("button: Hello\nWorld"), "tap", "button: Hello");
+            session.WaitFor("or Cancel");
+            session.Run("answer Cancel");
+            On(session.Render(), "tap", "button: Toggle Edit");
+            session.WaitFor("] Hello\nWorld"); // shown, not edited
         }
 
         [Fact]
