@@ -449,7 +449,7 @@ namespace Garmedor.Acmp.App.ViewModels.Assets
                             if (piType.IsClass)
                                 SetFields(piType);
 
-                            var isSameValue = false;
+                            var valuesDiffer = false;
                             foreach (var asset in items.Skip(1))
                             {
                                 // Every item is compared against the first; one mismatch is enough
@@ -466,14 +466,13 @@ namespace Garmedor.Acmp.App.ViewModels.Assets
                                     }
                                     else
                                         pi.SetValue(this.Item, null);
-                                    // Despite its name, this flag is true when the values differ;
                                     // when it stays false the first item's value is copied.
-                                    isSameValue = true;
+                                    valuesDiffer = true;
                                     break;
                                 }
                             }
 
-                            if (!isSameValue)
+                            if (!valuesDiffer)
                                 pi.SetValue(this.Item, pi.GetValue(items[0]));
                         }
                     }
