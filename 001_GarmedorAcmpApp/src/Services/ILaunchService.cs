@@ -7,9 +7,6 @@ namespace Garmedor.Acmp.App.Services
     /// </summary>
     public interface ILaunchService
     {
-        /// <summary>
-        /// Returns void despite its name, so callers cannot await it.
-        /// </summary>
-        void OpenAsync(Uri uri);
+        void Open(Uri uri);
     }
 }

@@ -6,7 +6,7 @@ namespace Garmedor.Acmp.App.Services
 {
     public class LaunchService : ILaunchService
     {
-        public void OpenAsync(Uri uri)
+        public void Open(Uri uri)
         {
             // The returned task is not awaited, so launch failures are not observed here.
             Launcher.OpenAsync(uri);

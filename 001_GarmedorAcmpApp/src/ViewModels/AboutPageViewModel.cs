@@ -35,7 +35,7 @@ namespace Garmedor.Acmp.App.ViewModels
 
             this.OpenWebCommand = new DelegateCommand(() =>
             {
-                launchService.OpenAsync(new Uri("https://vendor.example"));
+                launchService.Open(new Uri("https://vendor.example"));
 
             }).ObservesCanExecute(() => this.ActivityState.IsIdle);
 

@@ -1,10 +1,10 @@
 namespace Garmedor.Xamarin.DeviceServices 
 {
     /// <summary>
-    /// OpenAsync returns void, so there is no task to await or to observe failures on.
+    /// Open returns void, so there is no task to await or to observe failures on.
     /// </summary>
     public interface IBrowserService
     {
-        void OpenAsync(string url);
+        void Open(string url);
     }
 }

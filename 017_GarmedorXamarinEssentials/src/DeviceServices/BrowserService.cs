@@ -8,7 +8,7 @@ namespace Garmedor.Xamarin.Essentials.DeviceServices
     /// </summary>
     public class BrowserService : IBrowserService
     {
-        public void OpenAsync(string url)
+        public void Open(string url)
         {
             _ = Browser.OpenAsync(url);
         }

@@ -41,7 +41,7 @@ namespace Garmedor.Acmp.App.ViewModels.Settings
             this.mailService = mailService;
 
             // Initialize Commands
-            OpenManualCommand = new DelegateCommand(() => this.browserService.OpenAsync("https://docs.example/app-installation/"));
+            OpenManualCommand = new DelegateCommand(() => this.browserService.Open("https://docs.example/app-installation/"));
 
             // Only the recipient list is filled; the other arguments are passed as null.
             SendMailCommand = new DelegateCommand(() => this.mailService.ComposeAsync(null, null, new[] { "support@vendor.example" }, null));
