@@ -166,11 +166,7 @@ namespace Garmedor
 
             public static class MasterData
             {
-                /// <summary>
-                /// The constant name and its value are spelled differently; callers refer to the
-                /// constant, and routing uses the value.
-                /// </summary>
-                public const string SelectMembersOrConatcts = "SelectMembersOrContacts";
+                public const string SelectMembersOrContacts = "SelectMembersOrContacts";
             }
 
             public static class Query

@@ -89,8 +89,8 @@ namespace Garmedor.Acmp.App.ViewModels.MasterData.Locations
 			SubItemsHandler = new MasterDataWithSubItemsHandler<LocationInfo, Location>(() => Item, ActivityState, Logger, UserDialogs, DataStoreProvider, Device, dialogService, sortManager, sortMethodService, async (item) => await ExecuteSubItemTappedCommandAsync(item));
 
 			MapCommand = new DelegateCommand<Address>(async (address) => await ExecuteMapCommand(address)).ObservesCanExecute(() => ActivityState.IsIdle);
-			ShowMembersCommand = new DelegateCommand(async () => await NavigateAsync(NavigationConsts.Pages.MasterData.SelectMembersOrConatcts, (nameof(Item), Item), (NavigationConsts.Parameters.ItemKind, nameof(Item.Members))));
-			ShowContactPersonsCommand = new DelegateCommand(async () => await NavigateAsync(NavigationConsts.Pages.MasterData.SelectMembersOrConatcts, (nameof(Item), Item), (NavigationConsts.Parameters.ItemKind, nameof(Item.ContactPersons))));
+			ShowMembersCommand = new DelegateCommand(async () => await NavigateAsync(NavigationConsts.Pages.MasterData.SelectMembersOrContacts, (nameof(Item), Item), (NavigationConsts.Parameters.ItemKind, nameof(Item.Members))));
+			ShowContactPersonsCommand = new DelegateCommand(async () => await NavigateAsync(NavigationConsts.Pages.MasterData.SelectMembersOrContacts, (nameof(Item), Item), (NavigationConsts.Parameters.ItemKind, nameof(Item.ContactPersons))));
 		}
 
 		/// <summary>

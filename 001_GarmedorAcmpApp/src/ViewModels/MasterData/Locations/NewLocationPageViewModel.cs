@@ -90,8 +90,8 @@ namespace Garmedor.Acmp.App.ViewModels.MasterData.Locations
 				return localizedErrorCode == Garmedor.Acmp.App.Libs.Services.PublicApiSchema.SchemaErrorCode.Ok ? null : localizedErrorCode.ToLocalizedString();
 			});
 
-			ShowMembersCommand = new DelegateCommand(async () => await NavigateAsync(NavigationConsts.Pages.MasterData.SelectMembersOrConatcts, (nameof(Item), Item), (NavigationConsts.Parameters.ItemKind, nameof(Item.Members)), (NavigationConsts.Parameters.EditMode, true)));
-			ShowContactPersonsCommand = new DelegateCommand(async () => await NavigateAsync(NavigationConsts.Pages.MasterData.SelectMembersOrConatcts, (nameof(Item), Item), (NavigationConsts.Parameters.ItemKind, nameof(Item.ContactPersons)), (NavigationConsts.Parameters.EditMode, true)));
+			ShowMembersCommand = new DelegateCommand(async () => await NavigateAsync(NavigationConsts.Pages.MasterData.SelectMembersOrContacts, (nameof(Item), Item), (NavigationConsts.Parameters.ItemKind, nameof(Item.Members)), (NavigationConsts.Parameters.EditMode, true)));
+			ShowContactPersonsCommand = new DelegateCommand(async () => await NavigateAsync(NavigationConsts.Pages.MasterData.SelectMembersOrContacts, (nameof(Item), Item), (NavigationConsts.Parameters.ItemKind, nameof(Item.ContactPersons)), (NavigationConsts.Parameters.EditMode, true)));
 		}
 
 		/// <summary>
