@@ -233,34 +233,34 @@ namespace Host
                     return;
                 case Entry entry:
                     Number($"entry {entry.Placeholder}: {(entry.IsPassword ? new string('*', entry.Text?.Length ?? 0) : entry.Text)}{Disabled(entry)}",
-                        null, entry.IsEnabled && !entry.IsReadOnly ? (Action<string>)(value => entry.Text = value) : null);
+                        null, entry.IsEnabled && !entry.IsReadOnly ? (value => entry.Text = value) : null);
                     return;
                 case Editor editor when editor.IsReadOnly:
                     if (!inItem)
                         Number(editor.Text);
                     return;
                 case Editor editor:
-                    Number($"text field {editor.Placeholder}: {editor.Text}{Disabled(editor)}", null, editor.IsEnabled ? (Action<string>)(value => editor.Text = value) : null);
+                    Number($"text field {editor.Placeholder}: {editor.Text}{Disabled(editor)}", null, editor.IsEnabled ? (value => editor.Text = value) : null);
                     return;
                 case SearchBar search:
                     Number($"search {search.Placeholder}: {search.Text}", null, value => { search.Text = value; search.OnSearchButtonPressed(); });
                     return;
                 case Button button:
-                    Number($"button: {button.Text ?? button.AutomationId}{Disabled(button)}", button.IsEnabled ? button.SendClicked : (Action)null);
+                    Number($"button: {button.Text ?? button.AutomationId}{Disabled(button)}", button.IsEnabled ? button.SendClicked : null);
                     return;
                 case ImageButton imageButton:
-                    Number($"button: {imageButton.AutomationId ?? (imageButton.Source as FileImageSource)?.File}{Disabled(imageButton)}", imageButton.IsEnabled ? imageButton.SendClicked : (Action)null);
+                    Number($"button: {imageButton.AutomationId ?? (imageButton.Source as FileImageSource)?.File}{Disabled(imageButton)}", imageButton.IsEnabled ? imageButton.SendClicked : null);
                     return;
                 case CheckBox checkBox:
-                    Number($"checkbox: {(checkBox.IsChecked ? "[x]" : "[ ]")}{Disabled(checkBox)}", checkBox.IsEnabled ? () => checkBox.IsChecked = !checkBox.IsChecked : (Action)null);
+                    Number($"checkbox: {(checkBox.IsChecked ? "[x]" : "[ ]")}{Disabled(checkBox)}", checkBox.IsEnabled ? () => checkBox.IsChecked = !checkBox.IsChecked : null);
                     return;
                 case Switch toggle:
-                    Number($"switch: {(toggle.IsToggled ? "on" : "off")}{Disabled(toggle)}", toggle.IsEnabled ? () => toggle.IsToggled = !toggle.IsToggled : (Action)null);
+                    Number($"switch: {(toggle.IsToggled ? "on" : "off")}{Disabled(toggle)}", toggle.IsEnabled ? () => toggle.IsToggled = !toggle.IsToggled : null);
                     return;
                 case Picker picker:
                     var choices = picker.Items.ToList();
                     Number($"picker {picker.Title}: {(picker.SelectedIndex >= 0 && picker.SelectedIndex < choices.Count ? choices[picker.SelectedIndex] : "")} (choices: {string.Join(" | ", choices)}){Disabled(picker)}",
-                        null, picker.IsEnabled ? (Action<string>)(value => picker.SelectedIndex = Choose(choices, value)) : null);
+                        null, picker.IsEnabled ? (value => picker.SelectedIndex = Choose(choices, value)) : null);
                     return;
                 case DatePicker datePicker:
                     Number($"date: {datePicker.Date:yyyy-MM-dd}{Disabled(datePicker)}", null, value => datePicker.Date = DateTime.Parse(value));

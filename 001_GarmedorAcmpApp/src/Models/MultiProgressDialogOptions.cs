@@ -50,7 +50,7 @@ namespace Garmedor.Acmp.App.Models
         {
             using (this.logger.TrackMethod())
             {
-                dialogService.ShowDialog("MultiProgressDialog", new Prism.Services.Dialogs.DialogParameters { { "Options", this as MultiProgressDialogOptions } }, dialogResult =>
+                dialogService.ShowDialog("MultiProgressDialog", new Prism.Services.Dialogs.DialogParameters { { "Options", this } }, dialogResult =>
                 {
                     if (dialogResult.Exception != null)
                     {

@@ -180,7 +180,7 @@ namespace Garmedor.Acmp.App.ViewModels
                 var info = LoginInformation;
                 LoginContext context = IsDomainLogin
                     ? new DomainLoginContext(info.SicsServer, info.SicsPort, info.User, info.Password, info.AcmpServer, info.DomainName, info.AcmpServerId)
-                    : (LoginContext)new AcmpLoginContext(info.SicsServer, info.SicsPort, info.User, info.AcmpServer, info.Password, info.AcmpServerId);
+                    : new AcmpLoginContext(info.SicsServer, info.SicsPort, info.User, info.AcmpServer, info.Password, info.AcmpServerId);
 
                 result = await loginService.LoginAsync(context);
 

@@ -335,7 +335,7 @@ namespace Garmedor.Sis.Sics.Clients.Sifs
             // Computed in float. Example: 512 of 2048 bytes gives 25. A zero-length file divides
             // by zero into NaN, which is then replaced by 100 because that file is already
             // Finished.
-            var progress = (int)(((float)opData.ByteCount / (float)opData.FileLength) * 100);
+            var progress = (int)(((float)opData.ByteCount / opData.FileLength) * 100);
 
             if (opData.State == DownloadState.Finished)
                 progress = 100;
@@ -493,13 +493,13 @@ namespace Garmedor.Sis.Sics.Clients.Sifs
                     catch (Exception ex)
                     {
                         logger.LogException(ex, "Error while sending upload payload.");
-                        opData.OnStatusChanged?.Invoke(opData.OpId, UploadState.ConnectionError, (int)(((float)opData.ByteCount / (float)opData.Stream.Length) * 100));
+                        opData.OnStatusChanged?.Invoke(opData.OpId, UploadState.ConnectionError, (int)(((float)opData.ByteCount / opData.Stream.Length) * 100));
                         return;
                     }
 
                     opData.ByteCount += payloadLength;
 
-                    opData.OnStatusChanged?.Invoke(opData.OpId, UploadState.Sending, (int)(((float)opData.ByteCount / (float)opData.Stream.Length) * 100));
+                    opData.OnStatusChanged?.Invoke(opData.OpId, UploadState.Sending, (int)(((float)opData.ByteCount / opData.Stream.Length) * 100));
                 }
             }
             catch (ObjectDisposedException ex)

@@ -162,7 +162,7 @@ namespace Garmedor.Acmp.App.ViewModels.TicketManagement
 
         public override void HandleSearchErrorCode(ErrorCode errorCode)
         {
-            if (errorCode == (ErrorCode)AcmpResultCode.ErrorElementNotFound)
+            if (errorCode == AcmpResultCode.ErrorElementNotFound)
             {
                 ShowDialog(TextResources.QueryNotFound, TextResources.Error, TextResources.OK);
             }

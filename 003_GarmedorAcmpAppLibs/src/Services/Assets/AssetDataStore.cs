@@ -66,7 +66,7 @@ namespace Garmedor.Acmp.App.Libs.Services.Assets
 
 			var response = await this.acmpService.GetItemAsync<TGetAssetResponse_V3, Asset>(request, id, this.logger, async (g, r) =>
 			{
-				if (((ErrorCode)r.AcmpErrorCode).IsSuccessful)
+				if (r.AcmpErrorCode.IsSuccessful)
 				{
 					var result = (Asset)r.Asset;
 
@@ -124,7 +124,7 @@ namespace Garmedor.Acmp.App.Libs.Services.Assets
 
 			var response = await this.acmpService.GetItemAsync<TGetAssetResponse_V4, Asset>(request, id, this.logger, async (g, r) =>
 			{
-				if (((ErrorCode)r.AcmpErrorCode).IsSuccessful)
+				if (r.AcmpErrorCode.IsSuccessful)
 				{
 					var result = (Asset)r.Asset;
 

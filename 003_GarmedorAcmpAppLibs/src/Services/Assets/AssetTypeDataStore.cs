@@ -45,7 +45,7 @@ namespace Garmedor.Acmp.App.Libs.Services.Assets
 
 			// An id missing from the list is an error (ElementNotFound), not success with a null
 			// value.
-			return ((ErrorCode)AcmpResultCode.ErrorElementNotFound, default(AssetType));
+			return (AcmpResultCode.ErrorElementNotFound, default(AssetType));
 		}
 
 		public async Task<(ErrorCode, System.Collections.Generic.IEnumerable<AssetTypeInfo>)> GetItems()

@@ -59,7 +59,7 @@ namespace Garmedor.Acmp.App.Libs.Services.Email
                 if (response.errorCode.IsSuccessful && response.item == null)
                 {
                     logger.LogWarning($"Requested Item '{id}' is not in list");
-                    return ((ErrorCode)AcmpResultCode.ErrorElementNotFound, null);
+                    return (AcmpResultCode.ErrorElementNotFound, null);
                 }
 
                 return response;

@@ -32,7 +32,7 @@ namespace Garmedor.Acmp.App.Libs.Services.MasterData {
             return await acmpService.GetItemAsync<TGetDocumentResponse_V1, Document>(request, id, logger, async (guid, response) => {
                 // On an unsuccessful response the callback returns Unspecified with a null
                 // document instead of converting the payload.
-                if (((ErrorCode)response.AcmpErrorCode).IsSuccessful) {
+                if (response.AcmpErrorCode.IsSuccessful) {
                     var result = (Document)response.Document;
 
                     // A document type is looked up only when the response carries one.

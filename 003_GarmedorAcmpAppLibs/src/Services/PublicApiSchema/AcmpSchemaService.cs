@@ -59,7 +59,7 @@ namespace Garmedor.Acmp.App.Libs.Services.PublicApiSchema
             AppPublicApiResponse<TGetCommandSchemasResponse_V1> appResponse = await acmpService.PublishAsync<TGetCommandSchemasResponse_V1>(new TGetCommandSchemasRequest_V1 { Commands = new List<string>(commands) }, cancellationToken).ConfigureAwait(false);
             // A transport-level failure yields the app error code; otherwise the server's own code
             // decides success.
-            ErrorCode response = appResponse.IsValidResponse ? ((PublicApiResponse)appResponse.Response).AcmpErrorCode : appResponse.AppErrorCode;
+            ErrorCode response = appResponse.IsValidResponse ? appResponse.Response.AcmpErrorCode : appResponse.AppErrorCode;
 
             if (response.IsError)
             {

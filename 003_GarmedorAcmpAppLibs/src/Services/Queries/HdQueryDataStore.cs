@@ -29,7 +29,7 @@ namespace Garmedor.Acmp.App.Libs.Services.Queries
                 {
                     // Select is lazy, so each enumeration of the cached result converts the
                     // entries again.
-                    return Task.FromResult((IEnumerable<QueryDataInfo>)((IEnumerable<TQueryDataInfo_V1>)response.QueryList).Select(x => (QueryDataInfo)x));
+                    return Task.FromResult(response.QueryList.Select(x => (QueryDataInfo)x));
                 });
         }
 

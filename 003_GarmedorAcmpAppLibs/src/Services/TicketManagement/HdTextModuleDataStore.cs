@@ -31,7 +31,7 @@ namespace Garmedor.Acmp.App.Libs.Services.TicketManagement
             // An id with no matching module gives ErrorElementNotFound and a null module, not an
             // exception.
             var module = result.items.FirstOrDefault(x => x.Id == id);
-            return module != null ? (ErrorCode.Ok, (TicketTextModule)module) : ((ErrorCode)AcmpResultCode.ErrorElementNotFound, null);
+            return module != null ? (ErrorCode.Ok, (TicketTextModule)module) : (AcmpResultCode.ErrorElementNotFound, null);
         }
 
         public async Task<(ErrorCode, IEnumerable<TicketTextModuleInfo> items)> GetItems()

@@ -65,7 +65,7 @@ namespace Garmedor.Acmp.App.Libs.Services.TicketManagement
                             // is not in the settings sets it to null.
                             if (!response.Ticket.CategoryId.IsNull)
                             {
-                                ticket.Category = this.helpdeskSettings.Categories.FirstOrDefault(x => ((Guid) x.Id).Equals((Guid) response.Ticket.CategoryId));
+                                ticket.Category = this.helpdeskSettings.Categories.FirstOrDefault(x => x.Id.Equals((Guid) response.Ticket.CategoryId));
                             }
 
                             if (!response.Ticket.ImpactId.IsNull)
@@ -75,7 +75,7 @@ namespace Garmedor.Acmp.App.Libs.Services.TicketManagement
 
                             if (!response.Ticket.StateId.IsNull)
                             {
-                                ticket.State = this.helpdeskSettings.States.FirstOrDefault(x => ((Guid) x.Id).Equals((Guid)response.Ticket.StateId));
+                                ticket.State = this.helpdeskSettings.States.FirstOrDefault(x => x.Id.Equals((Guid)response.Ticket.StateId));
                             }
 
                             // "NO_RESOLUTION" maps to NoResolution. Any other non-empty value is
@@ -86,7 +86,7 @@ namespace Garmedor.Acmp.App.Libs.Services.TicketManagement
                                     ? this.helpdeskSettings.Resolutions.FirstOrDefault(x => x.IsDefaultResolution)
                                     : response.Ticket.ResolutionId.Equals("NO_RESOLUTION")
                                     ? TicketResolution.NoResolution
-                                    : this.helpdeskSettings.Resolutions.FirstOrDefault(x => ((Guid) x.Id).Equals(Guid.Parse(response.Ticket.ResolutionId))) ?? this.helpdeskSettings.Resolutions.FirstOrDefault(x => x.IsDefaultResolution);
+                                    : this.helpdeskSettings.Resolutions.FirstOrDefault(x => x.Id.Equals(Guid.Parse(response.Ticket.ResolutionId))) ?? this.helpdeskSettings.Resolutions.FirstOrDefault(x => x.IsDefaultResolution);
 
                             // Priority has no null check. A missing match gives null.
                             ticket.Priority = this.helpdeskSettings.Priorities.FirstOrDefault(x => x.Id.Equals(response.Ticket.PriorityId));

@@ -35,7 +35,7 @@ namespace Garmedor.Acmp.App.Libs.Services.TicketManagement
             {
                 var tmp = new List<TicketAttachmentInfo>();
                 foreach (var a in response.AttachmentList)
-                    tmp.Add((TicketAttachmentInfo)(TicketAttachment)a);
+                    tmp.Add((TicketAttachment)a);
 
                 return Task.FromResult((ErrorCode.Ok, tmp.AsEnumerable()));
             }

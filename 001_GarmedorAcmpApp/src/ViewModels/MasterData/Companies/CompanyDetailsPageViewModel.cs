@@ -195,7 +195,7 @@ namespace Garmedor.Acmp.App.ViewModels.MasterData.Companies
                         return;
                     }
                     // Asks the target page to load the existing company and save it as a new copy.
-                    await NavigateAsync("DuplicateCompany", ("Id", (Guid)Item.Id), ("CreateDuplicate", true));
+                    await NavigateAsync("DuplicateCompany", ("Id", Item.Id), ("CreateDuplicate", true));
                 }
             }
         }
@@ -213,7 +213,7 @@ namespace Garmedor.Acmp.App.ViewModels.MasterData.Companies
                         ShowDialog(TextResources.NoRight);
                         return;
                     }
-                    await NavigateAsync("EditCompany", ("Id", (Guid)Item.Id));
+                    await NavigateAsync("EditCompany", ("Id", Item.Id));
                 }
             }
         }

@@ -72,7 +72,7 @@ namespace Garmedor.Acmp.App.ViewModels.MasterData.Companies
             {
                 // After a save the page goes up two levels to the details of the new copy, keeping
                 // the current tab.
-                await NavigateAsync("../../CompanyDetails", ("SelectedTab", SelectedTab), ("Added", (Guid)Item.Id));
+                await NavigateAsync("../../CompanyDetails", ("SelectedTab", SelectedTab), ("Added", Item.Id));
             }
             else
             {
@@ -89,7 +89,7 @@ namespace Garmedor.Acmp.App.ViewModels.MasterData.Companies
                 // Id otherwise.
                 if (saved)
                 {
-                    parameters.Add("Id", (Guid)Item.Id);
+                    parameters.Add("Id", Item.Id);
                 }
                 else
                 {

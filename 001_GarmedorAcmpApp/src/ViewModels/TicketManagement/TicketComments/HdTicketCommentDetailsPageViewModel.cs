@@ -297,9 +297,9 @@ namespace Garmedor.Acmp.App.ViewModels.TicketManagement.TicketComments
 					}
 
 					await NavigateAsync("HtmlEditorAsSave",
-						("HtmlDescription", (object)Item.CommentText),
-						("EditHtml", (object)true),
-						("NewAttachments", (object)Item.NewTicketAttachments)
+						("HtmlDescription", Item.CommentText),
+						("EditHtml", true),
+						("NewAttachments", Item.NewTicketAttachments)
 					);
 				}
 			}

@@ -58,7 +58,7 @@ namespace Garmedor.Acmp.App.ViewModels.TicketManagement.Tickets
                 // A valid response takes the server's error code, and a failed call takes the
                 // app-side code, so both go through one error path.
                 ErrorCode errorCode = apiResult.IsValidResponse
-                                ? ((PublicApiResponse)apiResult.Response).AcmpErrorCode
+                                ? apiResult.Response.AcmpErrorCode
                                 : apiResult.AppErrorCode;
 
                 if (errorCode.IsError)

@@ -256,7 +256,7 @@ namespace Garmedor.Acmp.App.Views.MasterData.Locations
         {
             // Calls the markup extension outside XAML; a null service provider is passed because
             // no XAML context exists here.
-            return (string)((IMarkupExtension)new TranslateExtension { Text = key }).ProvideValue(null);
+            return (string)new TranslateExtension { Text = key }.ProvideValue(null);
         }
 
         private object FindResource(string key)

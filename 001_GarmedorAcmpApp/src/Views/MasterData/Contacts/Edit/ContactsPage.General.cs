@@ -15,7 +15,7 @@ namespace Garmedor.Acmp.App.Views.MasterData.Contacts.Edit
 		{
 			// Runs the localization markup extension outside XAML; the null service provider means
 			// it may only resolve from the key text.
-			string Translate (string key) => (string)((IMarkupExtension)new TranslateExtension { Text = key }).ProvideValue (null);
+			string Translate (string key) => (string)new TranslateExtension { Text = key }.ProvideValue (null);
 
 			// Builds a text input bound two-way by name and validated by a ValidationBehavior
 			// keyed to the same property name, so both must stay in step when a property is
