@@ -529,7 +529,7 @@ namespace Garmedor.Sis.Sics.Icql
 			}
 
 			var sequenceNode = icql.Elements().First();
-			return this.registeredHandlers.TryGetValue(sequenceNode.Name.LocalName.ToUpper(), out var actionHandlers);
+			return this.registeredHandlers.TryGetValue(sequenceNode.Name.LocalName.ToUpper(), out _);
 		}
 
 		private void IterateIcql(XElement icql, ISicsMessage message, ILogger messageLogger)

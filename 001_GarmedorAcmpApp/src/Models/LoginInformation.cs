@@ -156,8 +156,7 @@ namespace Garmedor.Acmp.App.Models
             // The password is left out, so a shared code never carries it.
             var qrCodeData = new LoginQrCodeData { Acmp = AcmpServer, Domain = DomainName, Port = SicsPort, Sics = SicsServer, Username = User, AcmpServerId = AcmpServerId };
 
-            var code = JsonConvert.SerializeObject(qrCodeData);
-            return code;
+            return JsonConvert.SerializeObject(qrCodeData);
         }
 
         /// <summary>

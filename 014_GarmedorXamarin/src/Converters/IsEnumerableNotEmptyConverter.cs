@@ -16,8 +16,7 @@ namespace Garmedor.Xamarin.Converters
         {
             if (value is IEnumerable<object> enumerable)
             {
-                var result = enumerable.Any();
-                return result;
+                return enumerable.Any();
             }
             throw new InvalidOperationException($"{value.GetType().FullName} not implements IEnumerable");
         }

@@ -52,8 +52,7 @@ namespace Garmedor.Acmp.App.Libs.Services.MasterData
                     request.LocationIds.Add(item.Id);
                 }
 
-                var ac = await acmpService.DeleteItemsAsync<TDeleteLocationsResponse_V1, LocationInfo>(request, items, logger).ConfigureAwait(false);
-                return ac;
+                return await acmpService.DeleteItemsAsync<TDeleteLocationsResponse_V1, LocationInfo>(request, items, logger).ConfigureAwait(false);
             }
         }
 

@@ -56,8 +56,7 @@ namespace Garmedor.Acmp.App.ViewModels.Assets.DetailsMore
                     // yields null when the link id is no longer on the asset.
                     if (assetResult.IsSuccessful)
                     {
-                        var link = asset.DocumentLinks.FirstOrDefault(d => d.Id == documentLink.Id);
-                        return link;
+                        return asset.DocumentLinks.FirstOrDefault(d => d.Id == documentLink.Id);
                     }
                     else
                         return null;

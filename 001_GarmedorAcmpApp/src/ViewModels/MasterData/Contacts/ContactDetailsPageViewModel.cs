@@ -391,7 +391,7 @@ namespace Garmedor.Acmp.App.ViewModels.MasterData.Contacts
 
         // A scan result is handed on to the assets list. It is meant for the list, not the contact
         // itself.
-        if (parameters.TryGetValue("ScanningResult", out object scanningResult))
+        if (parameters.TryGetValue("ScanningResult", out object _))
         {
           AssetsList.OnNavigatedTo(parameters);
         }
