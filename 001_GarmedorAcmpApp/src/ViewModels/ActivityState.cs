@@ -71,7 +71,7 @@ namespace Garmedor.Acmp.App.ViewModels
 		/// The compiler fills in the caller arguments, so the log shows where each busy section was
 		/// opened.
 		/// </summary>
-		public IDisposable BusyBlock([CallerMemberName] string callerMemberName = null, [CallerFilePath] string callerFile = null, [CallerLineNumber] int callerLine = -1)
+		public IDisposable BusyBlock([CallerMemberName] string callerMemberName = null, [CallerFilePath] string callerFile = null, [CallerLineNumber] int callerLine = LoggerConstants.CallerLineNumberNotFound)
 		{
 			return new Activity(this, callerMemberName, callerFile, callerLine);
 		}

@@ -1,6 +1,7 @@
 using System;
 using System.ComponentModel;
 using System.Runtime.CompilerServices;
+using Garmedor.Logging;
 
 namespace Garmedor.Acmp.App.ViewModels
 {
@@ -20,6 +21,6 @@ namespace Garmedor.Acmp.App.ViewModels
         IDisposable BusyBlock(
             [CallerMemberName] string callerMemberName = null,
             [CallerFilePath] string callerFile = null,
-            [CallerLineNumber] int callerLine = -1);
+            [CallerLineNumber] int callerLine = LoggerConstants.CallerLineNumberNotFound);
     }
 }

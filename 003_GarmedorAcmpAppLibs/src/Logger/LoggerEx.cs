@@ -75,7 +75,7 @@ namespace Garmedor.Acmp.App.Libs.Logger
             logger.LeaveMethod(method, level, file);
         }
 
-        public void Log(string message, LogEntryLevel level, LogEntryType type, object data = default, int maxDepth = 3)
+        public void Log(string message, LogEntryLevel level, LogEntryType type, object data = default, int maxDepth = LoggerConstants.ObjectDumpDefaultMaxDepth)
         {
             logger.Log(message, level, type, data, maxDepth);
         }
@@ -85,7 +85,7 @@ namespace Garmedor.Acmp.App.Libs.Logger
             logger.LogDebug(message);
         }
 
-        public void LogError(string message, [CallerFilePath] string file = "[" + nameof(CallerFilePathAttribute) + "]", [CallerLineNumber] int line = -1)
+        public void LogError(string message, [CallerFilePath] string file = "[" + nameof(CallerFilePathAttribute) + "]", [CallerLineNumber] int line = LoggerConstants.CallerLineNumberNotFound)
         {
             logger.LogError(message, file, line);
         }
@@ -95,7 +95,7 @@ namespace Garmedor.Acmp.App.Libs.Logger
             logger.LogException(ex, message, level);
         }
 
-        public void LogFatal(string message, [CallerFilePath] string file = "[" + nameof(CallerFilePathAttribute) + "]", [CallerLineNumber] int line = -1)
+        public void LogFatal(string message, [CallerFilePath] string file = "[" + nameof(CallerFilePathAttribute) + "]", [CallerLineNumber] int line = LoggerConstants.CallerLineNumberNotFound)
         {
             logger.LogFatal(message, file, line);
         }
@@ -110,7 +110,7 @@ namespace Garmedor.Acmp.App.Libs.Logger
             logger.LogMessage(message, level);
         }
 
-        public void LogObject(object obj, string message = default, LogEntryLevel level = LogEntryLevel.Verbose, int maxDepth = 3)
+        public void LogObject(object obj, string message = default, LogEntryLevel level = LogEntryLevel.Verbose, int maxDepth = LoggerConstants.ObjectDumpDefaultMaxDepth)
         {
             logger.LogObject(obj, message, level, maxDepth);
         }
@@ -125,7 +125,7 @@ namespace Garmedor.Acmp.App.Libs.Logger
             logger.LogVerbose(message);
         }
 
-        public void LogWarning(string message, [CallerFilePath] string file = "[" + nameof(CallerFilePathAttribute) + "]", [CallerLineNumber] int line = -1)
+        public void LogWarning(string message, [CallerFilePath] string file = "[" + nameof(CallerFilePathAttribute) + "]", [CallerLineNumber] int line = LoggerConstants.CallerLineNumberNotFound)
         {
             logger.LogWarning(message, file, line);
         }

@@ -42,7 +42,7 @@ namespace Garmedor.Acmp.App.ViewModels.MasterData.Contacts
         {
             using (Logger.TrackMethod())
             {
-                Logger.LogObject(item, "Tapped Item", Garmedor.Logging.LogEntryLevel.Debug, 3);
+                Logger.LogObject(item, "Tapped Item", Garmedor.Logging.LogEntryLevel.Debug, Garmedor.Logging.LoggerConstants.ObjectDumpDefaultMaxDepth);
                 // Navigation happens before the base handler so the details page opens for the
                 // tapped contact's Id.
                 await NavigateAsync("ContactDetails", ("Id", item.Id));
