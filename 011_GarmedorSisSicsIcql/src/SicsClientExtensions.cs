@@ -202,13 +202,13 @@ namespace Garmedor.Sis.Sics.Icql
             {
                 logger.LogError(
                     $"{prefix} Received insufficient rights response.");
-                var message2 = $"Insufficient rights received as response to message '{messageId}'.";
+                var errorText = $"Insufficient rights received as response to message '{messageId}'.";
                 // Missing rights appear in the error text only when the result is InsufficientRights.
                 if (notAuthorizedMessage.Result == AuthorizationResult.InsufficientRights)
                 {
-                    message2 += " Missing rights: " + string.Join(", ", notAuthorizedMessage.MissingRights);
+                    errorText += " Missing rights: " + string.Join(", ", notAuthorizedMessage.MissingRights);
                 }
-                throw new NotAuthorizedException(message2, messageId.Value, notAuthorizedMessage.Result,
+                throw new NotAuthorizedException(errorText, messageId.Value, notAuthorizedMessage.Result,
                     notAuthorizedMessage.MissingRights);
             }
             // Neither the expected type nor a not-authorized message could be read.

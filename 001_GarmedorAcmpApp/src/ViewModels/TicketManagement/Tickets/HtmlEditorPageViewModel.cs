@@ -402,18 +402,18 @@ namespace Garmedor.Acmp.App.ViewModels.TicketManagement.Tickets
             if (descendants is null)
                 return html;
 
-            var descendatsEnum = descendants.Select(x => x);
+            var allBlockquotes = descendants.Select(x => x);
 
-            var descendatsList = new List<HtmlNode>();
+            var outerBlockquotes = new List<HtmlNode>();
 
-            foreach (var descendant in descendatsEnum)
+            foreach (var descendant in allBlockquotes)
                 if (!descendant.Ancestors().Any(x => x.Name == "blockquote"))
-                    descendatsList.Add(descendant);
+                    outerBlockquotes.Add(descendant);
 
-            foreach (var blockquote in descendatsList)
+            foreach (var blockquote in outerBlockquotes)
             {
-                var descendants2 = blockquote.Descendants().ToArray();
-                var lvl = 1 + descendants2.Count(x => x.Name == "blockquote");
+                var innerNodes = blockquote.Descendants().ToArray();
+                var lvl = 1 + innerNodes.Count(x => x.Name == "blockquote");
                 var paragraphNode = HtmlNode.CreateNode($"<p style=\"padding-left: {20 * lvl}px;\"></p>");
                 var blockquotes = blockquote.Descendants().First(x => x.Name != "blockquote" && !string.IsNullOrWhiteSpace(x.InnerHtml));
                 paragraphNode.ChildNodes.Add(blockquotes);

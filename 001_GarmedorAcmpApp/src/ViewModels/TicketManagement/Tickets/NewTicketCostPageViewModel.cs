@@ -144,7 +144,7 @@ namespace Garmedor.Acmp.App.ViewModels.TicketManagement.Tickets
 
 		public async void ExecuteSaveCommand()
 		{
-			System.IDisposable disposable = Logger.TrackMethod();
+			System.IDisposable methodTracking = Logger.TrackMethod();
 			try
 			{
 				// While busy, a repeated tap does nothing, so the item is not saved twice.
@@ -156,7 +156,7 @@ namespace Garmedor.Acmp.App.ViewModels.TicketManagement.Tickets
 					}
 					else
 					{
-						System.IDisposable disposable2 = ActivityState.BusyBlock();
+						System.IDisposable busyBlock = ActivityState.BusyBlock();
 						try
 						{
 							// The price is parsed again because the field may still have focus
@@ -171,9 +171,9 @@ namespace Garmedor.Acmp.App.ViewModels.TicketManagement.Tickets
 						}
 						finally
 						{
-							if (disposable2 != null)
+							if (busyBlock != null)
 							{
-								disposable2.Dispose();
+								busyBlock.Dispose();
 							}
 						}
 						// This runs after the busy block is disposed. A save error returns earlier
@@ -184,9 +184,9 @@ namespace Garmedor.Acmp.App.ViewModels.TicketManagement.Tickets
 			}
 			finally
 			{
-				if (disposable != null)
+				if (methodTracking != null)
 				{
-					disposable.Dispose();
+					methodTracking.Dispose();
 				}
 			}
 		}
