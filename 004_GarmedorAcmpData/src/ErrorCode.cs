@@ -83,20 +83,20 @@ namespace Garmedor.Acmp.Data
         }
 
         /// <summary>
-        /// The object casts avoid calling this operator recursively. A null on either side gives
-        /// false here and in !=, so test for null with a cast to object.
+        /// The object casts avoid calling this operator recursively. A null code equals only
+        /// another null, and != is always the negation of ==.
         /// </summary>
         public static bool operator ==(ErrorCode errorCode, ErrorCode errorCode2)
         {
-            if ((object)errorCode == null) return false;
+            if ((object)errorCode == null) return (object)errorCode2 == null;
             if ((object)errorCode2 == null) return false;
             return errorCode.Equals(errorCode2);
         }
 
         public static bool operator !=(ErrorCode errorCode, ErrorCode errorCode2)
         {
-            if ((object)errorCode == null) return false;
-            if ((object)errorCode2 == null) return false;
+            if ((object)errorCode == null) return (object)errorCode2 != null;
+            if ((object)errorCode2 == null) return true;
             return !errorCode.Equals(errorCode2);
         }
 
