@@ -4,8 +4,8 @@ using Garmedor.Acmp.Data;
 namespace Garmedor.Acmp.App.Extensions
 {
     /// <summary>
-    /// Dispatches on the runtime subtype first; only a plain ErrorCode reaches the Unspecified and
-    /// success checks.
+    /// Dispatches on the runtime subtype first; only a plain ErrorCode or null reaches the
+    /// Unspecified and success checks.
     /// </summary>
     public static class ErrorCodeExtension
     {
@@ -19,7 +19,7 @@ namespace Garmedor.Acmp.App.Extensions
             {
                 return appErrorCode.ToLocalizedString();
             }
-            else if (code == ErrorCode.Unspecified)
+            else if (code == null || code == ErrorCode.Unspecified)
             {
                 return TextResources.AppErrorCode_ErrorUnspecified;
             }

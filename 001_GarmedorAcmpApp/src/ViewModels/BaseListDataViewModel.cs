@@ -341,7 +341,7 @@ namespace Garmedor.Acmp.App.ViewModels
 				{
 					var (error, items) = await SearchHandler.Search(criteria);
 
-					if (error.IsSuccessful)
+					if (error?.IsSuccessful == true)
 					{
 						ClearAndAddItems(items);
 					}
