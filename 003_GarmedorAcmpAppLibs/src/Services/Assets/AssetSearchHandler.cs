@@ -66,10 +66,10 @@ namespace Garmedor.Acmp.App.Libs.Services.Assets
                     // many awaits even when they are served from the cache.
                     var typeResult = await assetTypeDataStore.GetItem((Guid)item.AssetTypeId).ConfigureAwait(false);
 
-                    if (typeResult.Item1.IsSuccessful)
+                    if (typeResult.Item1.IsSuccessful || typeResult.Item1 == AcmpResultCode.ErrorElementNotFound)
                     {
-                        // A missing type means the asset is hidden from the user; it is skipped
-                        // and the loop goes on with the other assets.
+                        // A type missing from the user's list means the asset is hidden from the
+                        // user; it is skipped and the loop goes on with the other assets.
                         if (typeResult.Item2 != null)
                         {
                             assetInfo.AssetTypeInfo = typeResult.Item2;
