@@ -9,9 +9,9 @@ namespace Garmedor.Acmp.PublicApi.Data
     {
         public static implicit operator ContractType(TContractType_V1 right)
         {
-            // A record whose Id is null converts to no ContractType at all, and its captions are
-            // dropped. The reverse direction copies the Id as it is, with no null check.
-            if (right.Id.IsNull)
+            // A missing record or one whose Id is null converts to no ContractType at all, and its
+            // captions are dropped. The reverse direction copies the Id as it is, with no null check.
+            if (right == null || right.Id.IsNull)
                 return null;
 
             return new ContractType

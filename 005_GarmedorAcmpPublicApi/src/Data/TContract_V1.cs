@@ -78,8 +78,7 @@ namespace Garmedor.Acmp.PublicApi.Data
     public TContractState_V1? State { get; set; }
 
     /// <summary>
-    /// ContractType is not nullable and is cast directly, so an omitted value arrives as the enum
-    /// default and an out-of-range number passes through unchecked.
+    /// An omitted ContractType converts to no contract type.
     /// </summary>
     public TContractType_V1 ContractType { get; set; }
 

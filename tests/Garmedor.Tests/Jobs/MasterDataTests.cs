@@ -105,6 +105,11 @@ namespace Garmedor.Tests.Jobs
             OpenFromMenu("Contracts", "Contracts");
             On(session.WaitFor("item: Printer maintenance"), "tap", "item: Printer maintenance");
             Assert.DoesNotContain("toolbar: DeleteItemCommand", session.WaitFor("Yearly printer service"));
+            // A contract that the server sends without a contract type still opens.
+            OpenFromMenu("Contracts", "Contracts");
+            On(session.WaitFor("item: Window cleaning"), "tap", "item: Window cleaning");
+            session.WaitFor("Cleaning without a contract type");
+            Assert.Empty(session.Errors);
         }
 
         [Fact]
