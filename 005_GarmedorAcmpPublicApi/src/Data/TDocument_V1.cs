@@ -36,11 +36,11 @@ namespace Garmedor.Acmp.PublicApi.Data {
         public List<string> Tags { get; set; }
         public List<TDocumentLinkItem_V1> DocumentLinks { get; set; }
         /// <summary>
-        /// Reads DocumentSource, Size, LastEditOn and DateCreated through .Value, so any of them
-        /// left null throws; CategoryTags and DocumentLinks must be non-null too. DocumentType is
-        /// not carried inward.
+        /// Reads DocumentSource through .Value, so it must not be null; a missing size or date
+        /// becomes 0 or the default date, missing category or link lists become empty ones.
+        /// DocumentType is not carried inward.
         /// </summary>
-        public static implicit operator Garmedor.Acmp.Data.Document(TDocument_V1 right) { return new Garmedor.Acmp.Data.Document() { Id = right.Id, Name = right.Name, ParentId = right.FolderId, Path = right.Path, FullPath = right.FullPath, Filename = right.Filename, DocumentSource = DocumentSourceConversion.ToDocumentSource(right.DocumentSource.Value), Link = right.Link, Size = right.Size.Value, Version = right.Version, FileLocation = right.FileLocation, LastEditOn = right.LastEditOn.Value, LastEditBy = right.LastEditBy, DateCreated = right.DateCreated.Value, CreatedBy =right.CreatedBy, LockedByUsername = right.LockedByUsername, Description = right.Description, CategoryTags = right.CategoryTags.Select(ct => DocumentCategoryConversion.ToDocumentCategory(ct)).ToList(), Tags = right.Tags, DocumentLinks = right.DocumentLinks.Select(dli => (Garmedor.Acmp.Data.DocumentLinkItem)dli).ToList() }; }
+        public static implicit operator Garmedor.Acmp.Data.Document(TDocument_V1 right) { return new Garmedor.Acmp.Data.Document() { Id = right.Id, Name = right.Name, ParentId = right.FolderId, Path = right.Path, FullPath = right.FullPath, Filename = right.Filename, DocumentSource = DocumentSourceConversion.ToDocumentSource(right.DocumentSource.Value), Link = right.Link, Size = right.Size ?? 0, Version = right.Version, FileLocation = right.FileLocation, LastEditOn = right.LastEditOn ?? default, LastEditBy = right.LastEditBy, DateCreated = right.DateCreated ?? default, CreatedBy =right.CreatedBy, LockedByUsername = right.LockedByUsername, Description = right.Description, CategoryTags = (right.CategoryTags ?? new List<TDocumentCategory_V1>()).Select(ct => DocumentCategoryConversion.ToDocumentCategory(ct)).ToList(), Tags = right.Tags, DocumentLinks = (right.DocumentLinks ?? new List<TDocumentLinkItem_V1>()).Select(dli => (Garmedor.Acmp.Data.DocumentLinkItem)dli).ToList() }; }
         /// <summary>
         /// DocumentType takes the Id of the internal DocumentType, so a null DocumentType gives a
         /// null id instead of throwing.
