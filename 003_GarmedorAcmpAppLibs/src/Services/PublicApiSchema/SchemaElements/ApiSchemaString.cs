@@ -23,7 +23,7 @@ namespace Garmedor.Acmp.App.Libs.Services.PublicApiSchema.SchemaElements
         public override Func<string, SchemaErrorCode> GetValidationPredicate()
         {
             // Elements with a named type reference or none at all have no inline SchemaType and
-            // fall through to accept every value.
+            // fall through to check only that a required value is not empty.
             if (Element?.SchemaType != null)
             {
                 // An inline complex type would throw an invalid cast here.
@@ -67,8 +67,8 @@ namespace Garmedor.Acmp.App.Libs.Services.PublicApiSchema.SchemaElements
                 }
             }
 
-            // Accept every value
-            return x => SchemaErrorCode.Ok;
+            // Accept every value, but an empty one for a required element
+            return x => Element?.MinOccurs > 0 && string.IsNullOrEmpty(x) ? SchemaErrorCode.Mandatory : SchemaErrorCode.Ok;
         }
     }
 }
