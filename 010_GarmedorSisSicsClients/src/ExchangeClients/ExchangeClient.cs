@@ -271,11 +271,12 @@ namespace Garmedor.Sis.Sics.Clients.ExchangeClients
         protected virtual OpenClientResult OpenClient(ICredentials credentials, CancellationToken cancellationToken = new CancellationToken()) => new OpenClientResult();
 
         /// <summary>
-        /// Does nothing here. A subclass that overrides this must call OnConnectionClosed itself so
-        /// IsConnected is reset and ConnectionClosed is raised.
+        /// Only resets IsConnected and raises ConnectionClosed here. A subclass that overrides this
+        /// must call OnConnectionClosed itself.
         /// </summary>
         protected virtual void CloseClient()
         {
+            OnConnectionClosed();
         }
 
         #endregion
