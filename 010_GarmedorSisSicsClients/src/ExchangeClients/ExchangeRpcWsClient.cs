@@ -179,6 +179,9 @@ namespace Garmedor.Sis.Sics.Clients.ExchangeClients
             using (var connectionTokenSource = CancellationTokenSource.CreateLinkedTokenSource(cancellationToken))
             {
                 state = State.Connecting;
+                // A second open must not see the signals of the first one.
+                webSocketFinished.Reset();
+                connectionFinished.Reset();
                 logger.LogDebug("Waiting for Connection Ready");
                 // The handler for the first header must be in place before the socket opens,
                 // otherwise a ConnectionReady header sent right after connect would have no
@@ -304,14 +307,15 @@ namespace Garmedor.Sis.Sics.Clients.ExchangeClients
 
         protected override void CloseClient()
         {
-            // A close during connecting is recorded as Canceled so OpenClient reports the cancel
-            // instead of a timeout.
+            // A close during connecting is recorded as Canceled and wakes OpenClient, so it
+            // reports the cancel at once instead of a timeout.
             if (state == State.Connecting)
             {
-                state = State.ConnectionCanceled;
                 this.logger.LogDebug("Connection canceled");
 
                 SetConnectionFailed(ConnectionErrorCode.Canceled);
+                state = State.ConnectionCanceled;
+                webSocketFinished.Set();
             }
 
             StopConnectionHeartbeatTask();
