@@ -13,6 +13,7 @@ using Garmedor.Acmp.App.Libs.Services;
 using Garmedor.Acmp.App.Libs.Services.Assets;
 using Garmedor.Acmp.App.Libs.Services.MasterData;
 using Garmedor.Acmp.App.Libs.Services.PublicApiSchema;
+using Garmedor.Acmp.App.Libs.Services.PublicApiSchema.SchemaElements;
 using Garmedor.Acmp.App.Libs.Services.PublicApiSchema.Schemas;
 using Garmedor.Acmp.App.ViewModels.Settings;
 using Garmedor.Acmp.Data;
@@ -96,6 +97,32 @@ namespace Garmedor.Tests.AppLibs
         }
 
         [Fact]
+        public void RequiredStringOfANamedTypeIsMandatory()
+        {
+            var schemas = new System.Xml.Schema.XmlSchemaSet();
+            schemas.Add(null, System.Xml.XmlReader.Create(new StringReader(
+                "<xs:schema xmlns:xs='http://www.w3.org/2001/XMLSchema'><xs:element name='Item'><xs:complexType><xs:sequence>"
+                + "<xs:element name='Name' type='xs:string'/><xs:element name='Note' type='xs:string' minOccurs='0'/></xs:sequence></xs:complexType></xs:element></xs:schema>")));
+            schemas.Compile();
+            var item = (System.Xml.Schema.XmlSchemaElement)schemas.GlobalElements.Values.Cast<object>().Single();
+            var fields = ((System.Xml.Schema.XmlSchemaSequence)((System.Xml.Schema.XmlSchemaComplexType)item.ElementSchemaType).Particle).Items.Cast<System.Xml.Schema.XmlSchemaElement>().ToArray();
+
+            Assert.Equal(SchemaErrorCode.Mandatory, new ApiSchemaString(fields[0]).GetValidationPredicate()(""));
+            Assert.Equal(SchemaErrorCode.Ok, new ApiSchemaString(fields[0]).GetValidationPredicate()("PC-002"));
+            Assert.Equal(SchemaErrorCode.Ok, new ApiSchemaString(fields[1]).GetValidationPredicate()(""));
+        }
+
+        [Fact]
+        public void DocumentWithoutDatesSizeOrListsConverts()
+        {
+            Document document = new Garmedor.Acmp.PublicApi.Data.TDocument_V1 { Id = Guid.NewGuid(), Name = "New", DocumentSource = Garmedor.Acmp.PublicApi.Data.TDocumentSource_V1.FileRepository };
+
+            Assert.Equal(0, document.Size);
+            Assert.Empty(document.CategoryTags);
+            Assert.Empty(document.DocumentLinks);
+        }
+
+        [Fact]
         public async Task SavedAssetIsInTheNextListRead()
         {
             await LogIn("admin");
@@ -117,6 +144,23 @@ namespace Garmedor.Tests.AppLibs
 
             Assert.Contains(assets, a => a.Name == "Printer Floor 1");
             Assert.All(assets, a => Assert.Equal(Printer, a.AssetTypeId));
+        }
+
+        [Fact]
+        public async Task AssetOfATypeMissingFromTheTypeListIsLeftOutOfTheSearch()
+        {
+            await LogIn("admin");
+            var name = "Hidden " + Guid.NewGuid().ToString("N");
+            var asset = new Asset { Id = Guid.NewGuid(), Name = name, AssetTypeId = Guid.NewGuid(), AssetLinks = new(), DocumentLinks = new(), SingleFieldValues = Array.Empty<CustomFieldValue>() };
+            Assert.True((await dataStoreProvider.GetDataStore<AssetInfo, ISaveableDataStore<Asset>>().SaveItems(asset)).IsSuccessful);
+            try
+            {
+                Assert.Empty(await Search(new AssetSearchCriteria { FilterText = name }));
+            }
+            finally
+            {
+                await dataStoreProvider.GetDataStore<AssetInfo, IDeleteableDataStore<AssetInfo>>().DeleteItems(new AssetInfo { Id = asset.Id });
+            }
         }
 
         [Fact]
@@ -152,6 +196,7 @@ namespace Garmedor.Tests.AppLibs
             var (result, asset) = await dataStoreProvider.GetDataStore<AssetInfo, IItemDataStore<Asset>>().GetItem(Guid.NewGuid());
 
             Assert.Equal((int)AcmpResultCode.ErrorElementNotFound, (int)result);
+            Assert.True(result != null);
             Assert.Null(asset);
         }
     }
